@@ -1,0 +1,19 @@
+public class GameBlockType
+{
+	public enum BlockType
+	{
+		eBT_Default,
+		eBT_PipeBlock0,
+		eBT_LegGrab0,
+		eBT_Count
+	}
+
+	public enum EnemyBlockType
+	{
+		eEBT_Default,
+		/// <summary>
+		/// With only eEBT_Default before it, eEBT_Count is one.
+		/// </summary>
+		eEBT_Count
+	}
+}
