@@ -24,7 +24,7 @@ public class CarCollider : MonoBehaviour
 		CharacterController cont = other.gameObject.GetComponent (typeof(CharacterController)) as CharacterController;
 		if (cont) {
 			if (other.gameObject.layer == LayerMask.NameToLayer ("Enemy")) {
-				EnemyRagdoll er = other.gameObject.GetComponent ("EnemyRagdoll") as EnemyRagdoll;
+				EnemyScript er = other.gameObject.GetComponent ("EnemyScript") as EnemyScript;
 				if (er) {
 					// Fling direction follows which side of the car along z the enemy is on; equal
 					// z flings toward negative z.
@@ -64,7 +64,7 @@ public class CarCollider : MonoBehaviour
 		CharacterController cont = other.gameObject.GetComponent (typeof(CharacterController)) as CharacterController;
 		if (cont) {
 			if (other.gameObject.layer == LayerMask.NameToLayer ("Enemy")) {
-				EnemyRagdoll er = other.gameObject.GetComponent ("EnemyRagdoll") as EnemyRagdoll;
+				EnemyScript er = other.gameObject.GetComponent ("EnemyScript") as EnemyScript;
 				if (er) {
 					if (transform.position.z < other.transform.position.z) {
 						er.GetKilled (new Vector3 (0, 2, 1), 5000f);

@@ -88,6 +88,7 @@ public class CutSceneManager : MonoBehaviour
 			switch( m_NextCutScene )
 			{
 			case CutSceneEvents.CUT_SCENE_HELICOPTER_INTRO :
+			{
 				Helicopter heliCopter = m_Helicopter.GetComponent("Helicopter") as Helicopter;
 				// CrossFade runs only when the clip is not playing, so each scene's start actions
 				// run once, then again only if the clip stops early.
@@ -108,6 +109,7 @@ public class CutSceneManager : MonoBehaviour
 					m_Camera.GetComponent<Animation>().Stop();
 					heliCopter.PauseCopterAudio(true);
 				}
+			}
 			break;
 			case CutSceneEvents.CUT_SCENE_IXVORIA_INTRO :
 				if( !m_Camera.GetComponent<Animation>().IsPlaying("IxvoriaIntro")  )

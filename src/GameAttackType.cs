@@ -17,6 +17,8 @@ public class GameAttackType
 		eAT_LeftPunch,
 		eAT_UpperCut,
 		eAT_CounterAttackLegGrab,
+		eAT_High_Punch,
+		eAT_High_Kick,
 		/// <summary>
 		/// Members take implicit values from zero upward, so eAT_Count equals the number of attack
 		/// types before it; new attacks go above it.

@@ -5,7 +5,10 @@ public class GameBlockType
 		eBT_Default,
 		eBT_PipeBlock0,
 		eBT_LegGrab0,
-		eBT_Count
+		eBT_Count,
+		eBT_MedKick = eBT_Default,
+		eBT_HighPunch = eBT_PipeBlock0,
+		eBT_HighKick = eBT_LegGrab0
 	}
 
 	public enum EnemyBlockType

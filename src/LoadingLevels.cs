@@ -124,7 +124,7 @@ public class LoadingLevels : MonoBehaviour
 
             // Single player tracks map to fixed scene names: the tutorial opens a comic panel
             // scene, and each episode track opens its stage.
-            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Tutorial)
+            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Episode01_ComicStart)
             {
                 async = Application.LoadLevelAsync("ComicPanel_01_01");
                 levelBeingLoaded = "ComicPanel_01_01";
@@ -217,7 +217,7 @@ public class LoadingLevels : MonoBehaviour
         {
             Debug.Log("Single player level loading ...");
 
-            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Tutorial)
+            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Episode01_ComicStart)
             {
                 async = Application.LoadLevelAsync("ComicPanel_01_01");
                 levelBeingLoaded = "ComicPanel_01_01";
@@ -306,7 +306,7 @@ public class LoadingLevels : MonoBehaviour
         {
             Debug.Log("Single player level loading ...");
 
-            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Tutorial)
+            if (GameGlobals.Get().SinglePlayerTrack == GameGlobals.SinglePlayerTracks.eSPT_Episode01_ComicStart)
             {
                 async = Application.LoadLevelAsync("ComicPanel_01_01");
                 levelBeingLoaded = "ComicPanel_01_01";

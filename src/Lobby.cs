@@ -416,7 +416,7 @@ public class Lobby : ScreenManager
         // that leaves 1 second.
         countDownTimer = countDownTime;
 
-        if(GameGlobals.Get().MPMode >= GameGlobals.MultiplayerModes.eMP_Invite)
+        if(GameGlobals.Get().MPMode >= GameGlobals.MP_Modes.eMP_FreindlyMatchQuick)
         {
             countDownTimer -= 5.0f;
         }

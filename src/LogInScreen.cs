@@ -5,7 +5,6 @@ using System.Text;
 using System.Security.Cryptography;
 using System;
 using P31RestKit;
-using Facebook.MiniJSON;
 
 
 

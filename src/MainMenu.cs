@@ -328,7 +328,7 @@ public class MainMenu : ScreenManager
 	{
 		// The in-memory stat is increased first, then the new total is persisted. For example, 120
 		// becomes 170.
-		int newcount = GameGlobals.player1Stats[GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += 50;
+		int newcount = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += 50;
 		GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, newcount);
 		// Refreshed because the ad just shown may leave none loaded.
 		m_btnWatchVideo.SetActive(GameGlobals.Get().AdmanagerRef.IsVideoAdLoaded());
@@ -348,10 +348,10 @@ public class MainMenu : ScreenManager
 	/// </summary>
 	private void BuySinglePlayer()
 	{
-		if (_spModeCost <= GameGlobals.player1Stats[GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
+		if (_spModeCost <= GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
 		{
 			Debug.Log("Purchased SP MODE");
-			GameGlobals.player1Stats[GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= _spModeCost;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= _spModeCost;
 			m_SPPurchaseConfirmation.SetActive(false);
 			PlayerPrefs.SetString("SPULock","XasRtgbbF");
 			PlayerPrefs.Save();

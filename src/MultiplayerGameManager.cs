@@ -867,10 +867,10 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     }
 
     public static void ShowLeaderBoard() {
-        Debug.Log(" Displaying leaderboard with id : " + Globals.LEADERBOARDID_MP);
+        Debug.Log(" Displaying leaderboard with id : " + ixvoria3.GPGSIds.leaderboard_high_score);
         // With no leaderboard id configured, the generic leaderboard list is shown.
-        if (!string.IsNullOrEmpty(Globals.LEADERBOARDID_MP)) {
-            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(Globals.LEADERBOARDID_MP);
+        if (!string.IsNullOrEmpty(ixvoria3.GPGSIds.leaderboard_high_score)) {
+            ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(ixvoria3.GPGSIds.leaderboard_high_score);
         } else {
             Social.ShowLeaderboardUI();
         }
@@ -878,9 +878,9 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
 
     public static void PostScore(int score) {
         // Uses Instance, so it needs an active room instance to log the player name.
-        Debug.Log(" Sending user "+ Instance.GetSelf().DisplayName + " score " + score + " in leaderboard with id : " + Globals.LEADERBOARDID_MP);
+        Debug.Log(" Sending user "+ Instance.GetSelf().DisplayName + " score " + score + " in leaderboard with id : " + ixvoria3.GPGSIds.leaderboard_high_score);
 
-        Social.ReportScore(score, Globals.LEADERBOARDID_MP, (bool success) => {
+        Social.ReportScore(score, ixvoria3.GPGSIds.leaderboard_high_score, (bool success) => {
             if (success) {
                 Debug.Log("Score posted successfully.");
             } else {

@@ -56,7 +56,7 @@ public class NetworkMessageGenerator : MessageGenerator
         if ( m_networkCommand == Player.PlayerCommands.ePC_Up ) {
             SendMessageToListeners("Jump");
         }
-        else if ( m_networkCommand == Player.PlayerCommands.ePC_Right ) {
+        else if ( m_networkCommand == Player.PlayerCommands.ePC_Forward ) {
             SendMessageToListeners("Forward");
         }
         else if ( m_networkCommand == Player.PlayerCommands.ePC_Down ) {

@@ -10,7 +10,8 @@ public class NetworkStart : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Loads MainMenu on the first Update, so this scene only passes control to the menu.
-        Application.LoadLevel("MainMenu");
+        // Loads the menu scene on the first Update under the name GameGlobals looks for, so this
+        // scene only passes control to the menu.
+        Application.LoadLevel("MainMenu_SD");
 	}
 }

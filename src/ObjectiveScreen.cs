@@ -27,8 +27,8 @@ public class ObjectiveScreen : MonoBehaviour
 		startTimer.forceBeginTimer = false;
 		m_Camera.enabled = false;
 
-		if (GameGlobals.Get().Environment == GameGlobals.Environments.eE_Canyon_Track01 || 
-			GameGlobals.Get().Environment == GameGlobals.Environments.eE_Canyon_Track01)
+		if (GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track01 || 
+			GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track01)
 		{
 			m_ObjectiveMessage.text = "GET TO THE CHOPPER";
 		}

@@ -223,14 +223,14 @@ public class Player : MonoBehaviour
         if (gameObject.tag.Contains("Player_1"))
         {
             m_playerScoreCardData.PlayerName = MultiplayerGameManager.playerName;
-            m_playerScoreCardData.XP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
-            m_playerScoreCardData.XPbar = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP];
+            m_playerScoreCardData.XP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
+            m_playerScoreCardData.XPbar = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
         }
         else
         {
             m_playerScoreCardData.PlayerName = MultiplayerGameManager.opponentName;
-            m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
-            m_playerScoreCardData.XPbar = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP];
+            m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
+            m_playerScoreCardData.XPbar = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
         }
         m_playerScoreCardData.Krystals = 0;
         m_playerScoreCardData.GadgetsUsed =0;
@@ -1035,13 +1035,13 @@ public class Player : MonoBehaviour
 							}else if(GameGlobals.Get().PlayMode == GameGlobals.PlayModes.ePM_PvB){
 								WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
 							}else if(GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing){
-								m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount];
-								m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount];
-								m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount];
-								m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint];
-								m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes];
-								m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds];
-                                m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+								m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed];
+								m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals];
+								m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns];
+								m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned];
+								m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins];
+								m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs];
+                                m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
                                 WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
                             }
                         }
@@ -1083,13 +1083,13 @@ public class Player : MonoBehaviour
 							}else if(GameGlobals.Get().PlayMode == GameGlobals.PlayModes.ePM_PvB){
 								WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
 							}else if(GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing){
-								m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount];
-								m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount];
-								m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount];
-								m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint];
-								m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes];
-								m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds];
-                                m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+								m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed];
+								m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals];
+								m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns];
+								m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned];
+								m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins];
+								m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs];
+                                m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
                                 WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
                             }
                         }
@@ -1137,13 +1137,13 @@ public class Player : MonoBehaviour
 					}else if(GameGlobals.Get().PlayMode == GameGlobals.PlayModes.ePM_PvB){
 						WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
 					}else if(GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing){
-						m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount];
-						m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount];
-						m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount];
-						m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint];
-						m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes];
-						m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds];
-                        m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+						m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed];
+						m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals];
+						m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns];
+						m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned];
+						m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins];
+						m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs];
+                        m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
                         WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
                     }
 					// Disabling the component ends all further updates, so the scorecard is shown
@@ -1161,13 +1161,13 @@ public class Player : MonoBehaviour
 					}else if(GameGlobals.Get().PlayMode == GameGlobals.PlayModes.ePM_PvB){
 						WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
 					}else if(GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing){
-						m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount];
-						m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount];
-						m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount];
-						m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint];
-						m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes];
-						m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds];
-                        m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+						m_playerScoreCardData.GadgetsUsed = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed];
+						m_playerScoreCardData.Krystals = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals];
+						m_playerScoreCardData.TakeDowns = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns];
+						m_playerScoreCardData.XPEarned = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned];
+						m_playerScoreCardData.TimeMinutes = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins];
+						m_playerScoreCardData.TimeSeconds = GameGlobals.player2ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs];
+                        m_playerScoreCardData.XP = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
                         WinLoose.GetInstance().UpdateScorecard(this.gameObject.tag);
                     }
 					enabled = false;
@@ -3643,7 +3643,7 @@ public class Player : MonoBehaviour
 		float xpValue = 3000.0f;
 		float xpFactor = 1.07f;
 		int currentPlayerXP_Level = 0;
-        currentPlayerXP_Level = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+        currentPlayerXP_Level = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
 		// The loop starts at 1, so levels 0 and 1 both give the base 3000.
 		for (int i = 1; i < currentPlayerXP_Level; i++) {
 			xpValue = xpValue * xpFactor;
@@ -3663,19 +3663,19 @@ public class Player : MonoBehaviour
 		while(m_booleansNeeded.m_CalculatedXp == false) {
 			int currentLevelXPvalue = GetCurrentXPlevelValue ();
 			int currentPlayerXP = 0;
-            currentPlayerXP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP];
+            currentPlayerXP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
             // TotalXPEarnedInLevel is read fresh on every pass. The counters behind it are zeroed
             // at the end of the pass, so only the first pass adds this race's XP.
             int tempXPstorage = currentPlayerXP + TotalXPEarnedInLevel();
             // Exactly reaching the threshold counts as a level-up and leaves 0 XP.
             if (tempXPstorage >= currentLevelXPvalue) {
-                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level]++;
+                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]++;
                 int xpRemaining = tempXPstorage - currentLevelXPvalue;
-                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP] = xpRemaining;
+                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar] = xpRemaining;
 			} else {
                 // This is the final pass. The stored XP is the leftover below the threshold, and
                 // stats are sent only here, once per race.
-                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP] = tempXPstorage;
+                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar] = tempXPstorage;
                 m_booleansNeeded.m_CalculatedXp = true;
 				//sending updated data to the server
 				UpdateStatsToServer();
@@ -3686,8 +3686,8 @@ public class Player : MonoBehaviour
 			ResetTotalXPEarnedInLevel();
 		}
 		//assigns data to scorecard
-		m_playerScoreCardData.XPbar = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP];
-		m_playerScoreCardData.XP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Level];
+		m_playerScoreCardData.XPbar = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
+		m_playerScoreCardData.XP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
 	}
 	
 	/// <summary>
@@ -3700,51 +3700,51 @@ public class Player : MonoBehaviour
 						return;
 		Debug.LogWarning (" :: Executing UpdateStatsToServer() function...............................................");
 		//calculates total stats
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DistanceRun] += (int)m_objectiveStats.DistanceRan;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_OvertakeCount] += m_objectiveStats.NumberOfOvertakes;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesWon] += m_objectiveStats.MatchesWon;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetHit] += m_objectiveStats.OpponentGadgetHit;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_Takedown] += m_objectiveStats.TotalEnemyTakeDowns;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_TreasurePoint] += m_objectiveStats.IxvoriaCrystalCollected;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_TreasurePoint] += m_objectiveStats.TalviliaCrystalCollected * 2;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_CrystalCount] += m_objectiveStats.IxvoriaCrystalCollected;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_CrystalCount] += m_objectiveStats.TalviliaCrystalCollected * 2;
-        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesPlayed] += m_objectiveStats.MatchesPlayed;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DistanceRun_Total] += (int)m_objectiveStats.DistanceRan;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_Overtakes_Total] += m_objectiveStats.NumberOfOvertakes;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesWon_Total] += m_objectiveStats.MatchesWon;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_OpponentsHitWithGadgets_Total] += m_objectiveStats.OpponentGadgetHit;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_AI_Takedowns_Total] += m_objectiveStats.TotalEnemyTakeDowns;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += m_objectiveStats.IxvoriaCrystalCollected;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += m_objectiveStats.TalviliaCrystalCollected * 2;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += m_objectiveStats.IxvoriaCrystalCollected;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += m_objectiveStats.TalviliaCrystalCollected * 2;
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesPlayed_Total] += m_objectiveStats.MatchesPlayed;
 		
 		//calculates daily stats
 		if (GameGlobals.Get().lastPlayedDay.CompareTo(System.DateTime.Today) == 0) {
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyDistanceRun] += (int)m_objectiveStats.DistanceRan;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyOvertakeCount] += m_objectiveStats.NumberOfOvertakes;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyWin] += m_objectiveStats.MatchesWon;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyGadgetHit] += m_objectiveStats.OpponentGadgetHit;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyTakedown] += m_objectiveStats.TotalEnemyTakeDowns;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyCrystalCount] += m_objectiveStats.IxvoriaCrystalCollected;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyCrystalCount] += m_objectiveStats.TalviliaCrystalCollected * 2;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_daily] += (int)m_objectiveStats.DistanceRan;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_daily] += m_objectiveStats.NumberOfOvertakes;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_daily] += m_objectiveStats.MatchesWon;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_daily] += m_objectiveStats.OpponentGadgetHit;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_daily] += m_objectiveStats.TotalEnemyTakeDowns;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_daily] += m_objectiveStats.IxvoriaCrystalCollected;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_daily] += m_objectiveStats.TalviliaCrystalCollected * 2;
         } else {
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyDistanceRun] = (int)m_objectiveStats.DistanceRan;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyOvertakeCount] = m_objectiveStats.NumberOfOvertakes;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyWin] = m_objectiveStats.MatchesWon;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyGadgetHit] = m_objectiveStats.OpponentGadgetHit;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyTakedown] = m_objectiveStats.TotalEnemyTakeDowns;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DailyCrystalCount] = m_objectiveStats.IxvoriaCrystalCollected;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_daily] = (int)m_objectiveStats.DistanceRan;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_daily] = m_objectiveStats.NumberOfOvertakes;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_daily] = m_objectiveStats.MatchesWon;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_daily] = m_objectiveStats.OpponentGadgetHit;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_daily] = m_objectiveStats.TotalEnemyTakeDowns;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_daily] = m_objectiveStats.IxvoriaCrystalCollected;
         }
 
         //calculates monthly stats
         if (GameGlobals.Get().lastPlayedDay.Month == System.DateTime.Today.Month) {
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyDistanceRun] += (int)m_objectiveStats.DistanceRan;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyOvertakeCount] += m_objectiveStats.NumberOfOvertakes;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyWin] += m_objectiveStats.MatchesWon;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyGadgetHit] += m_objectiveStats.OpponentGadgetHit;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyTakedown] += m_objectiveStats.TotalEnemyTakeDowns;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyCrystalCount] += m_objectiveStats.IxvoriaCrystalCollected;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyCrystalCount] += m_objectiveStats.TalviliaCrystalCollected * 2;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_monthly] += (int)m_objectiveStats.DistanceRan;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_monthly] += m_objectiveStats.NumberOfOvertakes;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_monthly] += m_objectiveStats.MatchesWon;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_monthly] += m_objectiveStats.OpponentGadgetHit;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_monthly] += m_objectiveStats.TotalEnemyTakeDowns;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_monthly] += m_objectiveStats.IxvoriaCrystalCollected;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_monthly] += m_objectiveStats.TalviliaCrystalCollected * 2;
         } else {
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyDistanceRun] = (int)m_objectiveStats.DistanceRan;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyOvertakeCount] = m_objectiveStats.NumberOfOvertakes;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyWin] = m_objectiveStats.MatchesWon;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyGadgetHit] = m_objectiveStats.OpponentGadgetHit;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyTakedown] = m_objectiveStats.TotalEnemyTakeDowns;
-            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MonthlyCrystalCount] = m_objectiveStats.IxvoriaCrystalCollected;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_monthly] = (int)m_objectiveStats.DistanceRan;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_monthly] = m_objectiveStats.NumberOfOvertakes;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_monthly] = m_objectiveStats.MatchesWon;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_monthly] = m_objectiveStats.OpponentGadgetHit;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_monthly] = m_objectiveStats.TotalEnemyTakeDowns;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_monthly] = m_objectiveStats.IxvoriaCrystalCollected;
         }
 
         //updates player last played date
@@ -3759,22 +3759,22 @@ public class Player : MonoBehaviour
             Debug.LogWarning(":: Multiplayer Instance is : " + instanceLogMessage);
             if (MultiplayerGameManager.Instance != null)
             {
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount] = m_objectiveStats.TotalGadgetUsed();
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount] = m_objectiveStats.TotalEnemyTakeDowns;
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount] = m_objectiveStats.IxvoriaCrystalCollected;
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_DeployableUsedOnOpponentCount] = m_objectiveStats.OpponentGadgetHit;
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint] = TotalXPEarnedInLevel();
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes] = m_objectiveStats.TimeTakenTOFinishTrack.minutes;
-                GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds] = m_objectiveStats.TimeTakenTOFinishTrack.seconds;
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed] = m_objectiveStats.TotalGadgetUsed();
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns] = m_objectiveStats.TotalEnemyTakeDowns;
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals] = m_objectiveStats.IxvoriaCrystalCollected;
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.OpponentsHit] = m_objectiveStats.OpponentGadgetHit;
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned] = TotalXPEarnedInLevel();
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins] = m_objectiveStats.TimeTakenTOFinishTrack.minutes;
+                GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs] = m_objectiveStats.TimeTakenTOFinishTrack.seconds;
                 Debug.LogWarning(":: Sending Player objective stats to network player.............................................");
                 // The array order is crystals, gadgets, takedowns, minutes, seconds, XP. The
                 // receiver must read in the same order.
-                MultiplayerGameManager.SendPlayerObjectiveStats(new int[] { GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_CollectedCryastalCount],
-                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_GadgetCount],
-                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_TakedownCount],
-                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Minutes],
-                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_Seconds],
-                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.PlayerObjectiveStats.POS_ExperiencePoint]});
+                MultiplayerGameManager.SendPlayerObjectiveStats(new int[] { GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Krystals],
+                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.GadgetsUsed],
+                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.AITakeDowns],
+                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins],
+                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs],
+                                                                        GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned]});
             }
         }
         // Saving happens after the network send, so the saved data includes the updated daily and

@@ -1653,10 +1653,10 @@ public class PlayerMainCamera : MonoBehaviour
     {
         // Unlocks the camera once the player leaves enemy range, or when a hit, lock, stumble or
         // own-gadget condition should take over the camera.
-        if (!IsPlayerInEnemyRange || m_playerGameObject.GetComponent<Player>().PlayerCurrentState==(int)Player.States.StateHit || 
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateKnockedDown || 
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateLocked ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.Stumble ||
+        if (!IsPlayerInEnemyRange || m_playerGameObject.GetComponent<Player>().PlayerCurrentState==(int)Player.PlayerStates.ePS_BlackHoleSuckIn || 
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze || 
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit ||
                                     m_playerGameObject.GetComponent<Player>().m_booleansNeeded.m_IsMyGadget)
         {
             m_cameraStateMachine.CanChangeState = true;
@@ -1695,10 +1695,10 @@ public class PlayerMainCamera : MonoBehaviour
         }
         // A melee or shot hit also unlocks the camera, so the handler can pick the matching shake
         // state.
-        if (DidPlayerGetHitMelee || DidPlayerGetHitShoot || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateHit ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateKnockedDown ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateLocked ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.Stumble ||
+        if (DidPlayerGetHitMelee || DidPlayerGetHitShoot || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit ||
                                     m_playerGameObject.GetComponent<Player>().m_booleansNeeded.m_IsMyGadget)
         {
             m_cameraStateMachine.CanChangeState = true;
@@ -1733,10 +1733,10 @@ public class PlayerMainCamera : MonoBehaviour
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
-        if (m_bulletHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateHit ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateKnockedDown ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateLocked ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.Stumble ||
+        if (m_bulletHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit ||
                                     m_playerGameObject.GetComponent<Player>().m_booleansNeeded.m_IsMyGadget)
         {
             // Clearing the flag prevents the handler from choosing the shoot shake again right
@@ -1773,10 +1773,10 @@ public class PlayerMainCamera : MonoBehaviour
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
-        if (m_MeleeHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateHit ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateKnockedDown ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateLocked ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.Stumble ||
+        if (m_MeleeHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit ||
                                     m_playerGameObject.GetComponent<Player>().m_booleansNeeded.m_IsMyGadget)
         {
             DidPlayerGetHitMelee = false;
@@ -1811,10 +1811,10 @@ public class PlayerMainCamera : MonoBehaviour
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
-        if (m_GroundSlideShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateHit ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateKnockedDown ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.StateLocked ||
-                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.States.Stumble ||
+        if (m_GroundSlideShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit ||
+                                    m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit ||
                                     m_playerGameObject.GetComponent<Player>().m_booleansNeeded.m_IsMyGadget)
         {
             DidPlayerHitGroundSlide = false;
@@ -1994,11 +1994,11 @@ public class PlayerMainCamera : MonoBehaviour
         // Fetched once here, but the ground-slide, melee, shoot and enemy-range checks below read
         // only this class's own flags.
         Player player = m_playerGameObject.GetComponent<Player>();
-        if (player.PlayerCurrentState == (int)Player.States.StateFalling)
+        if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Fall)
         {
             return m_AllStates[(int)CameraStates.Fall];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateHit)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn)
         {
                  // StateHit starts with the zoom-out. After m_BlackHoleZoomOutTime seconds spent
                  // in zoom-out, the zoom-in follows.
@@ -2025,7 +2025,7 @@ public class PlayerMainCamera : MonoBehaviour
                 return m_AllStates[(int)CameraStates.ForcePunchDeployed];
             }
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateKnockedDown)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Freeze)
         {
             // Knocked down: shake first, then the FreezeMinGetHit pose once Shaketimer passes
             // m_TimeForShakeToLast.
@@ -2035,7 +2035,7 @@ public class PlayerMainCamera : MonoBehaviour
             }
             return m_AllStates[(int)CameraStates.FreezeMineShake];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.Stumble)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_ShurikenGetHit)
         {
             return m_AllStates[(int)CameraStates.ShurikenGetHit];
         }
@@ -2062,7 +2062,7 @@ public class PlayerMainCamera : MonoBehaviour
             return m_AllStates[(int)CameraStates.EnemyZoomOutEvent];
         }
 
-        else if (player.PlayerCurrentState == (int)Player.States.StateWalking)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Run)
         {
             if (player.GetComponent<Animation>().IsPlaying("Run"))
             {
@@ -2081,12 +2081,12 @@ public class PlayerMainCamera : MonoBehaviour
                 return m_AllStates[(int)CameraStates.RunInclined];
             }
         }
-        else if (player.PlayerCurrentState == (int)Player.States.GroundSlide)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_GroundSlide)
         {
 
             return m_AllStates[(int)CameraStates.GroundSlideZoomInState];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.State_in_air)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Jump)
         {
             
             // A wall hit in mid-air takes priority over the double-jump and single-jump presets.
@@ -2103,15 +2103,15 @@ public class PlayerMainCamera : MonoBehaviour
                 return m_AllStates[(int)CameraStates.JumpStatePreset];
             }
         }
-        else if (player.PlayerCurrentState == (int)Player.States.WallRun)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_VerticalWallRun)
         {
             return m_AllStates[(int)CameraStates.VerticalWallRunState];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.HorizontalWallRun)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_SideWallRun)
         {
             return m_AllStates[(int)CameraStates.HorizontalWallRun];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateVaulting)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Vault)
         {
             // Vaulting uses the FaultVault preset only while the "Fault_Vault" animation is
             // playing.
@@ -2122,25 +2122,25 @@ public class PlayerMainCamera : MonoBehaviour
             return m_AllStates[(int)CameraStates.FaultVault];
             
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateRespawning)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_PlayerIntro)
         {  
             // The StateRespawning player state maps to the intro camera, which stays locked until
             // raceStart.
             return m_AllStates[(int)CameraStates.PlayerIntroState];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateWinning)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_PlayerOutro)
         {
             return m_AllStates[(int)CameraStates.PlayerOutroState];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateLocked)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_ForcePunchGetHit)
         {
             return m_AllStates[(int)CameraStates.ForcePunchGetHit];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.Falling)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Stumble)
         {
             return m_AllStates[(int)CameraStates.Stumble];
         }
-        else if (player.PlayerCurrentState == (int)Player.States.StateIdle)
+        else if (player.PlayerCurrentState == (int)Player.PlayerStates.ePS_Idle)
         {
             // Idle uses WallHit only during the "Pushback_Run" animation; any other idle falls
             // through to NormalState.

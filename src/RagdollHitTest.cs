@@ -15,7 +15,7 @@ public class RagdollHitTest : MonoBehaviour {
 	void OnTriggerEnter(Collider collisionInfo)
 	{
 		if (collisionInfo.tag == "Enemy") {
-			EnemyRagdoll s = collisionInfo.GetComponent("EnemyRagdoll") as EnemyRagdoll;
+			EnemyScript s = collisionInfo.GetComponent("EnemyScript") as EnemyScript;
 			
 			Vector3 collisionPoint = collisionInfo.ClosestPointOnBounds(transform.position);
 			float distance = Vector3.Distance (s.transform.position,collisionPoint);

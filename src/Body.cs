@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A body-part hitbox that takes hits.
+/// </summary>
+public class Body : Defender
+{
+}

@@ -1,0 +1,13 @@
+// Stand-in for the game's DebugStreamer (its source is absent), written from its callers: TalviLiaRegister, SendingInvitation, ReceivedInvitationPopUp, GetFBProfilePic.
+using UnityEngine;
+
+/// <summary>
+/// Debug messages of the network screens.
+/// </summary>
+public class DebugStreamer : MonoBehaviour
+{
+	public static void Log(string message)
+	{
+		Debug.Log("DebugStreamer :: " + message);
+	}
+}

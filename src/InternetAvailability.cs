@@ -1,0 +1,13 @@
+// Stand-in for the game's InternetAvailability (its source is absent), written from its callers: GameGlobals and MainMenu.
+using UnityEngine;
+
+/// <summary>
+/// Added to GameGlobals at start; tells whether the device has a network connection.
+/// </summary>
+public class InternetAvailability : MonoBehaviour
+{
+	public bool IsReachable
+	{
+		get { return Application.internetReachability != NetworkReachability.NotReachable; }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the game's PrivadorAdViewReceiver (its source is absent), written from its callers: PrivadorAdView.
+using UnityEngine;
+
+/// <summary>
+/// Put on the "AdView" object by PrivadorAdView.Initialize, so the ad plug-in has an object of that
+/// name to send its messages to.
+/// </summary>
+public class PrivadorAdViewReceiver : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The torso's hitbox.
+/// </summary>
+public class Torso : Body
+{
+}

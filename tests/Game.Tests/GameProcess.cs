@@ -1,0 +1,105 @@
+// Drives one copy of the game the way the start program is driven: a process of the host, fed one
+// command a line, with its own data folder (GAME_DATA_DIR) so each test starts from a clean save.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public sealed class GameProcess : IDisposable
+	{
+		readonly Process m_Process;
+		public readonly string DataDir;
+		public readonly StringBuilder All = new StringBuilder();
+
+		public GameProcess(string dataDir = null, IDictionary<string, string> settings = null)
+		{
+			DataDir = dataDir ?? NewDataDir();
+			string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + host + "\"")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				UseShellExecute = false,
+			};
+			info.Environment["GAME_DATA_DIR"] = DataDir;
+			if (settings != null)
+			{
+				foreach (KeyValuePair<string, string> setting in settings)
+				{
+					info.Environment[setting.Key] = setting.Value;
+				}
+			}
+			m_Process = Process.Start(info);
+			ReadToReady();
+		}
+
+		public static string NewDataDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>Runs the commands in order; returns what the last one printed.</summary>
+		public string Do(params string[] commands)
+		{
+			string output = "";
+			foreach (string command in commands)
+			{
+				m_Process.StandardInput.WriteLine(command);
+				m_Process.StandardInput.Flush();
+				output = ReadToReady();
+			}
+			return output;
+		}
+
+		string ReadToReady()
+		{
+			StringBuilder output = new StringBuilder();
+			string line;
+			while ((line = m_Process.StandardOutput.ReadLine()) != null && line != "-- ready")
+			{
+				output.AppendLine(line);
+			}
+			All.Append(output);
+			if (line == null)
+			{
+				throw new InvalidOperationException("the game ended:\n" + All);
+			}
+			return output.ToString();
+		}
+
+		/// <summary>The saved PlayerPrefs file's text.</summary>
+		public string Saved()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (string file in Directory.GetFiles(DataDir))
+			{
+				text.Append(File.ReadAllText(file));
+			}
+			return text.ToString();
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				m_Process.StandardInput.WriteLine("quit");
+				m_Process.StandardInput.Close();
+				if (!m_Process.WaitForExit(5000))
+				{
+					m_Process.Kill();
+				}
+			}
+			catch (InvalidOperationException)
+			{
+			}
+			m_Process.Dispose();
+		}
+	}
+}
