@@ -1,4 +1,3 @@
-// Stand-in for the game's Achievements (its source is absent), written from its callers: UIManager.
 using UnityEngine;
 
 /// <summary>

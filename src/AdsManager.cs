@@ -1,4 +1,3 @@
-// Stand-in for the game's AdsManager (its source is absent), written from its callers: MainMenu, Tutorials, GadgetStore, CrystalStore, LocationSelection, GameGlobals.
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;

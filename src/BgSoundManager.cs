@@ -1,4 +1,3 @@
-// Stand-in for the game's BgSoundManager (its source is absent), written from its callers: InitialScreen, Lobby, OptionScreen, ScoreCard, InputHandler, PlayerMainCamera, Player.
 using UnityEngine;
 
 /// <summary>

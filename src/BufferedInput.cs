@@ -1,4 +1,3 @@
-// Stand-in for the game's BufferedInput (its source is absent), written from its callers: Player, PlayerSP, the message listeners.
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-// Stand-in for the game's Button (its source is absent), written from its callers: UIManager, UIInputManager and the menu screens.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's CameraPresets (its source is absent), written from its caller PlayerMainCamera (the race camera).
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's Clock (its source is absent), written from its callers ObjectiveStats and Player: a race time in minutes and seconds.
 using UnityEngine;
 
 /// <summary>

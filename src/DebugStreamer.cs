@@ -1,4 +1,3 @@
-// Stand-in for the game's DebugStreamer (its source is absent), written from its callers: TalviLiaRegister, SendingInvitation, ReceivedInvitationPopUp, GetFBProfilePic.
 using UnityEngine;
 
 /// <summary>

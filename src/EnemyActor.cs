@@ -1,4 +1,3 @@
-// Stand-in for the game's EnemyActor (its source is absent), written from its callers: GameGlobals.
 using UnityEngine;
 
 /// <summary>

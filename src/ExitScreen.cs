@@ -1,4 +1,3 @@
-// Stand-in for the game's ExitScreen (its source is absent), written from its callers: UIInputManager, LogInScreen and MainMenu (through GameGlobals).
 using UnityEngine;
 
 /// <summary>

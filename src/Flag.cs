@@ -1,4 +1,3 @@
-// Stand-in for the game's Flag (its source is absent), written from its callers: Player, PlayerSP, PlayerCamera.
 using UnityEngine;
 
 /// <summary>

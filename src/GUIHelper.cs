@@ -1,4 +1,3 @@
-// Stand-in for the game's GUIHelper (its source is absent), written from its callers: the IMGUI screens (MenuScreens, PopUpWindow and theirs, ManageAccount, MainMenu, ...).
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-// Stand-in for the game's GadgetManager (its source is absent), written from its caller Player.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's GadgetPropertiesForAi (its source is absent), written from its caller GameAIMessageGenerator.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's GadgetPurchaseSlotPopUp (its source is absent), written from its callers: UIManager and GadgetStore.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's gadget objects (their source is absent): the behaviour of what GadgetManager spawns, and Gadgets.EvolutionStage that Player passes.
 using UnityEngine;
 
 /// <summary>

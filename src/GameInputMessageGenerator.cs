@@ -1,4 +1,3 @@
-// Stand-in for the game's GameInputMessageGenerator (its source is absent), written from its callers GameGlobals and PlayerManager and its siblings GameInputMessageGeneratorSP and GameAIMessageGenerator.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's HUD_Gadgets (its source is absent), written from its caller InputHandler (the race HUD's gadget buttons).
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's HUD_OverlaySize and OverlayPhase (their source is absent), written from their caller Player (the frozen-screen overlay).
 using UnityEngine;
 
 public enum OverlayPhase

@@ -1,4 +1,3 @@
-// Stand-in for the game's InternetAvailability (its source is absent), written from its callers: GameGlobals and MainMenu.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's LevelManager (its source is absent), written from its callers: LoadingLevelsSP.
 /// <summary>
 /// The single-player side's level lookup: CurrentLevel is the scene of the track chosen in
 /// GameGlobals.SinglePlayerTrack, the same scenes LoadingLevels loads for it.

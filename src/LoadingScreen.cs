@@ -1,4 +1,3 @@
-// Stand-in for the game's LoadingScreen (its source is absent), written from its callers: DashBoard.
 using UnityEngine;
 
 /// <summary>

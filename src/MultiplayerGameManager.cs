@@ -86,8 +86,8 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     {
         get
         {
-            // On Android the answer comes from a game-side flag rather than the plugin. That flag
-            // must be kept in step with the sign-in result elsewhere.
+            // On Android the answer comes from a game-side flag rather than the plugin. Login and
+            // Logout keep that flag in step with the sign-in result.
             return Application.platform == RuntimePlatform.Android ? GameGlobals.Get().signUserIn : PlayGamesPlatform.Instance.IsAuthenticated();
         }
     }
@@ -124,6 +124,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
         // a no-op in between.
         Social.localUser.Authenticate((bool success) => {
             mAuthenticating = false;
+            GameGlobals.Get().signUserIn = success;
             string msg = string.Empty;
             if(success)
             {
@@ -145,6 +146,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     public static void Logout()
     {
         ((PlayGamesPlatform) Social.Active).SignOut();
+        GameGlobals.Get().signUserIn = false;
     }
 
     // To recieve Invitations

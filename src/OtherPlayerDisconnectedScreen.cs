@@ -1,4 +1,3 @@
-// Stand-in for the game's OtherPlayerDisconnectedScreen (its source is absent), written from its callers: MultiplayerGameManager.
 using UnityEngine;
 using System.Collections;
 

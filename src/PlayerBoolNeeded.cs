@@ -1,4 +1,3 @@
-// Stand-in for the game's PlayerBoolNeeded (its source is absent), written from its callers Player, PlayerMainCamera and Gadgets.
 using UnityEngine;
 
 /// <summary>

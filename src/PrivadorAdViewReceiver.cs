@@ -1,4 +1,3 @@
-// Stand-in for the game's PrivadorAdViewReceiver (its source is absent), written from its callers: PrivadorAdView.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's SFXsoundManager (its source is absent), written from its callers: OptionScreen, PlayerMainCamera, Player.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in for the game's SimpleTimerArray (its source is absent), written from its callers: Player, PlayerSP, PlayerMainCamera, GameParticle, the message generators.
 using UnityEngine;
 
 /// <summary>
@@ -9,17 +8,20 @@ public class SimpleTimerArray
 {
 	private float[] m_TimeLeft;
 	private bool[] m_Paused;
+	private bool[] m_Started;
 
 	public SimpleTimerArray(uint count)
 	{
 		m_TimeLeft = new float[count];
 		m_Paused = new bool[count];
+		m_Started = new bool[count];
 	}
 
 	public void StartTimer(uint index, float time)
 	{
 		m_TimeLeft[index] = time;
 		m_Paused[index] = false;
+		m_Started[index] = true;
 	}
 
 	public bool IsTimeEnded(uint index)
@@ -27,9 +29,13 @@ public class SimpleTimerArray
 		return m_TimeLeft[index] <= 0.0f;
 	}
 
+	/// <summary>
+	/// Started and not reset since, also once its time has run out: PlayerSP asks for a running
+	/// timer whose time has ended.
+	/// </summary>
 	public bool IsTimerRunning(uint index)
 	{
-		return m_TimeLeft[index] > 0.0f;
+		return m_Started[index];
 	}
 
 	public float GetTimeLeft(uint index)
@@ -41,6 +47,7 @@ public class SimpleTimerArray
 	{
 		m_TimeLeft[index] = 0.0f;
 		m_Paused[index] = false;
+		m_Started[index] = false;
 	}
 
 	public void ResetAllTimers()

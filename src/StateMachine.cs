@@ -1,4 +1,3 @@
-// Stand-in for the game's StateMachine (its source is absent), written from its callers: Player, PlayerSP, PlayerCamera, PlayerMainCamera.
 using UnityEngine;
 using System.Collections.Generic;
 

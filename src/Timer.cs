@@ -1,4 +1,3 @@
-// Stand-in for the game's Timer (its source is absent), written from its callers: GameGlobals, PlayerManager, ObjectiveScreen, NetworkPlayer, NetworkInit, Player and the message generators.
 using UnityEngine;
 
 /// <summary>

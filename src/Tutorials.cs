@@ -75,9 +75,6 @@ public class Tutorials : ScreenManager {
 
     public void EndTransition()
     {
-		// Dropping the array lets the unload below release the images, so the screen cannot show
-		// them again until it is refilled.
-		m_TutImages = null;
         Resources.UnloadUnusedAssets();
     }
 

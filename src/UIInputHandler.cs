@@ -1,4 +1,3 @@
-// Stand-in for the game's UIInputHandler (its source is absent), written from its callers: InputHandler and InputTesting.
 using UnityEngine;
 
 /// <summary>

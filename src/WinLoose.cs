@@ -1,4 +1,3 @@
-// Stand-in for the game's WinLoose (its source is absent), written from its callers: Player, MultiplayerGameManager, OpponentDisconnected.
 using UnityEngine;
 
 /// <summary>

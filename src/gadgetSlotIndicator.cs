@@ -1,4 +1,3 @@
-// Stand-in for the game's gadgetSlotIndicator (its source is absent), written from its callers: GadgetStore.
 using UnityEngine;
 
 /// <summary>

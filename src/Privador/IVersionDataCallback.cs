@@ -1,4 +1,3 @@
-// Stand-in for the game's IVersionDataCallback (its source is absent), written from its callers: VersionChecker and VersionTest.
 namespace Privador
 {
 	/// <summary>

@@ -1,5 +1,5 @@
-// Stand-in for Google Play Games' PlayGamesClientConfiguration and its Builder (plug-in absent): keeps the
-// invitation delegate the game hands it; the stand-in sends no invitations, so it is never called.
+// Stand-in for Google Play Games' PlayGamesClientConfiguration and its Builder (plug-in absent). The stand-in sends
+// no invitations (a joiner accepting from the inbox simply connects), so the invitation delegate is not kept.
 using GooglePlayGames.BasicApi.Multiplayer;
 
 namespace GooglePlayGames.BasicApi
@@ -8,13 +8,10 @@ namespace GooglePlayGames.BasicApi
 
 	public class PlayGamesClientConfiguration
 	{
-		public InvitationReceivedDelegate InvitationDelegate { get; private set; }
-
 		public class Builder
 		{
-			InvitationReceivedDelegate mDelegate;
-			public Builder WithInvitationDelegate(InvitationReceivedDelegate d) { mDelegate = d; return this; }
-			public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration { InvitationDelegate = mDelegate }; }
+			public Builder WithInvitationDelegate(InvitationReceivedDelegate d) { return this; }
+			public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
 		}
 	}
 }

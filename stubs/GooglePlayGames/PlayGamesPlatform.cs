@@ -14,15 +14,13 @@ namespace GooglePlayGames
 	{
 		public static bool DebugLogEnabled;
 		static PlayGamesPlatform sInstance;
-		public static PlayGamesPlatform Instance { get { return sInstance ?? (sInstance = new PlayGamesPlatform(null)); } }
+		public static PlayGamesPlatform Instance { get { return sInstance ?? (sInstance = new PlayGamesPlatform()); } }
 
 		readonly PlayGamesLocalUser mUser;
-		public PlayGamesClientConfiguration Configuration { get; private set; }
 		public RealTimeClient RealTime { get; private set; }
 
-		PlayGamesPlatform(PlayGamesClientConfiguration config)
+		PlayGamesPlatform()
 		{
-			Configuration = config;
 			mUser = new PlayGamesLocalUser(this);
 			RealTime = new RealTimeClient();
 		}
@@ -30,7 +28,7 @@ namespace GooglePlayGames
 		public static void InitializeInstance(PlayGamesClientConfiguration config)
 		{
 			if (sInstance != null) sInstance.RealTime.LeaveRoom();
-			sInstance = new PlayGamesPlatform(config);
+			sInstance = new PlayGamesPlatform();
 		}
 
 		public static PlayGamesPlatform Activate()
@@ -40,7 +38,7 @@ namespace GooglePlayGames
 		}
 
 		/// <summary>The player's name: the setting PLAYGAMES_PLAYER, "Player" when unset.</summary>
-		public static string PlayerName
+		internal static string PlayerName
 		{
 			get { string n = Environment.GetEnvironmentVariable("PLAYGAMES_PLAYER"); return string.IsNullOrEmpty(n) ? "Player" : n; }
 		}

@@ -24,9 +24,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
 	public class Invitation
 	{
-		public string InvitationId { get; private set; }
 		public Participant Inviter { get; private set; }
-		public Invitation(string id, Participant inviter) { InvitationId = id; Inviter = inviter; }
 	}
 
 	public interface RealTimeMultiplayerListener
@@ -67,7 +65,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 		internal RealTimeClient() { }
 
 		/// <summary>The rendezvous port: the setting PLAYGAMES_PORT, 47777 when unset.</summary>
-		public static int Port
+		static int Port
 		{
 			get { int p; return int.TryParse(Environment.GetEnvironmentVariable("PLAYGAMES_PORT"), out p) ? p : 47777; }
 		}

@@ -12,7 +12,8 @@
 //                                              categoryValue, usernameList: "name, krystals, value"}
 //   UpdateStats {category name: int, ...}   -> UpdateStats {result: 1} (the scores are kept)
 //   SendPasswordMail {email: name or e-mail} -> SendPasswordMail {result: 3 sent, 4 no such user or e-mail, 7 no e-mail}
-// Only SendPasswordMail is answered before login. Login makes an account on first use of a name (an empty name gets "GUEST<n>"); a wrong password is a LOGIN_ERROR.
+// Only SendPasswordMail is answered before login. Login makes an account on first use of a name (an empty name gets
+// "GUEST<n>"); a wrong password is a LOGIN_ERROR.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -175,7 +176,6 @@ namespace Sfs2X
 						Save();
 					}
 					r.PutInt("result", ok ? 1 : -1);
-					r.PutUtfString("username", me.Name);
 					break;
 				}
 				case "FriendsList":

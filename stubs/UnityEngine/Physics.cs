@@ -289,7 +289,7 @@ namespace UnityEngine
 
 		static float Slide(List<Box> solids, Box box, int a, float want, out Box blocker)
 		{
-			const float eps = 1e-4f;
+			const float eps = 0.02f; // a skin: boxes that sink this little into a solid still stand on it, as in Unity
 			blocker = new Box();
 			int b1 = (a + 1) % 3, b2 = (a + 2) % 3;
 			foreach (Box s in solids)
