@@ -207,9 +207,8 @@ public class UIManager : MonoBehaviour {
 				case("AchievementsScreen"):
 					GameObject.Find(parent.name).GetComponent<Achievements>().OnClick(button);
 					return;
-				// Screens listed with only a return swallow the press on purpose without an
-				// OnClick call.
 				case("ManageAccountScreen"):
+					GameObject.Find(parent.name).GetComponent<ManageAccount>().OnClick(button);
 					return;
 				case("DashBoardScreen"):
 					GameObject.Find(parent.name).GetComponent<DashBoard>().OnClick(button);
@@ -224,6 +223,7 @@ public class UIManager : MonoBehaviour {
 					GameObject.Find(parent.name).GetComponent<Lobby>().OnClick(button);
 					return;
 				case("InviteScreen"):
+					GameObject.Find(parent.name).GetComponent<InviteFriend>().OnClick(button);
 					return;
 				case("MenuBar"):
 					GameObject.Find(parent.name).GetComponent<TopMenuBar>().OnClick(button);
@@ -244,6 +244,7 @@ public class UIManager : MonoBehaviour {
 					GameObject.Find(parent.name).GetComponent<OfflineMsgScreen>().OnClick(button);
 					return;
 				case("ForgotPassword"):
+					GameObject.Find(parent.name).GetComponent<ForgotPassword>().OnClick(button);
 					return;
 				case("GadgetPurchaseSlotPopUp"):
 					GameObject.Find(parent.name).GetComponent<GadgetPurchaseSlotPopUp>().OnClick(button);
@@ -255,6 +256,7 @@ public class UIManager : MonoBehaviour {
 					GameObject.Find(parent.name).GetComponent<Tutorials>().OnClick(button);
 					return;
 				case("SendingInvitationScreen"):
+					GameObject.Find(parent.name).GetComponent<SendingInvitation>().OnClick(button);
 					return;
 				case("RecievedInvitationScreenPopUp"):
 					GameObject.Find(parent.name).GetComponent<ReceivedInvitationPopUp>().OnClick(button);
@@ -263,6 +265,7 @@ public class UIManager : MonoBehaviour {
 					GameObject.Find(parent.name).GetComponent<LeaderboardsScreen>().OnClick(button);
 					return;
 				case("TalviLiaRegisterScreen"):
+					GameObject.Find(parent.name).GetComponent<TalviLiaRegister>().OnClick(button);
 					return;
 				case("ChangeUsernamePopUp"):
 					return;

@@ -58,6 +58,16 @@ namespace Game.Tests
 			return output;
 		}
 
+		/// <summary>From the start screen to the main menu, past the tutorial that a first launch shows.</summary>
+		public string ToMainMenu()
+		{
+			if (Do("wait 1.2", "tap TouchToStart", "wait 1.5", "look").Contains("screen: Tutorial"))
+			{
+				Do("tap SKIPTOMENU", "wait 1.5");
+			}
+			return Do("look");
+		}
+
 		string ReadToReady()
 		{
 			StringBuilder output = new StringBuilder();
