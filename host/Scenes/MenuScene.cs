@@ -157,8 +157,10 @@ namespace Host
 		static DashBoard BuildDashBoard(TopMenuBar menuBar)
 		{
 			DashBoard dash = Screen<DashBoard>("DashBoardScreen", UIHelper.ScreenList.DashBoard);
-			dash.LevelNo = Kit.Text(dash.transform, "Dashboard_LevelNo").gameObject;
-			dash.LevelTitle = Kit.Text(dash.transform, "Dashboard_LevelTitle").gameObject;
+			dash.LevelNo = Kit.Text(dash.transform, "LevelNo", "LEVEL").gameObject;
+			dash.LevelTitle = Kit.Text(dash.transform, "LevelTitle").gameObject;
+			Kit.Text(dash.transform, "Dashboard_LevelNo");
+			Kit.Text(dash.transform, "Dashboard_LevelTitle");
 			dash.texts = Kit.Obj("Texts", dash.transform).transform;
 			foreach (string name in new[] { "Distance Run_Result", "MatchesWon_Result", "MatchesPlayed_Result", "Takedowns_Result" })
 			{

@@ -80,7 +80,8 @@ namespace UnityEngine
 				PhysicsStep?.Invoke(dt);
 			}
 			RunStarts();
-			foreach (var b in s_behaviours.ToArray()) if (b.m_started && Live(b)) Call(b, "Update");
+			// Those live when the pass begins: a script switched on by another's Update waits for the next frame.
+			foreach (var b in s_behaviours.FindAll(x => x.m_started && Live(x))) if (Live(b)) Call(b, "Update");
 			RunRoutines();
 			AnimationStep?.Invoke(dt);
 			foreach (var b in s_behaviours.ToArray()) if (b.m_started && Live(b)) Call(b, "LateUpdate");

@@ -45,6 +45,19 @@ namespace Game.Tests
 			return dir;
 		}
 
+		/// <summary>A data folder whose saved PlayerPrefs hold these whole numbers, as a player's earlier games left them.</summary>
+		public static string SavedData(params (string Key, int Value)[] values)
+		{
+			string dir = NewDataDir();
+			StringBuilder text = new StringBuilder();
+			foreach ((string key, int value) in values)
+			{
+				text.Append("i\t" + key + "\t" + value + "\n");
+			}
+			File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), text.ToString());
+			return dir;
+		}
+
 		/// <summary>Runs the commands in order; returns what the last one printed.</summary>
 		public string Do(params string[] commands)
 		{
