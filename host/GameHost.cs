@@ -64,8 +64,14 @@ namespace Host
 				case "look":
 					Look();
 					break;
+				case "touch":
+					Touch(arg);
+					break;
+				case "hold":
+					Hold(arg);
+					break;
 				default:
-					Console.WriteLine("unknown command: " + words[0] + " (tap NAME, key NAME, click LABEL, type N TEXT, swipe up|down|left|right, wait SECONDS, look, quit)");
+					Console.WriteLine("unknown command: " + words[0] + " (tap NAME, key NAME, click LABEL, type N TEXT, swipe up|down|left|right, touch NAME|up|down|left|right [SECONDS], hold NAME|off, wait SECONDS, look, quit)");
 					break;
 				}
 			}
@@ -144,6 +150,77 @@ namespace Host
 			Engine.Step();
 		}
 
+		// The finger that "hold" keeps on the screen (standing still) until "hold off".
+		Vector2? m_Held;
+
+		/// <summary>
+		/// A finger (a touch, as the story's HUD and comic read input) on the active object of that name,
+		/// kept down SECONDS (a tap when none), or drawn up/down/left/right from the middle of the screen.
+		/// While "hold" keeps a finger down, this is the second finger.
+		/// </summary>
+		void Touch(string arg)
+		{
+			string[] parts = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			Vector2 from, to;
+			if (parts.Length == 0 || !FingerPoints(parts[0], out from, out to))
+			{
+				return;
+			}
+			int finger = m_Held.HasValue ? 1 : 0;
+			Input.SimulateTouch(finger, from, TouchPhase.Began);
+			Engine.Step();
+			if (to.x != from.x || to.y != from.y)
+			{
+				Input.SimulateTouch(finger, to, TouchPhase.Moved);
+				Engine.Step();
+			}
+			if (parts.Length > 1)
+			{
+				Engine.RunSeconds(float.Parse(parts[1], CultureInfo.InvariantCulture));
+			}
+			Input.SimulateTouch(finger, to, TouchPhase.Ended);
+			Engine.Step();
+		}
+
+		/// <summary>A finger put down on the object of that name and left there while later commands run; "hold off" lifts it.</summary>
+		void Hold(string name)
+		{
+			Vector2 from, to;
+			if (name == "off" && m_Held.HasValue)
+			{
+				Input.SimulateTouch(0, m_Held.Value, TouchPhase.Ended);
+				m_Held = null;
+				Engine.Step();
+			}
+			else if (name != "off" && !m_Held.HasValue && FingerPoints(name, out from, out to))
+			{
+				m_Held = from;
+				Input.SimulateTouch(0, from, TouchPhase.Began);
+				Engine.Step();
+			}
+		}
+
+		static bool FingerPoints(string target, out Vector2 from, out Vector2 to)
+		{
+			from = new Vector2(Screen.width / 2, Screen.height / 2);
+			switch (target)
+			{
+			case "up": to = from + new Vector2(0, 200); return true;
+			case "down": to = from - new Vector2(0, 200); return true;
+			case "left": to = from - new Vector2(200, 0); return true;
+			case "right": to = from + new Vector2(200, 0); return true;
+			}
+			GameObject obj = GameObject.Find(target);
+			if (obj == null)
+			{
+				Console.WriteLine("no active object named " + target);
+				to = from;
+				return false;
+			}
+			from = to = ScreenPoint(obj);
+			return true;
+		}
+
 		/// <summary>The scene, the current menu screen and the texts shown.</summary>
 		static void Look()
 		{
@@ -163,6 +240,13 @@ namespace Host
 			foreach (string text in GUI.LastFrameTexts)
 			{
 				Console.WriteLine("gui: " + text);
+			}
+			// The story's hero: his health bar and where he is along the stage.
+			PlayerSP hero = UnityEngine.Object.FindObjectOfType(typeof(PlayerSP)) as PlayerSP;
+			if (hero != null)
+			{
+				Console.WriteLine("hero " + hero.name + ": health " + hero.CurrHealth.ToString(CultureInfo.InvariantCulture) + "/"
+					+ hero.Health.ToString(CultureInfo.InvariantCulture) + ", z " + hero.transform.position.z.ToString("0.0", CultureInfo.InvariantCulture));
 			}
 		}
 	}

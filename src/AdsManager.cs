@@ -14,11 +14,22 @@ public class AdsManager : MonoBehaviour
 
 	public event Action onAdRewardedEvent;
 
+	private static AdsManager m_Instance;
+
 	/// <summary>
-	/// Initialised on wake, so the first screen already knows whether a video is ready.
+	/// Initialised on wake, so the first screen already knows whether a video is ready. It is kept
+	/// across scene loads like the music: the copy in a reloaded menu scene removes itself, so
+	/// GameGlobals' reference stays good while the menu's screens enable.
 	/// </summary>
 	void Awake()
 	{
+		if (m_Instance != null && m_Instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		m_Instance = this;
+		DontDestroyOnLoad(gameObject);
 		Advertisement.Initialize(m_GameID);
 	}
 

@@ -318,7 +318,9 @@ public class InputHandler : MonoBehaviour
 					}
 				}
 
-                // Written on every Yes, whichever branch ran above.
+                // Written on every Yes, whichever branch ran above; the stats are saved too, since the
+                // menu reloads them from the saved data.
+                GameGlobals.Get().playerDataHandlerRef.SaveData();
                 PlayerPrefs.SetInt("CurrentCharInUI", 3);
                 PlayerPrefs.Save();
             }

@@ -51,9 +51,9 @@ public class LoadingLevels : MonoBehaviour
 	} 
     
     /// <summary>
-    /// Synchronous loader. The main menu flag wins over any environment. Single player tracks are
-    /// not checked here, so only multiplayer environments map to a scene. With no match, nothing is
-    /// loaded and the loading scene stays up.
+    /// Synchronous loader. The main menu flag wins; then a chosen story track loads its scene;
+    /// otherwise the multiplayer environment does. With no match, nothing is loaded and the loading
+    /// scene stays up.
     /// </summary>
     void StartLevelLoading_SD_Android()
     {
@@ -63,6 +63,10 @@ public class LoadingLevels : MonoBehaviour
             // Start still run.
             Application.LoadLevel("MainMenu_SD");
         }
+		else if(GameGlobals.Get().SinglePlayerTrack != GameGlobals.SinglePlayerTracks.eSPT_MAX)
+		{
+			Application.LoadLevel(LevelManager.Instance.CurrentLevel);
+		}
 		else if(GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track01)
 		{
             // levelBeingLoaded is only a diagnostic string that holds the device memory size in

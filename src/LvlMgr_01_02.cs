@@ -197,9 +197,9 @@ public class LvlMgr_01_02 : MonoBehaviour
 				
 				GameGlobals.Get().SinglePlayerTrack = GameGlobals.SinglePlayerTracks.eSPT_Episode01_Track03;
 				
-				// The next scene goes through LoadScene, whose loader reads the SinglePlayerTrack
+				// The next scene goes through loadScene, whose loader reads the SinglePlayerTrack
 				// that was just set.
-				Application.LoadLevel("LoadScene");
+				Application.LoadLevel("loadScene");
 				break;
 		}
 	}

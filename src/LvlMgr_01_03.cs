@@ -152,7 +152,7 @@ public class LvlMgr_01_03 : MonoBehaviour
 				
 				GameGlobals.Get().SinglePlayerTrack = GameGlobals.SinglePlayerTracks.eSPT_Episode01_Track04;
 				
-				Application.LoadLevel("LoadScene");
+				Application.LoadLevel("loadScene");
 				break;			
 		}
 	}

@@ -105,7 +105,7 @@ public class LvlMgr_01_04 : MonoBehaviour
 				if (_tsMsgShown < 2.0f)
 					return;
 					
-				// Goes straight to the comic scene without using LoadScene, and no chapter
+				// Goes straight to the comic scene without using loadScene, and no chapter
 				// progress is saved here.
 				Application.LoadLevel("ComicPanel_01_05");	
 				

@@ -93,7 +93,7 @@ public class LvlMgr_01_ComicStart : MonoBehaviour
 						PlayerPrefs.Save();
 					}
 					GameGlobals.Get().SinglePlayerTrack = GameGlobals.SinglePlayerTracks.eSPT_Episode01_Track01;
-					Application.LoadLevel("LoadScene");
+					Application.LoadLevel("loadScene");
 				}
 				break;
 

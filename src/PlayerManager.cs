@@ -43,6 +43,9 @@ public class PlayerManager : MonoBehaviour
 			}
 		}
 
+		GameGlobals.Get().SpawnPlayers();
+		return;
+
 		timer = Instantiate( Resources.Load("Timer", typeof(Timer))) as Timer; 
 		timer.name = "Timer";
 

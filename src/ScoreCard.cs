@@ -278,7 +278,7 @@ public class ScoreCard : MonoBehaviour {
 						}
 						else
 						{
-							MainMenuScreenSwitcher.gotoScreen = UIHelper.ScreenList.MainMenu;
+							MainMenuScreenSwitcher.gotoScreen = UIHelper.ScreenList.DashBoard;
 							GameGlobals.Get().loadMainMenu = true;
 							Resources.UnloadUnusedAssets();
 							System.GC.Collect();

@@ -12,6 +12,9 @@ namespace Host
 			// One menu scene under both names the code loads.
 			Engine.RegisterScene("MainMenu_SD", MenuScene.Build);
 			Engine.RegisterScene("MainMenu", MenuScene.Build);
+			Engine.RegisterScene("loadScene", LoadScene.Build);
+			RaceLevel.Register();
+			StoryScenes.Register();
 		}
 
 		/// <summary>The first scene: NetworkStart, which loads the menu.</summary>

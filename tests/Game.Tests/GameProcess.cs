@@ -16,11 +16,12 @@ namespace Game.Tests
 		public readonly string DataDir;
 		public readonly StringBuilder All = new StringBuilder();
 
-		public GameProcess(string dataDir = null, IDictionary<string, string> settings = null)
+		/// <summary>scene: the registered scene to start in instead of the boot scene (the host's argument).</summary>
+		public GameProcess(string dataDir = null, IDictionary<string, string> settings = null, string scene = null)
 		{
 			DataDir = dataDir ?? NewDataDir();
 			string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
-			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + host + "\"")
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + host + "\"" + (scene != null ? " " + scene : ""))
 			{
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,

@@ -1,0 +1,105 @@
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The story's jobs, played with touches on the comic's buttons and the stage's HUD as a player would.</summary>
+	public class StoryTests
+	{
+		/// <summary>Everything the commands printed.</summary>
+		static string Play(GameProcess game, params string[] commands)
+		{
+			int start = game.All.Length;
+			game.Do(commands);
+			return game.All.ToString().Substring(start);
+		}
+
+		/// <summary>The opening comic, skipped: its end loads the first stage through the loader with the story's track set.</summary>
+		static GameProcess FirstStage()
+		{
+			GameProcess game = new GameProcess(scene: "ComicPanel_01_01");
+			game.Do("wait 5.5", "touch SkipButton", "wait 2.5");
+			return game;
+		}
+
+		[Fact]
+		public void ComicPagesWithNextAndPrevThenFadesIntoTheFirstStage()
+		{
+			using GameProcess game = new GameProcess(scene: "ComicPanel_01_01");
+			// The first panel holds for five seconds; then Next / Prev page (panel 1 → 4 → 3 → 7).
+			string paging = Play(game, "wait 5.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5",
+				"touch PrevButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5");
+			Assert.DoesNotContain("Skipping before", paging);
+			Assert.Contains("Skipping before", Play(game, "touch NextButton 0.5"));
+			Assert.Contains("scene: Stage_01", game.Do("wait 2", "look"));
+			Assert.Contains("i\tCurrentChapter\t0", game.Saved());
+		}
+
+		[Fact]
+		public void HeroRunsSlidesJumpsAttacksKicksAndThrowsWithTheHud()
+		{
+			using GameProcess game = new GameProcess(scene: "Stage_01");
+			Assert.Contains("hero Krish: health 100/100, z 0.0", game.Do("look"));
+			string jump = Play(game, "touch up", "wait 2");
+			Assert.Contains("Curr state : JumpReady", jump);
+			Assert.Contains("Curr state : Land", jump);
+			Assert.Contains("Curr state : AttackCombo", Play(game, "touch Jump", "wait 1"));
+			Assert.Contains("Curr state : Kick", Play(game, "touch HAttack", "wait 1"));
+			Assert.Contains("Curr state : ShurikenThrow", Play(game, "touch ShurikenButton", "wait 1"));
+			// Running, and a swipe down (a second finger) while running slides.
+			string run = Play(game, "hold MoveRight", "wait 0.6", "touch down", "wait 0.5", "hold off", "wait 1");
+			Assert.Contains("Curr state : Run", run);
+			Assert.Contains("Curr state : Slide", run);
+			Assert.DoesNotContain("z 0.0", game.Do("look"));
+		}
+
+		[Fact]
+		public void ChapterTwoCompletesSavesCurrentChapterAndLoadsTheNextStage()
+		{
+			using GameProcess game = new GameProcess(scene: "Stage_02");
+			Assert.Contains("CHAPTER 02 - FIND AND DEFEAT THE THUGS", game.Do("look"));
+			// The first trigger volume brings the attack hint and unlocks the attack button.
+			Assert.Contains("REPEATEDLY TAP THE ATTACK BUTTON", game.Do("hold MoveRight", "wait 1", "hold off", "look"));
+			string look = "";
+			for (int i = 0; i < 20 && !look.Contains("CHAPTER 02 - COMPLETE!"); i++)
+			{
+				look = game.Do("touch Jump 0.6", "touch Jump 0.6", "hold MoveRight", "wait 0.8", "hold off", "look");
+			}
+			Assert.Contains("CHAPTER 02 - COMPLETE!", look);
+			Assert.Contains("scene: Stage_03", game.Do("wait 6", "look"));
+			Assert.Contains("i\tCurrentChapter\t2", game.Saved());
+		}
+
+		[Fact]
+		public void AtZeroHealthTheStageRestarts()
+		{
+			using GameProcess game = FirstStage();
+			Assert.Contains("scene: Stage_01", game.Do("look"));
+			// Up to the thug, then standing there while he hits.
+			game.Do("hold MoveRight", "wait 2", "hold off");
+			string hit = Play(game, "wait 8", "look");
+			Assert.Contains("Curr state : Attacked", hit);
+			Assert.DoesNotContain("health 100/100", hit);
+			string restarted = game.Do("wait 12", "look");
+			Assert.Contains("scene: Stage_01", restarted);
+			Assert.Contains("hero Krish: health 100/100, z 0.0", restarted);
+		}
+
+		[Fact]
+		public void PauseMenuStopsTheGameResumesRestartsAndQuitsToTheStorysLocationSelection()
+		{
+			using GameProcess game = FirstStage();
+			Assert.Contains("scene: Stage_01", game.Do("look"));
+			string paused = game.Do("touch Pause", "hold MoveRight", "wait 1", "hold off", "look");
+			Assert.Contains("text RESUME: RESUME", paused);
+			Assert.Contains("z 0.0", paused);
+			string resumed = game.Do("tap RESUME", "hold MoveRight", "wait 1", "hold off", "look");
+			Assert.DoesNotContain("RESUME", resumed);
+			Assert.DoesNotContain("z 0.0", resumed);
+			Assert.Contains("hero Krish: health 100/100, z 0.0", game.Do("key Escape", "tap RESTART", "wait 0.5", "look"));
+			string menu = game.Do("key Escape", "tap QUIT", "wait 2", "look");
+			Assert.Contains("scene: MainMenu_SD", menu);
+			Assert.Contains("screen: SP_LocationSelection", menu);
+			Assert.Contains("text TRACK 1: TRACK 1", menu);
+		}
+	}
+}
