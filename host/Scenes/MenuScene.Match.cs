@@ -9,12 +9,6 @@ namespace Host
 	{
 		static partial void BuildMatch(MainMenuScreenSwitcher switcher)
 		{
-			// ScreenManager.Instance holds the menu's shared title and overlay; it must be found while the
-			// screen switcher has every screen off (coming back from a race), so it also sits on UI/GUI.
-			ScreenManager shared = Kit.Add<ScreenManager>(Screens.parent.gameObject);
-			shared.ScreenName = UIHelper.ScreenList.ScreenList_MAX;
-			shared.Title = s_Title;
-			shared.Overlay = s_Overlay;
 			GameObject[] fighters = BuildFighters();
 			Lobby lobby = BuildLobby(fighters);
 			switcher.lobby = lobby.gameObject;

@@ -22,6 +22,12 @@ namespace Host
 			Screens = Kit.Obj("Screens", gui.transform).transform;
 			s_Overlay = Kit.Quad("Overlay", gui.transform, false);
 			s_Title = Kit.Text(gui.transform, "Title");
+			// ScreenManager.Instance holds the menu's shared title and overlay; it must be found while the
+			// screen switcher has every screen off (coming back from a race), so it also sits on UI/GUI.
+			ScreenManager shared = Kit.Add<ScreenManager>(gui);
+			shared.ScreenName = UIHelper.ScreenList.ScreenList_MAX;
+			shared.Title = s_Title;
+			shared.Overlay = s_Overlay;
 
 			// The 3-D backdrop: the camera that circles the character.
 			GameObject background = Kit.Obj("Main Camera");
