@@ -725,6 +725,10 @@ public class GameGlobals : MonoBehaviour
             Get().WaitingForOtherPlayerScreen.SetActive(true);
 		}
 
+		// The room's manager is a plain class: this object, kept across scenes, gives it its frame.
+		if(MultiplayerGameManager.Instance != null)
+			MultiplayerGameManager.Instance.Update();
+
 		#endregion
 
 	}

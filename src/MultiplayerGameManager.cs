@@ -164,7 +164,8 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     }
     /// <summary>
     /// The list index is the level id sent over the network and cast to GameGlobals.Environments.
-    /// Reordering entries changes which level both peers agree on.
+    /// Reordering entries changes which level both peers agree on. The downloaded Dockyard tracks
+    /// have no entry: their negative Environments values are sent as the id, with no zones.
     /// </summary>
     List<levelInfo> levels = new List<levelInfo>()
     {
@@ -188,8 +189,8 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     Dictionary<string, Player.PlayerCommands> mPlayerCmd = new Dictionary<string, Player.PlayerCommands>();
 
     /// <summary>
-    /// An index into levels. It must stay within 0..levels.Count-1 because getLevelStart,
-    /// GetLevelStartZone and loadLevel index with it directly.
+    /// An index into levels, or a Dockyard track's negative value, which getLevelStart,
+    /// GetLevelStartZone and loadLevel cannot index with.
     /// </summary>
     int currLevel = 1;
     int playerState = -1;
@@ -472,7 +473,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
 
     /// <summary>
     /// Wire format: 'L', level id, zoneStart, zoneEnd as three 4-byte ints, so the payload is 12
-    /// bytes. levelID must be a valid index into levels.
+    /// bytes. A Dockyard track's negative levelID is sent with zero zones.
     /// </summary>
     private void SendLevelID(int levelID)
     {
@@ -482,8 +483,8 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
         BinaryWriter writer = new BinaryWriter(ms);
         writer.Write('L'); // each packet type starts with letter L if its level id
         writer.Write(levelID);
-        writer.Write(levels[levelID].zoneStart);
-        writer.Write(levels[levelID].zoneEnd);
+        writer.Write(levelID < 0 ? 0 : levels[levelID].zoneStart);
+        writer.Write(levelID < 0 ? 0 : levels[levelID].zoneEnd);
         writer.Flush();
         d = ms.ToArray();
 
@@ -601,7 +602,9 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
     }
 
     public void OnPeersConnected(string[] peers) {
-        GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing = true;
+        // Peers connect in the menu, before any runner exists; CleanUp checks the same way.
+        if (GameGlobals.Get().player1Script != null)
+            GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().isplayer2DataSyncing = true;
     }
 
     Participant connectedPlayer;
@@ -719,8 +722,8 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
         else if (data[0] == 'L') {//if its level id and stageNo
             if (!HasPayload(data, 12)) return;
             int levelId = System.BitConverter.ToInt32(data, index); index += 4;
-            // An out-of-range id is rejected before it can index levels.
-            if (levelId < 0 || levelId >= getLevelCount()) {
+            // Unknown ids are rejected; the Dockyard tracks' negative values are known.
+            if (levelId < (int)GameGlobals.Environments.eE_Dockyard_Track02 || levelId >= getLevelCount()) {
                 Debug.LogWarning("Ignoring unknown level id: " + levelId);
                 return;
             }

@@ -3775,6 +3775,8 @@ public class Player : MonoBehaviour
                                                                         GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_Mins],
                                                                         GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.Time_secs],
                                                                         GameGlobals.player1ObjectiveStats[(int)GameGlobals.ScoreCardStats.XPEarned]});
+                if (WinStatus == PlayerVictory.Won)
+                    MultiplayerGameManager.Instance.SendGameEnd(m_LevelTime);
             }
         }
         // Saving happens after the network send, so the saved data includes the updated daily and

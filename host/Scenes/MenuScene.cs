@@ -64,6 +64,7 @@ namespace Host
 			Kit.Add<LoadingScreen>(switcher.loadingScreen);
 			switcher.waitingForOtherPlayerScreen = Kit.Obj("WaitingForOtherPlayerScreen", gui.transform, false);
 			switcher.otherPlayerDisconnectedMsg = Kit.Obj("OtherPlayerDisconnectedMsg", gui.transform, false);
+			Kit.Add<OtherPlayerDisconnectedScreen>(switcher.otherPlayerDisconnectedMsg).m_Message = Kit.Text(switcher.otherPlayerDisconnectedMsg.transform, "DisconnectedMessage");
 
 			TopMenuBar menuBar = BuildMenuBar();
 			switcher.menuBar = menuBar.gameObject;

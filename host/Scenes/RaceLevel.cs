@@ -34,7 +34,7 @@ namespace Host
 			Engine.RegisterResource("HUD", () => HUD("HUD"));
 			Engine.RegisterResource("HUD_LowEnd", () => HUD("HUD_LowEnd"));
 			Engine.RegisterResource("SnapView", () => Message("SnapView", ""));
-			Engine.RegisterResource("Opponent_Disconnect_Message", () => Message("Opponent_Disconnect_Message", "OPPONENT DISCONNECTED"));
+			Engine.RegisterResource("Opponent_Disconnect_Message", OpponentDisconnectMessage);
 			Engine.RegisterResource("Disconnected", () => Message("Disconnected", "DISCONNECTED"));
 		}
 
@@ -355,6 +355,14 @@ namespace Host
 			TextMesh text = Kit.Text(parent, name);
 			text.transform.localPosition = new Vector3(x, y, 0);
 			return text;
+		}
+
+		/// <summary>The online opponent left: OpponentDisconnected says how, then removes the message.</summary>
+		static GameObject OpponentDisconnectMessage()
+		{
+			GameObject obj = Message("Opponent_Disconnect_Message", "OPPONENT DISCONNECTED");
+			MenuScene.Set(Kit.Add<OpponentDisconnected>(obj), "message", obj.GetComponentInChildren<TextMesh>());
+			return obj;
 		}
 
 		/// <summary>A message shown over the race (the online opponent left, the connection was lost).</summary>

@@ -1,0 +1,93 @@
+// The race against a remote player: two copies of the game, each with its own data folder and player,
+// meet through the Play Games stand-in on one free port and race from QUICK MATCH to their score cards.
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class MultiplayerTests
+	{
+		static GameProcess Copy(string player, int port)
+		{
+			return new GameProcess(null, new Dictionary<string, string> { { "PLAYGAMES_PLAYER", player }, { "PLAYGAMES_PORT", port.ToString() } });
+		}
+
+		static string Text(string look, string name)
+		{
+			Match m = Regex.Match(look, "^text " + name + ": (.*)$", RegexOptions.Multiline);
+			return m.Success ? m.Groups[1].Value : null;
+		}
+
+		/// <summary>Both copies run a second in turn (each runs frames only while it is driven) until done holds, at most rounds times.</summary>
+		static (string, string) Rounds(GameProcess a, GameProcess b, int rounds, Func<string, string, bool> done)
+		{
+			string lookA = a.Do("look"), lookB = b.Do("look");
+			for (int i = 0; i < rounds && !done(lookA, lookB); i++)
+			{
+				lookA = a.Do("wait 1", "look");
+				lookB = b.Do("wait 1", "look");
+			}
+			return (lookA, lookB);
+		}
+
+		/// <summary>Both sign in and take QUICK MATCH with Ixvoria; the lobby pairs them and loads the level the first chose. Alice starts running three seconds before Bob.</summary>
+		static void StartRace(GameProcess alice, GameProcess bob)
+		{
+			foreach (GameProcess g in new[] { alice, bob })
+			{
+				g.ToMainMenu();
+				g.Do("tap GOOGLE", "wait 1", "tap MULTIPLAYER", "wait 1.5", "tap QUICK MATCH", "wait 1.5", "tap SELECT", "wait 1");
+			}
+			(string a, string b) = Rounds(alice, bob, 5, (x, y) => Text(x, "OpponentName") != null && Text(y, "OpponentName") != null);
+			Assert.Equal("Bob", Text(a, "OpponentName"));
+			Assert.Equal("Alice", Text(b, "OpponentName"));
+			Assert.Contains("screen: LobbyScreen", b);
+
+			(a, b) = Rounds(alice, bob, 15, (x, y) => Text(x, "ObjectiveMessage") == "GO!!!!" && Text(y, "ObjectiveMessage") == "GO!!!!");
+			string level = Regex.Match(a, "^scene: (.*)$", RegexOptions.Multiline).Groups[1].Value;
+			Assert.Matches("_SO$", level);
+			Assert.Contains("scene: " + level, b);
+			Assert.Equal("GO!!!!", Text(a, "ObjectiveMessage"));
+			alice.Do("swipe right");
+			Rounds(alice, bob, 3, (x, y) => false);
+			bob.Do("swipe right");
+		}
+
+		[Fact]
+		public void QuickMatchRacesBothCopiesToScoreCardsThatAgreeOnTheWinner()
+		{
+			int port = new Random().Next(47000, 49000);
+			using var alice = Copy("Alice", port);
+			using var bob = Copy("Bob", port);
+			StartRace(alice, bob);
+
+			(string a, string b) = Rounds(alice, bob, 40, (x, y) => Text(x, "OpponentXPEarned") != null && Text(y, "OpponentXPEarned") != null);
+			Assert.Equal("SUCCESS", Text(a, "ScoreCardTitle"));
+			Assert.Equal("FAILED", Text(b, "ScoreCardTitle"));
+			// Each card's opponent column is what the other copy sent at its finish.
+			Assert.Equal("Bob", Text(a, "OpponentName"));
+			Assert.Equal(Text(b, "PlayerTime"), Text(a, "OpponentTime"));
+			Assert.Equal(Text(a, "PlayerTime"), Text(b, "OpponentTime"));
+			Assert.Contains("ePS_MatchesWon_Total\t1", alice.Saved());
+			Assert.Contains("ePS_MatchesWon_Total\t0", bob.Saved());
+		}
+
+		[Fact]
+		public void OpponentLeavingMidRaceShowsTheMessageAndEndsTheRace()
+		{
+			int port = new Random().Next(47000, 49000);
+			using var alice = Copy("Alice", port);
+			var bob = Copy("Bob", port);
+			StartRace(alice, bob);
+			bob.Dispose();
+
+			string left = alice.Do("wait 1", "look");
+			Assert.Contains("text Message: YOUR OPPONENT HAS ABANDONED THE MATCH", left);
+			string card = alice.Do("wait 4", "look");
+			Assert.Equal("DISCONNECTED", Text(card, "ScoreCardTitle"));
+			Assert.Equal("Bob", Text(card, "OpponentName"));
+		}
+	}
+}
