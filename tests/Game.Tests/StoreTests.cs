@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -10,14 +11,7 @@ namespace Game.Tests
 		/// <summary>A saved game past its first launch (tutorial off) with these player stats and prefs.</summary>
 		static string SavedGame(params (string Key, int Value)[] values)
 		{
-			string dir = GameProcess.NewDataDir();
-			List<string> lines = new List<string> { "i\tTimesLaunched\t1", "i\tShowTutorial\t0", "i\tMusic\t1", "i\tSFX\t1" };
-			foreach ((string key, int value) in values)
-			{
-				lines.Add("i\t" + key + "\t" + value);
-			}
-			File.WriteAllLines(Path.Combine(dir, "playerprefs.txt"), lines);
-			return dir;
+			return GameProcess.SavedData(new[] { ("TimesLaunched", 1), ("ShowTutorial", 0), ("Music", 1), ("SFX", 1) }.Concat(values).ToArray());
 		}
 
 		static GameProcess AtMainMenu(string dataDir, Dictionary<string, string> settings = null)
