@@ -20,5 +20,23 @@ namespace Game.Tests
 			Assert.Equal(1, menuBuilt);
 			Assert.Null(GameObject.Find("NetworkStart"));
 		}
+
+		[Fact]
+		public void OpponentLeftMessageShowsThenRemovesItselfThroughItsCoroutine()
+		{
+			Engine.Reset();
+			GameObject shown = new GameObject("Opponent_Disconnect_Message");
+			shown.SetActive(false);
+			TextMesh text = new GameObject("Text").AddComponent<TextMesh>();
+			OpponentDisconnected message = shown.AddComponent<OpponentDisconnected>();
+			typeof(OpponentDisconnected).GetField("message", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(message, text);
+			shown.SetActive(true);
+			Engine.Step();
+			Assert.Equal("YOUR OPPONENT HAS ABANDONED THE MATCH", text.text);
+			Engine.RunSeconds(2.5f);
+			Assert.True(shown != null);
+			Engine.RunSeconds(1f);
+			Assert.True(shown == null);
+		}
 	}
 }
