@@ -43,6 +43,7 @@ public class PlayerManager : MonoBehaviour
 			}
 		}
 
+		// GameGlobals' spawn takes every step the runners need; the shorter spawn below stays unused.
 		GameGlobals.Get().SpawnPlayers();
 		return;
 
