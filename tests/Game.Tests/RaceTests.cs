@@ -9,7 +9,8 @@ namespace Game.Tests
 		/// <summary>From the main menu to a race on the first track (Ixvoria against the bot).</summary>
 		static void StartRace(GameProcess g)
 		{
-			g.Do("wait 3", "tap TouchToStart", "wait 2", "tap SKIPTOMENU", "wait 2", "tap SINGLE PLAYER", "wait 2");
+			g.ToMainMenu();
+			g.Do("tap SINGLE PLAYER", "wait 2");
 			Assert.Contains("text Element 4: IXVORIA", g.Do("look"));
 			g.Do("tap SELECT", "wait 2");
 			Assert.Contains("screen: LocationSelection", g.Do("look"));

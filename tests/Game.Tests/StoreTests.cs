@@ -17,7 +17,7 @@ namespace Game.Tests
 		static GameProcess AtMainMenu(string dataDir, Dictionary<string, string> settings = null)
 		{
 			GameProcess game = new GameProcess(dataDir, settings);
-			game.Do("wait 2", "tap TouchToStart", "wait 1.5");
+			game.ToMainMenu();
 			return game;
 		}
 
