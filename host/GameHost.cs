@@ -86,10 +86,9 @@ namespace Host
 		/// <summary>The active object of that name (or path), pressed and released through the camera that shows it.</summary>
 		void Tap(string name)
 		{
-			GameObject target = GameObject.Find(name);
+			GameObject target = Target(name);
 			if (target == null)
 			{
-				Console.WriteLine("no active object named " + name);
 				return;
 			}
 			Vector3 point = ScreenPoint(target);
@@ -97,6 +96,17 @@ namespace Host
 			Engine.Step();
 			Input.SimulateMouse(false, point);
 			Engine.Step();
+		}
+
+		/// <summary>The active object of that name or path; says so when there is none.</summary>
+		static GameObject Target(string name)
+		{
+			GameObject target = GameObject.Find(name);
+			if (target == null)
+			{
+				Console.WriteLine("no active object named " + name);
+			}
+			return target;
 		}
 
 		static Vector3 ScreenPoint(GameObject target)
@@ -210,10 +220,9 @@ namespace Host
 			case "left": to = from - new Vector2(200, 0); return true;
 			case "right": to = from + new Vector2(200, 0); return true;
 			}
-			GameObject obj = GameObject.Find(target);
+			GameObject obj = Target(target);
 			if (obj == null)
 			{
-				Console.WriteLine("no active object named " + target);
 				to = from;
 				return false;
 			}
