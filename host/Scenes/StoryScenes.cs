@@ -102,8 +102,10 @@ namespace Host
 			switch (chapter)
 			{
 			case 1:
-				// Chapter 1's script is not among the game's files: the stage has the hero and a thug.
-				Thug("Thug", 20);
+				LvlMgr_01_01 chapter1 = Kit.Add<LvlMgr_01_01>(levelManager);
+				chapter1._3dHUD = hud.transform;
+				// The chapter ends when its one thug is beaten.
+				chapter1._levelEndEnemySpawner = Thug("Thug", 20).transform;
 				break;
 			case 2:
 				LvlMgr_01_02 chapter2 = Kit.Add<LvlMgr_01_02>(levelManager);
