@@ -12,10 +12,10 @@ namespace Host
 		public const string BootScene = "Boot";
 		public const string Ready = "-- ready";
 
-		public void Start(string scene)
+		public void Start()
 		{
 			Scenes.RegisterAll();
-			Engine.LoadScene(scene);
+			Engine.LoadScene(BootScene);
 			Engine.Step();
 			Console.WriteLine(Ready);
 		}

@@ -6,10 +6,10 @@ namespace Host
 {
 	public static class Program
 	{
-		public static int Main(string[] args)
+		public static int Main()
 		{
 			GameHost host = new GameHost();
-			host.Start(args.Length > 0 ? args[0] : GameHost.BootScene);
+			host.Start();
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{

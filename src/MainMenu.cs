@@ -339,6 +339,8 @@ public class MainMenu : ScreenManager
 		Debug.Log("::: Starting single player match.");
 		GameGlobals.Get().PlayMode = GameGlobals.PlayModes.ePM_PvB;
 		GameGlobals.Get().isSinglePlayerMode = true;
+		// A story track left set would make the loader load its stage instead of the race.
+		GameGlobals.Get().SinglePlayerTrack = GameGlobals.SinglePlayerTracks.eSPT_MAX;
 		UIHelper.Instance.GoTo(UIHelper.ScreenList.CharacterSelection);
 	}
 
@@ -351,7 +353,8 @@ public class MainMenu : ScreenManager
 		if (_spModeCost <= GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
 		{
 			Debug.Log("Purchased SP MODE");
-			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= _spModeCost;
+			int newcount = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= _spModeCost;
+			GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, newcount);
 			m_SPPurchaseConfirmation.SetActive(false);
 			PlayerPrefs.SetString("SPULock","XasRtgbbF");
 			PlayerPrefs.Save();

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -16,12 +17,11 @@ namespace Game.Tests
 		public readonly string DataDir;
 		public readonly StringBuilder All = new StringBuilder();
 
-		/// <summary>scene: the registered scene to start in instead of the boot scene (the host's argument).</summary>
-		public GameProcess(string dataDir = null, IDictionary<string, string> settings = null, string scene = null)
+		public GameProcess(string dataDir = null, IDictionary<string, string> settings = null)
 		{
 			DataDir = dataDir ?? NewDataDir();
 			string host = Path.Combine(AppContext.BaseDirectory, "Host.dll");
-			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + host + "\"" + (scene != null ? " " + scene : ""))
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + host + "\"")
 			{
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
@@ -57,6 +57,21 @@ namespace Game.Tests
 			}
 			File.WriteAllText(Path.Combine(dir, "playerprefs.txt"), text.ToString());
 			return dir;
+		}
+
+		/// <summary>A saved game past its first launch (tutorial off) with these player stats and prefs.</summary>
+		public static string SavedGame(params (string Key, int Value)[] values)
+		{
+			return SavedData(new[] { ("TimesLaunched", 1), ("ShowTutorial", 0), ("Music", 1), ("SFX", 1) }.Concat(values).ToArray());
+		}
+
+		/// <summary>Settings under which the content server serves the story's episode (a blank bundle).</summary>
+		public static Dictionary<string, string> EpisodeServed()
+		{
+			string content = NewDataDir();
+			Directory.CreateDirectory(Path.Combine(content, "sp/Android/1.4"));
+			File.WriteAllBytes(Path.Combine(content, "sp/Android/1.4/SP_EP1.unity3d"), new byte[0]);
+			return new Dictionary<string, string> { { "GAME_CONTENT_DIR", content } };
 		}
 
 		/// <summary>Runs the commands in order; returns what the last one printed.</summary>

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -8,12 +6,6 @@ namespace Game.Tests
 	/// <summary>The stores and the crystal purchases, played from the start as a player would.</summary>
 	public class StoreTests
 	{
-		/// <summary>A saved game past its first launch (tutorial off) with these player stats and prefs.</summary>
-		static string SavedGame(params (string Key, int Value)[] values)
-		{
-			return GameProcess.SavedData(new[] { ("TimesLaunched", 1), ("ShowTutorial", 0), ("Music", 1), ("SFX", 1) }.Concat(values).ToArray());
-		}
-
 		static GameProcess AtMainMenu(string dataDir, Dictionary<string, string> settings = null)
 		{
 			GameProcess game = new GameProcess(dataDir, settings);
@@ -26,7 +18,7 @@ namespace Game.Tests
 		[Fact]
 		public void StoreOpensTheGadgetAndCrystalStoresAndBackReturns()
 		{
-			using GameProcess g = AtMainMenu(SavedGame());
+			using GameProcess g = AtMainMenu(GameProcess.SavedGame());
 			Assert.Contains("screen: Store", g.Do("tap STORE", "wait 1.5", "look"));
 			Assert.Contains("screen: GadgetStore", g.Do("tap GADGETS", "wait 1.5", "look"));
 			Assert.Contains("screen: Store", g.Do("tap BACK", "wait 1.5", "look"));
@@ -37,7 +29,7 @@ namespace Game.Tests
 		[Fact]
 		public void GadgetStoreBuysTheCentredGadgetSavedAndOpensTheCrystalStoreWhenShort()
 		{
-			string dir = SavedGame((Crystals, 120), ("ePS_XP_Total", 5), ("ePS_InventorySlot_4_Count", 99));
+			string dir = GameProcess.SavedGame((Crystals, 120), ("ePS_XP_Total", 5), ("ePS_InventorySlot_4_Count", 99));
 			using (GameProcess g = AtMainMenu(dir))
 			{
 				string shown = g.Do("tap STORE", "wait 1.5", "tap GADGETS", "wait 1.5", "look");
@@ -64,7 +56,7 @@ namespace Game.Tests
 		[Fact]
 		public void GadgetSlotsEquipOpenTheLockedPopUpAndAreBought()
 		{
-			string dir = SavedGame((Crystals, 1600), ("ePS_InventorySlot_1_Count", 7), ("ePS_GadgetSlot_1_Status", 3), ("ePS_GadgetSlot_3_Status", 1));
+			string dir = GameProcess.SavedGame((Crystals, 1600), ("ePS_InventorySlot_1_Count", 7), ("ePS_GadgetSlot_1_Status", 3), ("ePS_GadgetSlot_3_Status", 1));
 			using (GameProcess g = AtMainMenu(dir))
 			{
 				string shown = g.Do("tap STORE", "wait 1.5", "tap GADGETS", "wait 1.5", "tap EQUIP", "wait 0.5", "tap SLOT1", "wait 1.5", "look");
@@ -77,7 +69,7 @@ namespace Game.Tests
 				Assert.Contains("text SLOT3: 2", shown);
 				Assert.Contains("ePS_GadgetSlot_3_Status\t2", g.Saved());
 			}
-			using (GameProcess g = AtMainMenu(SavedGame((Crystals, 999), ("ePS_GadgetSlot_2_Status", 1))))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 999), ("ePS_GadgetSlot_2_Status", 1))))
 			{
 				Assert.Contains("screen: CrystalStore", g.Do("tap STORE", "wait 1.5", "tap GADGETS", "wait 1.5", "tap SLOT2", "wait 1.5", "tap BUY", "wait 1.5", "look"));
 			}
@@ -86,7 +78,7 @@ namespace Game.Tests
 		[Fact]
 		public void CrystalBundlesAskBillingWhichAnswersUnpaid()
 		{
-			using GameProcess g = AtMainMenu(SavedGame((Crystals, 30)));
+			using GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 30)));
 			g.Do("tap STORE", "wait 1.5", "tap CRYSTALS_BUTTON", "wait 1.5");
 			string rocks = g.Do("tap CRYSTAL_ROCKS");
 			Assert.Contains("First crystal button was pressed.", rocks);
@@ -99,14 +91,11 @@ namespace Game.Tests
 		[Fact]
 		public void SinglePlayerPurchaseDownloadsTheEpisodeOrOpensTheCrystalStore()
 		{
-			using (GameProcess g = AtMainMenu(SavedGame((Crystals, 999))))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 999))))
 			{
 				Assert.Contains("screen: CrystalStore", g.Do("tap SP_BUY", "wait 1.5", "look"));
 			}
-			string content = GameProcess.NewDataDir();
-			Directory.CreateDirectory(Path.Combine(content, "sp/Android/1.4"));
-			File.WriteAllBytes(Path.Combine(content, "sp/Android/1.4/SP_EP1.unity3d"), new byte[0]);
-			using (GameProcess g = AtMainMenu(SavedGame((Crystals, 1000)), new Dictionary<string, string> { { "GAME_CONTENT_DIR", content } }))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 1000)), GameProcess.EpisodeServed()))
 			{
 				string shown = g.Do("tap SP_BUY", "wait 0.3", "look");
 				Assert.Contains("screen: SinglePlayerDownloadPopUp", shown);
@@ -119,11 +108,11 @@ namespace Game.Tests
 		[Fact]
 		public void DashboardFriendsPurchaseTakesFiveHundredOrOpensTheCrystalStore()
 		{
-			using (GameProcess g = AtMainMenu(SavedGame((Crystals, 499))))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 499))))
 			{
 				Assert.Contains("screen: CrystalStore", g.Do("tap MULTIPLAYER", "wait 1.5", "tap IFB_BUY", "wait 1.5", "look"));
 			}
-			using (GameProcess g = AtMainMenu(SavedGame((Crystals, 600))))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 600))))
 			{
 				string shown = g.Do("tap MULTIPLAYER", "wait 1.5", "tap IFB_BUY", "wait 0.5", "look");
 				Assert.Contains("text STORE: 100", shown);
@@ -135,7 +124,7 @@ namespace Game.Tests
 		[Fact]
 		public void WatchAVideoAddsFiftyCrystalsSaved()
 		{
-			using GameProcess g = AtMainMenu(SavedGame((Crystals, 10)));
+			using GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 10)));
 			Assert.Contains("text STORE: 60", g.Do("tap WATCH_A_VIDEO", "wait 0.5", "look"));
 			Assert.Contains(Crystals + "\t60", g.Saved());
 		}
@@ -143,7 +132,7 @@ namespace Game.Tests
 		[Fact]
 		public void CharacterSelectionBuysFrogmanAndSendsKaalToTheCrystalStore()
 		{
-			using GameProcess g = AtMainMenu(SavedGame((Crystals, 1200)));
+			using GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 1200)));
 			// The list opens on Ixvoria; three steps down is Frogman, then two up is Kaal.
 			string shown = g.Do("tap SINGLE PLAYER", "wait 1.5", "tap DOWN", "wait 0.5", "tap DOWN", "wait 0.5", "tap DOWN", "wait 0.5",
 				"tap FRG_BUY", "wait 0.5", "tap FRG_YES", "wait 0.5", "look");

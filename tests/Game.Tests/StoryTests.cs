@@ -13,18 +13,31 @@ namespace Game.Tests
 			return game.All.ToString().Substring(start);
 		}
 
-		/// <summary>The opening comic, skipped: its end loads the first stage through the loader with the story's track set.</summary>
+		/// <summary>
+		/// The story bought from the main menu as a player does (1000 crystals, the episode served), with
+		/// this chapter saved: its location selection.
+		/// </summary>
+		static GameProcess AtStory(int chapter)
+		{
+			GameProcess game = new GameProcess(GameProcess.SavedGame(("ePS_KrystalsRemaining_Total", 1000), ("CurrentChapter", chapter)), GameProcess.EpisodeServed());
+			game.ToMainMenu();
+			game.Do("tap SP_BUY", "wait 3.5");
+			return game;
+		}
+
+		/// <summary>TRACK 1's opening comic, skipped: its end loads the first stage through the loader with the story's track set.</summary>
 		static GameProcess FirstStage()
 		{
-			GameProcess game = new GameProcess(scene: "ComicPanel_01_01");
-			game.Do("wait 5.5", "touch SkipButton", "wait 2.5");
+			GameProcess game = AtStory(0);
+			game.Do("tap TRACK 1", "wait 5.5", "touch SkipButton", "wait 2.5");
 			return game;
 		}
 
 		[Fact]
 		public void ComicPagesWithNextAndPrevThenFadesIntoTheFirstStage()
 		{
-			using GameProcess game = new GameProcess(scene: "ComicPanel_01_01");
+			using GameProcess game = AtStory(0);
+			Assert.Contains("scene: ComicPanel_01_01", game.Do("tap TRACK 1", "wait 0.5", "look"));
 			// The first panel holds for five seconds; then Next / Prev page (panel 1 → 4 → 3 → 7).
 			string paging = Play(game, "wait 5.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5",
 				"touch PrevButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5", "touch NextButton 0.5");
@@ -37,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void HeroRunsSlidesJumpsAttacksKicksAndThrowsWithTheHud()
 		{
-			using GameProcess game = new GameProcess(scene: "Stage_01");
+			using GameProcess game = FirstStage();
 			Assert.Contains("hero Krish: health 100/100, z 0.0", game.Do("look"));
 			string jump = Play(game, "touch up", "wait 2");
 			Assert.Contains("Curr state : JumpReady", jump);
@@ -53,9 +66,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ChapterOneCompletesWhenItsThugIsBeatenSavesCurrentChapterAndLoadsChapterTwo()
+		{
+			using GameProcess game = FirstStage();
+			Assert.Contains("CHAPTER 01", game.Do("hold MoveRight", "wait 2", "hold off", "look"));
+			string look = "";
+			for (int i = 0; i < 20 && !look.Contains("CHAPTER 01 - COMPLETE!"); i++)
+			{
+				look = game.Do("touch Jump 0.6", "look");
+			}
+			Assert.Contains("CHAPTER 01 - COMPLETE!", look);
+			Assert.Contains("scene: Stage_02", game.Do("wait 6", "look"));
+			Assert.Contains("i\tCurrentChapter\t1", game.Saved());
+		}
+
+		[Fact]
 		public void ChapterTwoCompletesSavesCurrentChapterAndLoadsTheNextStage()
 		{
-			using GameProcess game = new GameProcess(scene: "Stage_02");
+			// Chapter 1 saved opens TRACK 2. The carousel lays itself out only while the pointer is low,
+			// so the first tap (on the track's old place) lets the centred track take the second.
+			using GameProcess game = AtStory(1);
+			game.Do("touch left", "wait 1", "tap TRACK 2", "wait 0.5", "tap TRACK 2", "wait 3");
 			Assert.Contains("CHAPTER 02 - FIND AND DEFEAT THE THUGS", game.Do("look"));
 			// The first trigger volume brings the attack hint and unlocks the attack button.
 			Assert.Contains("REPEATEDLY TAP THE ATTACK BUTTON", game.Do("hold MoveRight", "wait 1", "hold off", "look"));
@@ -85,7 +116,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PauseMenuStopsTheGameResumesRestartsAndQuitsToTheStorysLocationSelection()
+		public void PauseMenuStopsTheGameResumesRestartsAndQuitsToTheStorysLocationSelectionThenTheRaceIsTheRace()
 		{
 			using GameProcess game = FirstStage();
 			Assert.Contains("scene: Stage_01", game.Do("look"));
@@ -100,6 +131,10 @@ namespace Game.Tests
 			Assert.Contains("scene: MainMenu_SD", menu);
 			Assert.Contains("screen: SP_LocationSelection", menu);
 			Assert.Contains("text TRACK 1: TRACK 1", menu);
+			// The purchase's charge stays; the race after the story is the race, not the story's stage.
+			Assert.Contains("text STORE: 0", menu);
+			Assert.Contains("i\tePS_KrystalsRemaining_Total\t0", game.Saved());
+			Assert.Contains("scene: NewCity_01_SO", game.Do("tap BACK", "wait 1.5", "tap SINGLE PLAYER", "wait 1.5", "tap SELECT", "wait 1.5", "tap TRACK 1", "wait 3", "look"));
 		}
 	}
 }
