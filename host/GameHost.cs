@@ -22,7 +22,10 @@ namespace Host
 
 		public void Quit()
 		{
-			Engine.Quit();
+			if (!Engine.QuitRequested)
+			{
+				Engine.Quit();
+			}
 		}
 
 		/// <summary>Runs one command line; false ends the program.</summary>
@@ -78,6 +81,11 @@ namespace Host
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
+			}
+			// The game quit (Application.Quit): the program ends, as the app closes on a phone.
+			if (Engine.QuitRequested)
+			{
+				return false;
 			}
 			Console.WriteLine(Ready);
 			return true;

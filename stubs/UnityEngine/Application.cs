@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application (engine absent): level loading through the scenes the host registered,
-// Android platform, persistentDataPath from GAME_DATA_DIR; OpenURL and Quit are logged.
+// Android platform, persistentDataPath from GAME_DATA_DIR; OpenURL is logged; Quit ends the frames (and the start).
 using System;
 using System.IO;
 

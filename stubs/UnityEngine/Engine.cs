@@ -67,8 +67,10 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Step();
 		}
 
+		/// <summary>One frame; none once the app has quit.</summary>
 		public static void Step()
 		{
+			if (QuitRequested) return;
 			s_frame++;
 			float dt = FrameTime * Time.timeScale;
 			Time.s_dt = dt; Time.s_time += dt; Time.s_sinceLoad += dt; Time.s_real += FrameTime;

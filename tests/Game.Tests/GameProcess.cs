@@ -135,8 +135,9 @@ namespace Game.Tests
 					m_Process.Kill();
 				}
 			}
-			catch (InvalidOperationException)
+			catch (Exception e) when (e is InvalidOperationException || e is IOException)
 			{
+				// The game has already ended.
 			}
 			m_Process.Dispose();
 		}

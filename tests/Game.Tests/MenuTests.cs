@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Game.Tests
@@ -35,12 +36,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EscapeOnTheMainMenuShowsTheExitScreen()
+		public void EscapeOnTheMainMenuShowsTheExitScreenWhoseYesQuits()
 		{
 			using GameProcess game = new GameProcess();
 			game.ToMainMenu();
 			Assert.Contains("text YES: YES", game.Do("key Escape", "look"));
 			Assert.DoesNotContain("text YES: YES", game.Do("tap NO", "look"));
+			// YES quits: the program ends, with no frame run after it.
+			string ended = Assert.Throws<InvalidOperationException>(() => game.Do("key Escape", "tap YES", "wait 1")).Message;
+			Assert.Contains("Application.Quit", ended);
+			Assert.DoesNotContain("xception", ended);
 		}
 
 		[Fact]
