@@ -152,14 +152,17 @@ namespace Sfs2X
 				case "ManageSettings":
 				{
 					string email = Str(p, "email");
+					string password = Str(p, "password");
 					Account other = sStore.Users.Find(a => a != me && email != "" && string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase));
-					if (other == null)
+					// An empty password, or an e-mail another user has, is refused and changes nothing.
+					bool ok = other == null && password != "";
+					if (ok)
 					{
 						me.Email = email;
-						if (Str(p, "password") != "") me.Password = Str(p, "password");
+						me.Password = password;
 						Save();
 					}
-					r.PutInt("result", other == null ? 1 : 0);
+					r.PutInt("result", ok ? 1 : 0);
 					break;
 				}
 				case "ChangeUserName":

@@ -27,6 +27,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SubmitWithAnEmptyPasswordChangesNothingAndTheNextStartLogsIn()
+		{
+			string data;
+			using (GameProcess game = new GameProcess())
+			{
+				data = game.DataDir;
+				game.ToMainMenu();
+				game.Do("tap USERNAME_Button", "wait 1.5", "type 0 me@example.com", "type 1 secret1", "tap SUBMIT", "wait 1");
+				game.Do("type 0 you@example.com", "type 1", "tap SUBMIT", "wait 1");
+				Assert.Contains("text FeedbackText: Please enter a valid password", game.Do("look"));
+				Assert.Contains("password\tsecret1", game.Saved());
+			}
+			using (GameProcess game = new GameProcess(data))
+			{
+				game.ToMainMenu();
+				game.Do("tap USERNAME_Button", "wait 1.5", "tap SUBMIT", "wait 1");
+				Assert.Contains("NetworkMain :: logged in as GUEST1", game.All.ToString());
+			}
+		}
+
+		[Fact]
 		public void SubmitWithAnInvalidEmailSaysSoAndSendsNothing()
 		{
 			using GameProcess game = new GameProcess();
