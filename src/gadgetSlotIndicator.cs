@@ -24,9 +24,12 @@ public class gadgetSlotIndicator : MonoBehaviour
 		int status = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status + m_SlotID];
 		int type = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type + m_SlotID];
 		int count = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1 + m_SlotID];
-		bool occupied = status >= 2 && count > 0;
+		// Slot 1 is open at any status: GadgetStore's EQUIP fills it while its status is 0 or 1 (the
+		// dashboard later sets it to 3). The other slots open at 2.
+		bool open = status >= 2 || m_SlotID == 0;
+		bool occupied = open && count > 0;
 
-		Texture texture = status < 2 ? m_LockedTexture : m_EmptyTexture;
+		Texture texture = open ? m_EmptyTexture : m_LockedTexture;
 		if (occupied && type >= 0 && type < m_GadgetTextures.Length)
 		{
 			texture = m_GadgetTextures[type];

@@ -76,6 +76,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void EquipBeforeTheDashboardWasOpenedShowsTheGadgetAndItsCountInSlotOne()
+		{
+			using GameProcess g = AtMainMenu(GameProcess.SavedGame(("ePS_InventorySlot_1_Count", 7)));
+			string shown = g.Do("tap STORE", "wait 1.5", "tap GADGETS", "wait 1.5", "tap EQUIP", "wait 0.5", "look");
+			Assert.Contains("text SHURIKEN: 2", shown);
+			Assert.Contains("text SLOT1: 5", shown);
+		}
+
+		[Fact]
 		public void CrystalBundlesAskBillingWhichAnswersUnpaid()
 		{
 			using GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 30)));
