@@ -130,7 +130,8 @@ public class ScoreCard : MonoBehaviour {
 					Player2Data.TimeMinutes = data.TimeMinutes;
 					Player2Data.TimeSeconds = data.TimeSeconds;
 					Player2Data.XPEarned = data.XPEarned;
-					MultiplayerGameManager.PostScore(Player2Data.XPEarned);
+					// The player's own XP earned, from the runner: the XP bar spends Player1Data's.
+					MultiplayerGameManager.PostScore(GameGlobals.Get().player1Script.m_playerScoreCardData.XPEarned);
 				}
 				else 
 				{
@@ -173,7 +174,7 @@ public class ScoreCard : MonoBehaviour {
 				Player2Data.TimeMinutes = data.TimeMinutes;
 				Player2Data.TimeSeconds = data.TimeSeconds;
 				Player2Data.XPEarned = data.XPEarned;
-				MultiplayerGameManager.PostScore(Player2Data.XPEarned);
+				MultiplayerGameManager.PostScore(GameGlobals.Get().player1Script.m_playerScoreCardData.XPEarned);
 			}
 			else 
 			{
