@@ -1,9 +1,10 @@
 // Stand-in for Google Play Games' real-time multiplayer (plug-in absent): Participant, Invitation, the listener
-// interface and the RealTime client. A room joins two game processes on this machine over loopback TCP on the port
-// named by the setting PLAYGAMES_PORT (default 47777): the first to create or accept a game listens on
-// 127.0.0.1:port, the second connects. Frames are length-prefixed: [int32 length][kind][payload], kind 0 = hello
-// ("id\nname"), kind 1 = message ([reliable][bytes]). Listener callbacks are queued by the socket thread and raised
-// on the game's main thread by a hidden runner object's Update.
+// interface and the RealTime client. A room joins two game processes on this machine over loopback TCP. Quick
+// games meet on the port named by the setting PLAYGAMES_PORT (default 47777): the first listens on 127.0.0.1:port,
+// the second connects. A game created with invitations listens on the next port; accepting an invitation connects
+// there, and with no created game waiting the room does not connect. Frames are length-prefixed: [int32 length]
+// [kind][payload], kind 0 = hello ("id\nname"), kind 1 = message ([reliable][bytes]). Listener callbacks are queued
+// by the socket thread and raised on the game's main thread by a hidden runner object's Update.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,10 +71,13 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 			get { int p; return int.TryParse(Environment.GetEnvironmentVariable("PLAYGAMES_PORT"), out p) ? p : 47777; }
 		}
 
-		public void CreateQuickGame(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener listener) { Join(listener); }
-		public void CreateWithInvitationScreen(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener listener) { Join(listener); }
-		public void AcceptFromInbox(RealTimeMultiplayerListener listener) { Join(listener); }
-		public void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener) { Join(listener); }
+		/// <summary>How a room is joined: a quick game meets another quick game, an acceptance a created game.</summary>
+		enum Kind { Quick, Create, Accept }
+
+		public void CreateQuickGame(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener listener) { Join(listener, Kind.Quick); }
+		public void CreateWithInvitationScreen(uint minOpponents, uint maxOpponents, uint variant, RealTimeMultiplayerListener listener) { Join(listener, Kind.Create); }
+		public void AcceptFromInbox(RealTimeMultiplayerListener listener) { Join(listener, Kind.Accept); }
+		public void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener) { Join(listener, Kind.Accept); }
 
 		public void LeaveRoom()
 		{
@@ -121,7 +125,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 			return GetConnectedParticipants().Find(p => p.ParticipantId == participantId);
 		}
 
-		void Join(RealTimeMultiplayerListener listener)
+		void Join(RealTimeMultiplayerListener listener, Kind kind)
 		{
 			LeaveRoom();
 			if (sRunner == null)
@@ -132,7 +136,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 			}
 			Room r = new Room { Listener = listener, NextProgress = Time.realtimeSinceStartup };
 			sRoom = r;
-			Thread t = new Thread(() => Rendezvous(r));
+			Thread t = new Thread(() => Rendezvous(r, kind));
 			t.IsBackground = true;
 			t.Start();
 		}
@@ -160,17 +164,22 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 		// Room callbacks are dropped once the room was left.
 		static void Post(Room r, Action a) { Enqueue(() => { if (!r.Closed) a(); }); }
 
-		static void Rendezvous(Room r)
+		static void Rendezvous(Room r, Kind kind)
 		{
-			int port = Port;
+			int port = kind == Kind.Quick ? Port : Port + 1;
 			while (!r.Closed)
 			{
-				TcpClient c = new TcpClient();
-				try { c.Connect(IPAddress.Loopback, port); Run(r, c, false); return; }
-				catch (SocketException) { c.Close(); }
+				if (kind != Kind.Create)
+				{
+					TcpClient c = new TcpClient();
+					try { c.Connect(IPAddress.Loopback, port); Run(r, c, false); return; }
+					catch (SocketException) { c.Close(); }
+					// No invitation to accept: the room does not connect.
+					if (kind == Kind.Accept) { Post(r, () => r.Listener.OnRoomConnected(false)); return; }
+				}
 				TcpListener l = new TcpListener(IPAddress.Loopback, port);
 				try { l.Start(); }
-				catch (SocketException) { Thread.Sleep(100); continue; } // the other side has just started listening
+				catch (SocketException) { Thread.Sleep(100); continue; } // the other side has just started listening, or another created game waits
 				lock (r) { if (r.Closed) { l.Stop(); return; } r.Server = l; }
 				TcpClient a;
 				try { a = l.AcceptTcpClient(); }
