@@ -726,7 +726,9 @@ public class GameGlobals : MonoBehaviour
 		}
 
 		// The room's manager is a plain class: this object, kept across scenes, gives it its frame.
-		if(MultiplayerGameManager.Instance != null)
+		// Once the opponent is ready (Playing) that frame sends the runner's position, so from then
+		// on it begins only when this copy's runner is spawned.
+		if(MultiplayerGameManager.Instance != null && (player1Script != null || MultiplayerGameManager.Instance.State != MultiplayerGameManager.MultiplayerGameState.Playing))
 			MultiplayerGameManager.Instance.Update();
 
 		#endregion

@@ -167,7 +167,8 @@ namespace UnityEngine
 		{
 			if (b.m_destroyed || b.gameObject.m_asset || !b.gameObject.activeInHierarchy) return;
 			if (!b.m_awoken) { b.m_awoken = true; Call(b, "Awake"); }
-			if (b.m_enabled && !b.m_onEnabled && !b.m_destroyed && b.gameObject.activeInHierarchy) { b.m_onEnabled = true; Call(b, "OnEnable"); }
+			// As in Unity, a script switched on joins the end of the update order.
+			if (b.m_enabled && !b.m_onEnabled && !b.m_destroyed && b.gameObject.activeInHierarchy) { s_behaviours.Remove(b); s_behaviours.Add(b); b.m_onEnabled = true; Call(b, "OnEnable"); }
 		}
 
 		internal static void Sleep(MonoBehaviour b)
