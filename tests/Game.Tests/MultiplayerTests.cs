@@ -32,8 +32,8 @@ namespace Game.Tests
 			return (lookA, lookB);
 		}
 
-		/// <summary>Both sign in and take QUICK MATCH with Ixvoria; the lobby pairs them and loads the level the first chose. Alice starts running three seconds before Bob.</summary>
-		static void StartRace(GameProcess alice, GameProcess bob)
+		/// <summary>Both sign in and take QUICK MATCH with Ixvoria; the lobby pairs them.</summary>
+		static void MeetInLobby(GameProcess alice, GameProcess bob)
 		{
 			foreach (GameProcess g in new[] { alice, bob })
 			{
@@ -44,8 +44,13 @@ namespace Game.Tests
 			Assert.Equal("Bob", Text(a, "OpponentName"));
 			Assert.Equal("Alice", Text(b, "OpponentName"));
 			Assert.Contains("screen: LobbyScreen", b);
+		}
 
-			(a, b) = Rounds(alice, bob, 15, (x, y) => Text(x, "ObjectiveMessage") == "GO!!!!" && Text(y, "ObjectiveMessage") == "GO!!!!");
+		/// <summary>The lobby loads the level the first chose. Alice starts running three seconds before Bob.</summary>
+		static void StartRace(GameProcess alice, GameProcess bob)
+		{
+			MeetInLobby(alice, bob);
+			(string a, string b) = Rounds(alice, bob, 15, (x, y) => Text(x, "ObjectiveMessage") == "GO!!!!" && Text(y, "ObjectiveMessage") == "GO!!!!");
 			string level = Regex.Match(a, "^scene: (.*)$", RegexOptions.Multiline).Groups[1].Value;
 			Assert.Matches("_SO$", level);
 			Assert.Contains("scene: " + level, b);
@@ -72,6 +77,36 @@ namespace Game.Tests
 			Assert.Equal(Text(a, "PlayerTime"), Text(b, "OpponentTime"));
 			Assert.Contains("ePS_MatchesWon_Total\t1", alice.Saved());
 			Assert.Contains("ePS_MatchesWon_Total\t0", bob.Saved());
+		}
+
+		[Fact]
+		public void QuickMatchPostsEachPlayersOwnXPToTheLeaderboard()
+		{
+			int port = new Random().Next(47000, 49000);
+			using var alice = Copy("Alice", port);
+			using var bob = Copy("Bob", port);
+			StartRace(alice, bob);
+
+			(string a, string b) = Rounds(alice, bob, 40, (x, y) => Text(x, "OpponentXPEarned") != null && Text(y, "OpponentXPEarned") != null);
+			Assert.NotEqual(Text(a, "PlayerXPEarned"), Text(b, "PlayerXPEarned"));
+			Assert.Contains("\tAlice\t" + Text(a, "PlayerXPEarned") + "\n", alice.Saved());
+			Assert.Contains("\tBob\t" + Text(b, "PlayerXPEarned") + "\n", bob.Saved());
+		}
+
+		[Fact]
+		public void OpponentLeavingTheLobbyShowsTheMessageAndReturnsToTheDashboard()
+		{
+			int port = new Random().Next(47000, 49000);
+			using var alice = Copy("Alice", port);
+			using var bob = Copy("Bob", port);
+			MeetInLobby(alice, bob);
+			bob.Do("tap LOBBY_BACK");
+
+			Assert.Contains("text DisconnectedMessage: YOUR OPPONENT HAS LEFT THE ROOM", alice.Do("wait 1", "look"));
+			// Past the lobby's countdown: no race was loaded.
+			string after = alice.Do("wait 8", "look");
+			Assert.Contains("scene: MainMenu_SD", after);
+			Assert.Contains("screen: DashBoard", after);
 		}
 
 		[Fact]
