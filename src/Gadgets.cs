@@ -6,7 +6,8 @@ using UnityEngine;
 /// the shuriken flies and sends GetHitShurikenGadget; the freeze mine waits on the ground, sets
 /// FreezeTime and sends Freeze; the black hole flies, opens on the opponent, sets its position,
 /// sends BlackHoleSuckIn and later its end; the force punch rides on the owner and sends
-/// ForcePunchHit to the owner and ForcePunchGetHit to the opponent.
+/// ForcePunchHit to the owner and ForcePunchGetHit to the opponent. A flying gadget that meets a
+/// thug takes it down instead.
 /// </summary>
 public class Gadgets : MonoBehaviour
 {
@@ -145,6 +146,13 @@ public class Gadgets : MonoBehaviour
 			End();
 			return false;
 		}
+		// A thug in the way takes the gadget and is taken down by it.
+		if (Physics.Raycast(from, m_Velocity, out levelHit, step.magnitude, 1 << LayerMask.NameToLayer("Enemy")))
+		{
+			levelHit.collider.GetComponent<EnemyActor>().GadgetHit(m_Owner);
+			End();
+			return false;
+		}
 		transform.position = from + step;
 		return target != null && Reaches(target, from, transform.position, 0.25f);
 	}
@@ -164,7 +172,7 @@ public class Gadgets : MonoBehaviour
 	}
 
 	// The runner's commands arrive through the listener that fills its BufferedInput.
-	private void SendCommand(Player runner, string command)
+	public static void SendCommand(Player runner, string command)
 	{
 		if (runner.BufferedInput == null)
 		{

@@ -85,6 +85,15 @@ namespace Host
 				Zone("Tag_CollectibleKrystal", new Vector3(0, 1, z), Vector3.one).name = "Krystal";
 			}
 			Zone("TAG_LevelEnd", new Vector3(0, 2, Length), new Vector3(8, 6, 2)).name = "LevelEnd";
+			// Thugs on the lane (EnemyActor) where the bot's look ahead meets no other collider first, the last
+			// one far enough from the finish that a jump over it lands short of it; gadgets find their layer.
+			foreach (float z in new[] { 15f, 55f, 85f })
+			{
+				GameObject thug = Zone("Tag_ThugTrigger", new Vector3(0, 1, z), new Vector3(2, 2, 1));
+				thug.name = "Thug";
+				thug.layer = LayerMask.NameToLayer("Enemy");
+				Kit.Add<EnemyActor>(thug);
+			}
 
 			// Shown over the HUD while the local runner is frozen; faded out until then.
 			GameObject overlay = Kit.Quad("HUD_OverlaySize", null);

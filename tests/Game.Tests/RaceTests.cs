@@ -49,6 +49,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SlidingIntoAThugTakesItDownOnTheScoreCardSavedAndOnTheDashboard()
+		{
+			using var g = new GameProcess();
+			StartRace(g);
+			// The slide reaches the first thug; the runner runs into the next ones and is hit.
+			Assert.Contains("text Gratification: TAKEDOWN +40 XP", g.Do("wait 1.4", "swipe right", "wait 0.3", "swipe down", "wait 1", "look"));
+			Assert.Contains("text PlayerTakedowns: 1", g.Do("wait 30", "look"));
+			Assert.Contains("ePS_AI_Takedowns_Total\t1", g.Saved());
+			Assert.Contains("text Takedowns_Result: 1", g.Do("tap DASHBOARD", "wait 3", "look"));
+		}
+
+		[Fact]
 		public void ExitOverlayRestartsTheRaceOrBanksTheCrystalsAndReturnsToTheMenu()
 		{
 			using var g = new GameProcess();
