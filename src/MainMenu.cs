@@ -82,7 +82,8 @@ public class MainMenu : ScreenManager
 
 	/// <summary>
 	/// Waits for Caching.ready before requesting, since the cache cannot be used earlier. A failed
-	/// download is only logged, and www still holds the finished request.
+	/// download is logged and www cleared, so the Dockyard tracks stay closed and the menu's next
+	/// start tries again.
 	/// </summary>
 	IEnumerator LoadDockyardFromUrlorCache()
 	{
@@ -101,6 +102,7 @@ public class MainMenu : ScreenManager
 			if (!string.IsNullOrEmpty(www.error))
 			{
 				Debug.LogWarning("Error downloading esset bundle :: Error :" + www.error);
+				www = null;
 			}
 		}
 
@@ -132,6 +134,10 @@ public class MainMenu : ScreenManager
 		buttonLeaderBoards = UnityEngine.GameObject.Find("LEADERBOARDS").GetComponent<Button>();
 
 		GameGlobals.player1Stats = GameGlobals.Get().playerDataHandlerRef.GetPlayerLocalData();
+		if (www == null)
+		{
+			StartCoroutine(LoadDockyardFromUrlorCache());
+		}
 	}
 
 	/// <summary>

@@ -111,7 +111,8 @@ namespace Host
 			screen.m_RightArrow = Button(screen, "RIGHT").gameObject;
 			screen.m_dockyard_progressBar = Kit.Quad("DockyardProgressBar", screen.transform);
 			screen.m_dockyard_progressBar_scaler = Kit.Quad("Scaler", screen.m_dockyard_progressBar.transform);
-			screen.m_dockyard_downloadText = Kit.Text(screen.m_dockyard_progressBar.transform, "DownloadText");
+			// The Dockyard download's text sits beside its bar: it says DONE once the bar is hidden.
+			screen.m_dockyard_downloadText = Kit.Text(screen.transform, "DownloadText");
 
 			// The billboards of the four locations, in the arrows' order, shown while the screen is open.
 			screen.m_LocationBillBoards = Kit.Obj("LocationBillBoards", screen.transform, false);

@@ -1,4 +1,6 @@
 // The race against the bot, played from the main menu the way a player plays it.
+using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -58,6 +60,28 @@ namespace Game.Tests
 			Assert.Contains("text PlayerTakedowns: 1", g.Do("wait 30", "look"));
 			Assert.Contains("ePS_AI_Takedowns_Total\t1", g.Saved());
 			Assert.Contains("text Takedowns_Result: 1", g.Do("tap DASHBOARD", "wait 3", "look"));
+		}
+
+		[Fact]
+		public void DockyardTracksOpenOnceTheirDownloadIsDoneAndRaceToTheScoreCard()
+		{
+			string[] toDockyard = { "tap SINGLE PLAYER", "wait 2", "tap SELECT", "wait 2", "tap RIGHT", "wait 0.5", "tap RIGHT", "wait 0.5", "tap RIGHT", "wait 1", "look" };
+			using (GameProcess g = new GameProcess())
+			{
+				g.ToMainMenu();
+				g.Do(toDockyard);
+				Assert.Contains("screen: LocationSelection", g.Do("tap TRACK 1", "wait 2", "look"));
+			}
+			string content = GameProcess.NewDataDir();
+			Directory.CreateDirectory(Path.Combine(content, "sp/Android/1.5"));
+			File.WriteAllBytes(Path.Combine(content, "sp/Android/1.5/Ixvoria3_Dockyard.unity3d"), new byte[0]);
+			using (GameProcess g = new GameProcess(null, new Dictionary<string, string> { { "GAME_CONTENT_DIR", content } }))
+			{
+				g.ToMainMenu();
+				Assert.Contains("text DownloadText:  DONE", g.Do(toDockyard));
+				Assert.Contains("scene: Dockyard_Lvl1", g.Do("tap TRACK 1", "wait 2", "look"));
+				Assert.Matches("text ScoreCardTitle: (SUCCESS|FAILED)", g.Do("wait 1.4", "swipe right", "wait 30", "look"));
+			}
 		}
 
 		[Fact]
