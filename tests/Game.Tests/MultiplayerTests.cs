@@ -77,20 +77,14 @@ namespace Game.Tests
 			Assert.Equal(Text(a, "PlayerTime"), Text(b, "OpponentTime"));
 			Assert.Contains("ePS_MatchesWon_Total\t1", alice.Saved());
 			Assert.Contains("ePS_MatchesWon_Total\t0", bob.Saved());
-		}
-
-		[Fact]
-		public void QuickMatchPostsEachPlayersOwnXPToTheLeaderboard()
-		{
-			int port = new Random().Next(47000, 49000);
-			using var alice = Copy("Alice", port);
-			using var bob = Copy("Bob", port);
-			StartRace(alice, bob);
-
-			(string a, string b) = Rounds(alice, bob, 40, (x, y) => Text(x, "OpponentXPEarned") != null && Text(y, "OpponentXPEarned") != null);
+			// Each reports its own XP earned to the leaderboard.
 			Assert.NotEqual(Text(a, "PlayerXPEarned"), Text(b, "PlayerXPEarned"));
 			Assert.Contains("\tAlice\t" + Text(a, "PlayerXPEarned") + "\n", alice.Saved());
 			Assert.Contains("\tBob\t" + Text(b, "PlayerXPEarned") + "\n", bob.Saved());
+			// The whole race and the way back to the dashboard throw nothing in either copy.
+			alice.Do("tap DASHBOARD", "wait 2");
+			bob.Do("tap DASHBOARD", "wait 2");
+			Assert.DoesNotContain("Exception", alice.All.ToString() + bob.All);
 		}
 
 		[Fact]
