@@ -65,12 +65,15 @@ namespace Game.Tests
 			return SavedData(new[] { ("TimesLaunched", 1), ("ShowTutorial", 0), ("Music", 1), ("SFX", 1) }.Concat(values).ToArray());
 		}
 
-		/// <summary>Settings under which the content server serves the story's episode (a blank bundle).</summary>
-		public static Dictionary<string, string> EpisodeServed()
+		/// <summary>The story's episode, as the content server serves it.</summary>
+		public const string Episode = "sp/Android/1.4/SP_EP1.unity3d";
+
+		/// <summary>Settings under which the content server serves a blank bundle at this address path.</summary>
+		public static Dictionary<string, string> Serving(string path)
 		{
 			string content = NewDataDir();
-			Directory.CreateDirectory(Path.Combine(content, "sp/Android/1.4"));
-			File.WriteAllBytes(Path.Combine(content, "sp/Android/1.4/SP_EP1.unity3d"), new byte[0]);
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(content, path)));
+			File.WriteAllBytes(Path.Combine(content, path), new byte[0]);
 			return new Dictionary<string, string> { { "GAME_CONTENT_DIR", content } };
 		}
 

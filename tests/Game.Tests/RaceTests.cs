@@ -1,6 +1,4 @@
 // The race against the bot, played from the main menu the way a player plays it.
-using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -72,10 +70,7 @@ namespace Game.Tests
 				g.Do(toDockyard);
 				Assert.Contains("screen: LocationSelection", g.Do("tap TRACK 1", "wait 2", "look"));
 			}
-			string content = GameProcess.NewDataDir();
-			Directory.CreateDirectory(Path.Combine(content, "sp/Android/1.5"));
-			File.WriteAllBytes(Path.Combine(content, "sp/Android/1.5/Ixvoria3_Dockyard.unity3d"), new byte[0]);
-			using (GameProcess g = new GameProcess(null, new Dictionary<string, string> { { "GAME_CONTENT_DIR", content } }))
+			using (GameProcess g = new GameProcess(null, GameProcess.Serving("sp/Android/1.5/Ixvoria3_Dockyard.unity3d")))
 			{
 				g.ToMainMenu();
 				Assert.Contains("text DownloadText:  DONE", g.Do(toDockyard));

@@ -104,7 +104,7 @@ namespace Game.Tests
 			{
 				Assert.Contains("screen: CrystalStore", g.Do("tap SP_BUY", "wait 1.5", "look"));
 			}
-			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 1000)), GameProcess.EpisodeServed()))
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 1000)), GameProcess.Serving(GameProcess.Episode)))
 			{
 				string shown = g.Do("tap SP_BUY", "wait 0.3", "look");
 				Assert.Contains("screen: SinglePlayerDownloadPopUp", shown);

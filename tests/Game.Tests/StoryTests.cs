@@ -19,7 +19,7 @@ namespace Game.Tests
 		/// </summary>
 		static GameProcess AtStory(int chapter)
 		{
-			GameProcess game = new GameProcess(GameProcess.SavedGame(("ePS_KrystalsRemaining_Total", 1000), ("CurrentChapter", chapter)), GameProcess.EpisodeServed());
+			GameProcess game = new GameProcess(GameProcess.SavedGame(("ePS_KrystalsRemaining_Total", 1000), ("CurrentChapter", chapter)), GameProcess.Serving(GameProcess.Episode));
 			game.ToMainMenu();
 			game.Do("tap SP_BUY", "wait 3.5");
 			return game;
