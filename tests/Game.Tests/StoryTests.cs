@@ -13,6 +13,18 @@ namespace Game.Tests
 			return game.All.ToString().Substring(start);
 		}
 
+		/// <summary>Plays the commands over, up to 20 times, until the scene shows the text; returns the last look.</summary>
+		static string FightUntil(GameProcess game, string text, params string[] commands)
+		{
+			string look = "";
+			for (int i = 0; i < 20 && !look.Contains(text); i++)
+			{
+				game.Do(commands);
+				look = game.Do("look");
+			}
+			return look;
+		}
+
 		/// <summary>
 		/// The story bought from the main menu as a player does (1000 crystals, the episode served), with
 		/// this chapter saved: its location selection.
@@ -70,12 +82,7 @@ namespace Game.Tests
 		{
 			using GameProcess game = FirstStage();
 			Assert.Contains("CHAPTER 01", game.Do("hold MoveRight", "wait 2", "hold off", "look"));
-			string look = "";
-			for (int i = 0; i < 20 && !look.Contains("CHAPTER 01 - COMPLETE!"); i++)
-			{
-				look = game.Do("touch Jump 0.6", "look");
-			}
-			Assert.Contains("CHAPTER 01 - COMPLETE!", look);
+			Assert.Contains("CHAPTER 01 - COMPLETE!", FightUntil(game, "CHAPTER 01 - COMPLETE!", "touch Jump 0.6"));
 			Assert.Contains("scene: Stage_02", game.Do("wait 6", "look"));
 			Assert.Contains("i\tCurrentChapter\t1", game.Saved());
 		}
@@ -90,12 +97,7 @@ namespace Game.Tests
 			Assert.Contains("CHAPTER 02 - FIND AND DEFEAT THE THUGS", game.Do("look"));
 			// The first trigger volume brings the attack hint and unlocks the attack button.
 			Assert.Contains("REPEATEDLY TAP THE ATTACK BUTTON", game.Do("hold MoveRight", "wait 1", "hold off", "look"));
-			string look = "";
-			for (int i = 0; i < 20 && !look.Contains("CHAPTER 02 - COMPLETE!"); i++)
-			{
-				look = game.Do("touch Jump 0.6", "touch Jump 0.6", "hold MoveRight", "wait 0.8", "hold off", "look");
-			}
-			Assert.Contains("CHAPTER 02 - COMPLETE!", look);
+			Assert.Contains("CHAPTER 02 - COMPLETE!", FightUntil(game, "CHAPTER 02 - COMPLETE!", "touch Jump 0.6", "touch Jump 0.6", "hold MoveRight", "wait 0.8", "hold off"));
 			Assert.Contains("scene: Stage_03", game.Do("wait 6", "look"));
 			Assert.Contains("i\tCurrentChapter\t2", game.Saved());
 		}
