@@ -70,7 +70,8 @@ public class ComicUIMgr : MonoBehaviour {
       		string _strName=hit.collider.name;
 			GameObject _go = hit.collider.gameObject;
   		  	// Reading .material makes a per-object material copy even though mat is unused.
-  		  	Material mat = _go.GetComponent<Renderer>().material;
+  		  	Renderer _rend = _go.GetComponent<Renderer>();
+  		  	Material mat = _rend != null ? _rend.material : null;
   	  		switch (_strName) {
 		      	case "NextButton":
       	  			hitButton=true;	
