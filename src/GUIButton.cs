@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Per-frame state machine that plays a hover or idle animation on its Animation component and
-/// falls back to idle once that clip has finished.
+/// settles into select or idle once that clip has finished.
 /// </summary>
 public class GUIButton : MonoBehaviour
 {
@@ -50,10 +50,10 @@ public class GUIButton : MonoBehaviour
                     }
 
                     // Leaves the state once the clip stops or its time reaches its length; a
-                    // missing or zero-length clip returns to idle on the same frame.
+                    // missing or zero-length clip moves on to select on the same frame.
                     if (!GetComponent<Animation>().IsPlaying("ButtonHover") ||  GetComponent<Animation>()["ButtonHover"].time >= GetComponent<Animation>()["ButtonHover"].length)
                     {
-                        m_State = GUIButtonState.BUTTON_STATE_IDLE;
+                        m_State = GUIButtonState.BUTTON_STATE_SELECT;
                     }
 
                 }
