@@ -23,7 +23,7 @@ public class GUIManager : MonoBehaviour
 	void Start ()
     {
 
-        m_CurrentButtonSelected = 0;
+        m_CurrentButtonSelected = -1;
         m_State = GUIState.GUISTATE_RUNNING;
 	}
 	
