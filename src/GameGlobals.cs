@@ -1180,7 +1180,7 @@ public class GameGlobals : MonoBehaviour
 	/// </summary>
 	public void StartPacketRecording(){
 
-		StartCoroutine(CheckInComingPackets());
+		StartCoroutine("CheckInComingPackets");
 
 
 	}
