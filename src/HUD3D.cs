@@ -177,24 +177,24 @@ public class HUD3D : MonoBehaviour
 				
 					// A touch that lands on a HUD button never starts a swipe. Only one swipe is
 					// tracked at a time, and a later free touch overwrites it.
-					bool _3DBtnTouched = Handle3DButtonInput(touchPos, i);
+					bool _3DBtnTouched = Handle3DButtonInput(touchPos, Input.GetTouch(i).fingerId);
 					
 					//Initialize Swipe based stuff..
 					if(!_3DBtnTouched) 
 					{
 						_tsSwipeStarted = 0;
 						_swipeStartPt = Input.GetTouch(i).position;
-						_swipeIpID = i;	
+						_swipeIpID = Input.GetTouch(i).fingerId;	
 					}
 			}
 			//Move based stuff...
-			else if (Input.GetTouch(i).phase == TouchPhase.Stationary && _moveInputInitiated == i) 
+			else if (Input.GetTouch(i).phase == TouchPhase.Stationary && _moveInputInitiated == Input.GetTouch(i).fingerId) 
 			{
 				Vector3 touchPos = new Vector3(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y, 0);
 				HandleMoveInput(touchPos);
 			}
 			//Move based stuff...
-			else if(Input.GetTouch(i).phase == TouchPhase.Moved && _moveInputInitiated == i) 
+			else if(Input.GetTouch(i).phase == TouchPhase.Moved && _moveInputInitiated == Input.GetTouch(i).fingerId) 
 			{
 				Vector3 touchPos = new Vector3(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y, 0);
 				HandleMoveInput(touchPos);	
@@ -202,7 +202,7 @@ public class HUD3D : MonoBehaviour
 			else if (Input.GetTouch(i).phase == TouchPhase.Ended) 
 			{
 				//Handle move input...
-				if(_moveInputInitiated == i) 
+				if(_moveInputInitiated == Input.GetTouch(i).fingerId) 
 				{
 					// Releasing the touch that started movement stops it. Setting _moveVal to 0
 					// also restores both button textures on this frame.
@@ -211,7 +211,7 @@ public class HUD3D : MonoBehaviour
 				}
 				
 				//Handle swipe input...
-				if(i == _swipeIpID) 
+				if(Input.GetTouch(i).fingerId == _swipeIpID) 
 				{
 					CheckAndHandleSwipeInput(Input.GetTouch(i).position);
 				}
@@ -278,7 +278,8 @@ public class HUD3D : MonoBehaviour
 		{
 			string btnName = hit.collider.name;
 			GameObject _btn = hit.collider.gameObject;
-			Material _btnMat = _btn.GetComponent<Renderer>().material;
+			Renderer _btnRend = _btn.GetComponent<Renderer>();
+			Material _btnMat = _btnRend != null ? _btnRend.material : null;
 			
 			switch(btnName)
 			{
