@@ -72,19 +72,20 @@ public class HealthBar : MonoBehaviour
                 t.color = Color.gray;
             }
 
-            // Every paused frame applies the current button's action and plays its sound, so with
-            // index 0 the game unpauses on the first paused frame.
-            if (m_CurrentButtonSelected == 0)
+            // The current button's action and its sound are applied only on the frame the select
+            // key is pressed.
+            bool selectPressed = Input.GetKeyDown(KeyCode.Return);
+            if (selectPressed && m_CurrentButtonSelected == 0)
             {
                 AudioSource.PlayClipAtPoint(m_ButtonSelectedSound, CutSceneManager.Get().m_InGameCamera.transform.position);
                 SlowMotionManager.Get().UnPause();
             }
-            else if (m_CurrentButtonSelected == 1)
+            else if (selectPressed && m_CurrentButtonSelected == 1)
             {
                 AudioSource.PlayClipAtPoint(m_ButtonSelectedSound, CutSceneManager.Get().m_InGameCamera.transform.position);
                 m_Player.CurrHealth = 0;
             }
-            else if (m_CurrentButtonSelected == 2)
+            else if (selectPressed && m_CurrentButtonSelected == 2)
             {
                 AudioSource.PlayClipAtPoint(m_ButtonSelectedSound, CutSceneManager.Get().m_InGameCamera.transform.position);
                 m_ControlsPanel.enabled = !m_ControlsPanel.enabled;
