@@ -144,11 +144,12 @@ public class Leaderboards : ScreenManager
 			
 			// These three arrays are one slot longer than the friend list. The extra slot is meant
 			// for the local player's own score next to the friends' scores.
+			if(fbFriendsList == null) fbFriendsList = new string[0];
 			fb_FriendsLeaderboards = new string[fbFriendsList.Length+1];
 			int[] _tempCounts = new int[fbFriendsList.Length+1];
 			int[] _tempCounts_indexes = new int[fbFriendsList.Length+1];
 			
-			for(int i = 0; i < fbFriendsList.Length; i++)
+			for(int i = 0; i < _tempCounts.Length; i++)
 			{
 
 				if(i == fbFriendsList.Length)
@@ -255,7 +256,7 @@ public class Leaderboards : ScreenManager
 				{
 					userData = string.Empty + myName+", "+myKrystals+", "+playerScore;
 				}
-				else if(_tempCounts_indexes[i] == fbFriendsList.Length)
+				if(_tempCounts_indexes[i] == fbFriendsList.Length)
 				{
 					ScrollView_Leaderboard.userRank = _tempCounts_indexes[i];
 					fb_FriendsLeaderboards[fb_FriendsLeaderboards.Length-1-i] = userData;
@@ -368,10 +369,10 @@ public class Leaderboards : ScreenManager
 				// at the end of the list if fewer rows exist.
 				for(int i = 0; i < fb_FreindsDisplayLimitIndex; i++)
 				{
-					if(i >= fbFriendsList.Length)
+					if(i >= fb_FriendsLeaderboards.Length)
 						break;
 					
-					m_listData.Add(fbFriendsList[i]);
+					m_listData.Add(fb_FriendsLeaderboards[i]);
 				}
 				
 				// Each row shown is also copied into the cache for the active friends category and
@@ -496,7 +497,7 @@ public class Leaderboards : ScreenManager
 			
 			//List of users usernames
 			string[] lPlayers = _params.GetUtfStringArray("usernameList");
-			for(int i = 0; i < lPlayers.Length; i++)
+			for(int i = 0; lPlayers != null && i < lPlayers.Length; i++)
 			{
 				Debug.Log("name = "+lPlayers[i]);
 			}
@@ -915,6 +916,7 @@ public class Leaderboards : ScreenManager
 			else
 			{
 				friends_GameObjects[currentActive_friendObject].GetComponent<Button>().IsTogled = true;
+				GetFriendsPlaying();
 			}
 			Debug.Log("FRIENDS");
 			break;
@@ -1618,6 +1620,7 @@ public class Leaderboards : ScreenManager
 	{
 		// Toggle index 2 is all time, which matches m_TimeCategoryToCache's default of 1.
 		currentActive_TimeObject = 2;
+		m_TimeCategoryToCache = 1;
 		time_GameObjects[currentActive_TimeObject].GetComponent<Button>().IsTogled = true;
 		time_GameObjects[0].GetComponent<Button>().IsTogled = false;
 		time_GameObjects[1].GetComponent<Button>().IsTogled = false;
@@ -1643,6 +1646,8 @@ public class Leaderboards : ScreenManager
 		Category_Text.text = m_categorys[currentCategory];
 		
 		m_LeftArrow.SetActive(false);
+		m_RightArrow.SetActive(true);
+		m_ActiveLeaderboardCategory = LeaderboardCategories.eLC_MacthesWon;
 		clearScrillViewData();
 		
 		sfs = NetworkMain.Get ();
@@ -1677,12 +1682,23 @@ public class Leaderboards : ScreenManager
 				fb_FreindsDisplayLimitIndex += 10;
 			}
 			
-			GetFriendsPlaying();
+			sendLeaderBoardRequest();
 		}
 		else
 		{
-			sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalMatchesWon, startIndex, endIndex);
+			sfs.GetLeaderBoard(GetActiveGlobalBoard(), startIndex, endIndex);
 		}
+	}
+	
+	// Same mapping as sendLeaderBoardRequest: time toggle 0 daily, 1 monthly, 2 all time.
+	private GameGlobals.Leaderboards GetActiveGlobalBoard()
+	{
+		GameGlobals.Leaderboards[] allTime = {GameGlobals.Leaderboards.totalMatchesWon, GameGlobals.Leaderboards.totalOvertakes, GameGlobals.Leaderboards.totalDistance, GameGlobals.Leaderboards.totalOpponentsHit, GameGlobals.Leaderboards.totalAITakeDowns, GameGlobals.Leaderboards.totalKrystals};
+		GameGlobals.Leaderboards[] monthly = {GameGlobals.Leaderboards.totalMatchesWon_monthly, GameGlobals.Leaderboards.totalOvertakes_monthly, GameGlobals.Leaderboards.totalDistance_monthly, GameGlobals.Leaderboards.totalOpponentsHit_monthly, GameGlobals.Leaderboards.totalAITakeDowns_monthly, GameGlobals.Leaderboards.totalKrystals_monthly};
+		GameGlobals.Leaderboards[] daily = {GameGlobals.Leaderboards.totalMatchesWon_daily, GameGlobals.Leaderboards.totalOvertakes_daily, GameGlobals.Leaderboards.totalDistance_daily, GameGlobals.Leaderboards.totalOpponentsHit_daily, GameGlobals.Leaderboards.totalAITakeDowns_daily, GameGlobals.Leaderboards.totalKrystals_daily};
+		if(currentActive_TimeObject == 0) return daily[currentCategory];
+		if(currentActive_TimeObject == 1) return monthly[currentCategory];
+		return allTime[currentCategory];
 	}
 	
 	/// <summary>
