@@ -15,7 +15,8 @@ public class LeaderboardsScreen : ScreenManager {
 	/// </summary>
 	void OnEnable()
 	{
-		StartCoroutine (WaitToActivateBackButton ());
+		EnableBackButton (false);
+		StartCoroutine ("WaitToActivateBackButton");
 	}
 
 	IEnumerator WaitToActivateBackButton()
