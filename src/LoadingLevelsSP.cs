@@ -71,6 +71,7 @@ public class LoadingLevelsSP : MonoBehaviour
 				m_gameBoot = false;
 				if (!m_IsLevelLoading)
 				{
+					StartCoroutine("StartLevelLoading");
 					m_IsLevelLoading = true;
 				}
 			}
