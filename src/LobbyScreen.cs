@@ -236,6 +236,7 @@ public class LobbyScreen : MenuScreens
                // A quick match's track is unknown yet, so the waiting image stands in for the
                // location until LOAD_LEVEL.
                _location = _waiting;
+               isLocationImagesLoaded = false;
                NetworkMain.Get().QuickMatch();
             }
 
