@@ -81,8 +81,8 @@ public class LocationSelection : ScreenManager
 		swipeCtrl.currentValue = 0;
 		swipeCtrl.startValue = Mathf.RoundToInt(0);
 		// Screen.width / maxValue is integer division. 1280 wide with two tracks gives 1280*0.2 =
-		// 256. OnEnable runs before Start and uses *2 instead, so Start's value holds until the
-		// object is re-enabled.
+		// 256. OnEnable runs before Start and sets the same value each time the object is
+		// enabled.
 		swipeCtrl.partWidth = Screen.width / swipeCtrl.maxValue*0.2f;
 			swipeSmoothFactor = 1f / (swipeCtrl.maxValue);
 			
@@ -121,7 +121,7 @@ public class LocationSelection : ScreenManager
 		swipeCtrl.maxValue = obj.Length - 1;
 		swipeCtrl.currentValue = 0;
 		swipeCtrl.startValue = Mathf.RoundToInt(0);
-		swipeCtrl.partWidth = Screen.width / swipeCtrl.maxValue*2;
+		swipeCtrl.partWidth = Screen.width / swipeCtrl.maxValue*0.2f;
 		swipeSmoothFactor = 1f / swipeCtrl.maxValue;
 
 		if(m_dockyard_progressBar == null)
