@@ -70,6 +70,10 @@ public class ManageAccount : ScreenManager {
 
                 PlayerPrefs.Save();
             }
+            else
+            {
+                m_FeedbackText.text = "Account Details Update Failed";
+            }
 
             m_FeedbackText.gameObject.SetActive(true);
         }
@@ -94,12 +98,13 @@ public class ManageAccount : ScreenManager {
                 if (password != string.Empty)
                 {
                     m_FeedbackText.text = "Account Details Updated";
+                    sfs.UpdateSettings(password,email);
                 }
                 else
                 {
                     m_FeedbackText.text = "Please enter a valid password";
+                    m_FeedbackText.gameObject.SetActive(true);
                 }
-                sfs.UpdateSettings(password,email);
 			}
 			else
 			{

@@ -48,6 +48,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SubmitWithAnEmailAnotherUserHasSaysTheUpdateFailed()
+		{
+			string data = GameProcess.NewDataDir();
+			System.IO.File.WriteAllText(System.IO.Path.Combine(data, "sfs_server.json"), "{\"Users\": [{\"Name\": \"OTHER\", \"Email\": \"taken@example.com\"}]}");
+			using GameProcess game = new GameProcess(data);
+			game.ToMainMenu();
+			game.Do("tap USERNAME_Button", "wait 1.5", "type 0 taken@example.com", "type 1 secret1", "tap SUBMIT", "wait 1");
+			Assert.Contains("text FeedbackText: Account Details Update Failed", game.Do("look"));
+			Assert.DoesNotContain("email", game.Saved());
+		}
+
+		[Fact]
 		public void SubmitWithAnInvalidEmailSaysSoAndSendsNothing()
 		{
 			using GameProcess game = new GameProcess();
