@@ -86,14 +86,14 @@ public class MenuBar : PopUpWindow
             return;
         }
 
-        // Unlike Start, this checks only OfflineMode, so after the first frame the network state
-        // no longer decides the button's role.
-        if (!NetworkMain.Get().OfflineMode)
+        // Like Start, this checks the network state as well as OfflineMode, so the button's role
+        // follows the connection; while it is still in progress the button keeps its role.
+        if ((NetworkMain.Get().NetworkState == NetworkMain.NetworkStates.UDPINIT_PASSED) && !NetworkMain.Get().OfflineMode)
         {
             loginButton.Name = "USERNAME";
             loginButton.type = Buttons.ButtonType.Options_ManageAccount;
         }
-        else
+        else if ((NetworkMain.Get().NetworkState == NetworkMain.NetworkStates.UDPINIT_FAILED) || (NetworkMain.Get().NetworkState == NetworkMain.NetworkStates.CONNECTION_FAILED) || NetworkMain.Get().OfflineMode)
         {
             loginButton.Name = "LOGIN";
             loginButton.type = Buttons.ButtonType.Button_Login;
