@@ -365,6 +365,19 @@ public class PlayerMainCamera : MonoBehaviour
             m_YawAngle = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, 0f);
             Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
             transform.eulerAngles = temp;
+
+            if (m_respawnWaitTimer.IsTimeEnded(0))
+            {
+                if (hasplayerEnteredrespawnTrigger)
+                {
+                    m_respawnWaitTimer2.StartTimer(0, m_respawnPlayerFinalWaitTime);
+                    hasplayerEnteredrespawnTrigger = false;
+                }
+                if (m_respawnWaitTimer2.IsTimeEnded(0))
+                {
+                    m_cameraStateMachine.CanChangeState = true;
+                }
+            }
         }
         else
         {
@@ -1369,8 +1382,8 @@ public class PlayerMainCamera : MonoBehaviour
         float shakyRoll = FreezeMineShake.GetResultant_Roll_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         float shakyYaw = FreezeMineShake.GetResultant_Yaw_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         m_PitchAngle = Mathf.SmoothDamp(m_PitchAngle, shakyPitch, ref cameraRotationSpeed, FreezeMineShake.CameraRotationSpeed);
-        m_RollAngle = Mathf.SmoothDamp(m_PitchAngle, shakyRoll, ref cameraRotationSpeed, FreezeMineShake.CameraRotationSpeed);
-        m_YawAngle = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, FreezeMineShake.CameraRotationSpeed);
+        m_RollAngle = Mathf.SmoothDamp(m_RollAngle, shakyRoll, ref cameraRotationSpeed, FreezeMineShake.CameraRotationSpeed);
+        m_YawAngle = Mathf.SmoothDamp(m_YawAngle, shakyYaw, ref cameraRotationSpeed, FreezeMineShake.CameraRotationSpeed);
         Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
         transform.eulerAngles = temp;
 
@@ -1534,8 +1547,8 @@ public class PlayerMainCamera : MonoBehaviour
         float shakyRoll = ShurikenGetHit.GetResultant_Roll_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         float shakyYaw = ShurikenGetHit.GetResultant_Yaw_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         m_PitchAngle = Mathf.SmoothDamp(m_PitchAngle, shakyPitch, ref cameraRotationSpeed, ShurikenGetHit.CameraRotationSpeed);
-        m_RollAngle = Mathf.SmoothDamp(m_PitchAngle, shakyRoll, ref cameraRotationSpeed, ShurikenGetHit.CameraRotationSpeed);
-        m_YawAngle = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, ShurikenGetHit.CameraRotationSpeed);
+        m_RollAngle = Mathf.SmoothDamp(m_RollAngle, shakyRoll, ref cameraRotationSpeed, ShurikenGetHit.CameraRotationSpeed);
+        m_YawAngle = Mathf.SmoothDamp(m_YawAngle, shakyYaw, ref cameraRotationSpeed, ShurikenGetHit.CameraRotationSpeed);
         Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
 
         transform.eulerAngles = temp;
@@ -1721,8 +1734,8 @@ public class PlayerMainCamera : MonoBehaviour
         float shakyRoll  = EnemyZoomOutPreset.GetResultant_Roll_Value() + UnityEngine.Random.Range(-BulletHitShakeIntensity, BulletHitShakeIntensity);
         float shakyYaw   = EnemyZoomOutPreset.GetResultant_Yaw_Value() + UnityEngine.Random.Range(-BulletHitShakeIntensity, BulletHitShakeIntensity);
         m_PitchAngle = Mathf.SmoothDamp(m_PitchAngle, shakyPitch, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_RollAngle  = Mathf.SmoothDamp(m_PitchAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_YawAngle   = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_RollAngle  = Mathf.SmoothDamp(m_RollAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_YawAngle   = Mathf.SmoothDamp(m_YawAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
         Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
         transform.eulerAngles = temp;
 
@@ -1760,8 +1773,8 @@ public class PlayerMainCamera : MonoBehaviour
         float shakyRoll = EnemyZoomOutPreset.GetResultant_Roll_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         float shakyYaw = EnemyZoomOutPreset.GetResultant_Yaw_Value() + UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity);
         m_PitchAngle = Mathf.SmoothDamp(m_PitchAngle, shakyPitch, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_RollAngle = Mathf.SmoothDamp(m_PitchAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_YawAngle = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_RollAngle = Mathf.SmoothDamp(m_RollAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_YawAngle = Mathf.SmoothDamp(m_YawAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
         Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
 
         transform.eulerAngles = temp;
@@ -1798,8 +1811,8 @@ public class PlayerMainCamera : MonoBehaviour
         float shakyRoll = EnemyZoomOutPreset.GetResultant_Roll_Value() + UnityEngine.Random.Range(-GroundSlideMeleeShakeIntensity, GroundSlideMeleeShakeIntensity);
         float shakyYaw = EnemyZoomOutPreset.GetResultant_Yaw_Value() + UnityEngine.Random.Range(-GroundSlideMeleeShakeIntensity, GroundSlideMeleeShakeIntensity);
         m_PitchAngle = Mathf.SmoothDamp(m_PitchAngle, shakyPitch, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_RollAngle = Mathf.SmoothDamp(m_PitchAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
-        m_YawAngle = Mathf.SmoothDamp(m_PitchAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_RollAngle = Mathf.SmoothDamp(m_RollAngle, shakyRoll, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
+        m_YawAngle = Mathf.SmoothDamp(m_YawAngle, shakyYaw, ref cameraRotationSpeed, EnemyZoomOutPreset.CameraRotationSpeed);
         Vector3 temp = new Vector3(m_PitchAngle, m_YawAngle, m_RollAngle);
 
         transform.eulerAngles = temp;
