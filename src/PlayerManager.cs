@@ -93,9 +93,9 @@ public class PlayerManager : MonoBehaviour
 			player1 = LoadPlayerModel(player1Model);
 			player2 = LoadPlayerModel(player2Model);	
 
-			// In PvP only player1 gets the player layer, so the ignore rule below covers only
-			// player1.
-			player1.layer = LayerMask.NameToLayer("Layer_Player");
+			// In PvP both players get the player layer, so the ignore rule below covers both
+			// players.
+			player1.layer = player2.layer = LayerMask.NameToLayer("Layer_Player");
 
 			mg_player = Instantiate(Resources.Load("GameInputMessageGenerator", typeof(GameInputMessageGenerator))) as GameInputMessageGenerator;
 			ml_player = Instantiate(Resources.Load("GameInputMessageListener", typeof(GameInputMessageListener))) as GameInputMessageListener;
