@@ -823,7 +823,7 @@ public class PlayerSP : Character
                 m_BufferedInput.RemoveInput("Shoot");
                 return m_AllStates[(uint)PlayerStates.ePS_ShurikenThrow];
             }
-            else if (currState.Name == "InclinedSlide" && m_IsInSlideTrg == true)
+            else if (currState != null && currState.Name == "InclinedSlide" && m_IsInSlideTrg == true)
             {
                 return m_AllStates[(uint)PlayerStates.ePS_InclinedSlide];
             }
@@ -2970,7 +2970,7 @@ public class PlayerSP : Character
     {
 		if(m_PlayerFlags.CheckFlag((uint)PlayerFlags.ePF_BlockSuccessful))
         {
-            if ( SlowMotionManager.Get().IsInSlowMotion() == false && m_ClosestEnemy.HasShootAnimation == true )
+            if ( SlowMotionManager.Get().IsInSlowMotion() == false && m_ClosestEnemy && m_ClosestEnemy.HasShootAnimation == true )
             {
                 SlowMotionManager.Get().StartSlowMotion(0.2f);
             }   
