@@ -103,14 +103,6 @@ public class ReceivedInvitationPopUp : ScreenManager
 				timer = invitationWaitTime;
 			}
 		}
-
-		// This runs in the first frame after enabling; because justOnce is then already true, the
-		// ACCEPT and DECLINE branches do nothing until the popup is enabled again.
-		if (!justOnce)
-		{
-			justOnce = true;
-			UIHelper.Instance.GoTo(UIHelper.ScreenList.MainMenu);
-		}
 	}
 
 	public void OnClick(Transform button)
@@ -137,6 +129,7 @@ public class ReceivedInvitationPopUp : ScreenManager
 				if (!justOnce)
 				{
 					justOnce = true;
+					UIHelper.Instance.GoTo(UIHelper.ScreenList.MainMenu);
 				}
 				break;
 		}
