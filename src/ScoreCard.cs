@@ -68,6 +68,7 @@ public class ScoreCard : MonoBehaviour {
 	private bool isXPOneShotvalueInit;
 	private int XPTickingValue;
 	private int ticker;
+	private int xpEarnedTotal;
 	#endregion
 
 	/// <summary>
@@ -365,6 +366,7 @@ public class ScoreCard : MonoBehaviour {
 		totalTemp = Player1Data.XPbar + Player1Data.XPEarned;
 		// XPEarned is cleared so that the next call does not add it a second time during a
 		// multi-level rollover.
+		xpEarnedTotal += Player1Data.XPEarned;
 		Player1Data.XPEarned = 0;
 		return totalTemp;
 	}
@@ -409,6 +411,7 @@ public class ScoreCard : MonoBehaviour {
 			{
 				Player1Data.XPbar = totalXPBarValue;
 				// Player 1 stats are only shown once the level total is final.
+				Player1Data.XPEarned = xpEarnedTotal;
 				SetDataPlayer1(Player1Data);
 				xpBarRunningvalue.Add(totalXPBarValue);
 				isXPOneShotvalueInit = true;
