@@ -104,7 +104,7 @@ public class Scroll : MonoBehaviour
 					startIndex++;
 				}
 			}// checking negative offset for down direction
-			else if (current.transform.position.y < (989.0f) && startIndex > 0)
+			else if (current.transform.position.y < (m_StartPos.position.y - _listheight - 2.0f) && startIndex > 0)
 			{
 				m_objs.Remove(current);
 
