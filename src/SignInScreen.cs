@@ -69,7 +69,7 @@ public class SignInScreen : ScreenManager {
             // alphanumeric.
             username = username.Trim().ToUpper();
 
-            password = GUI.TextField(GUIHelper.screenRect(m_PasswordPos, true), password, style);
+            password = GUI.PasswordField(GUIHelper.screenRect(m_PasswordPos, true), password, '*', style);
 
             // Both fields are cut to 15 characters on every GUI pass, so pasted or longer input is
             // truncated rather than rejected.
