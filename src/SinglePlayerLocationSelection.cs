@@ -257,7 +257,7 @@ public class SinglePlayerLocationSelection : ScreenManager {
             {
                 if (obj[i].GetComponent<Renderer>().material.color.a != 0.5f)
                 {
-                    iTween.FadeTo(obj[i].gameObject, 1, 0.2f);
+                    iTween.FadeTo(obj[i].gameObject, 0.5f, 0.2f);
                 }
             }
             else
