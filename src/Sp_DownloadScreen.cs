@@ -26,6 +26,13 @@ public class Sp_DownloadScreen : ScreenManager
 		{
 			yield return null;
 		}
+
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			Debug.LogError(www.error);
+			UIHelper.Instance.GoTo(UIHelper.ScreenList.MainMenu);
+			yield break;
+		}
 		
 		if (www.isDone && !enableDisableScreen) {	
 			// Set before the wait, so each enable moves to location selection once; OnEnable

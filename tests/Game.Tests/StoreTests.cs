@@ -112,6 +112,13 @@ namespace Game.Tests
 				Assert.Contains("screen: SP_LocationSelection", g.Do("wait 2", "look"));
 				Assert.Contains("SPULock", g.Saved());
 			}
+			// A download that fails goes back to the main menu, not on to the story's locations.
+			using (GameProcess g = AtMainMenu(GameProcess.SavedGame((Crystals, 1000))))
+			{
+				string shown = g.Do("tap SP_BUY", "wait 3", "look");
+				Assert.DoesNotContain("SP_LocationSelection", shown);
+				Assert.Contains("screen: MainMenu", shown);
+			}
 		}
 
 		[Fact]
