@@ -64,7 +64,7 @@ public class TalviLiaTermsAndConditions : ScreenManager
 	{
 		scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(m_WindowRect.width - 10), GUILayout.Height(m_WindowRect.height + pos), GUILayout.MinHeight(pos));
 		GUILayout.Label(m_TermsAndConditions_Page1.text, contentStyle);	
-		GUI.EndScrollView();
+		GUILayout.EndScrollView();
 	}
 
 	public void StartTransition()

@@ -140,7 +140,6 @@ namespace UnityEngine
 		}
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
-		public static void EndScrollView() { }
 	}
 
 	public static class GUILayout
@@ -148,6 +147,7 @@ namespace UnityEngine
 		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, GUIStyle style, params GUILayoutOption[] options)
 		{ return GUI.Window(id, screenRect, func, text); }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
+		public static void EndScrollView() { }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Label(new Rect(), text); }
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
