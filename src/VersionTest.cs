@@ -44,7 +44,7 @@ public class VersionTest : MonoBehaviour, IVersionDataCallback {
         bool isAppRunningLatest = false;
         // Only a strictly higher remote number counts as outdated. With built-in 164, remote 165
         // is outdated and remote 164 is latest.
-        if (verData.Appversion > currentAppVersion) {
+        if (verData != null && verData.Appversion > currentAppVersion) {
             Debug.LogWarning("You are running older version of the game.");
             isAppRunningLatest = false;
         }
