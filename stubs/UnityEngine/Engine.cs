@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 		public static Action<string> Log = Console.WriteLine;
 		public static bool QuitRequested { get; internal set; }
-		// Hooks the other engine parts assign from a [ModuleInitializer] (see brief).
+		// Hooks the other engine parts assign from a [ModuleInitializer].
 		internal static Action<float> PhysicsStep, AnimationStep;
 		internal static Action BeginFrameInput, BeginGUI, EndGUI, ResetHook;
 
