@@ -59,7 +59,6 @@ public class ObjectiveStats
 	/// </summary>
 	public int TotalGadgetUsed()
 	{
-		int temp = ShurikenTotallaunches +  ForcePunchlaunches + FreezeMinelaunches + BlackHolelaunches;
-		return temp;
+		return ShurikenTotallaunches +  ForcePunchlaunches + FreezeMinelaunches + BlackHolelaunches;
 	}
 }

@@ -476,8 +476,7 @@ public class Player : MonoBehaviour
     {
         // Builds a raycast layer mask with one bit for the level objects layer, so every probe in
         // this class hits only that layer.
-        int levelObjectsLayerFlag = 1 << LayerMask.NameToLayer("Layer_LevelObjects");
-        return levelObjectsLayerFlag;
+        return 1 << LayerMask.NameToLayer("Layer_LevelObjects");
     }
 
     /// <summary>
@@ -1026,7 +1025,7 @@ public class Player : MonoBehaviour
 		if (hasDonePodiumFinish) {
 			///FINISH AND CELEBRATE
 			if (m_CharacterController.isGrounded) {
-				if (((int)WinStatus) == (int)PlayerVictory.Won) {
+				if (WinStatus == PlayerVictory.Won) {
 					if (GetComponent<Animation> ().IsPlaying ("Idle")) {
 						if (m_playerGratification.m_IsGratificationActive == false) {
 							if (this.gameObject.tag.Contains ("Player_1")) {
@@ -1126,7 +1125,7 @@ public class Player : MonoBehaviour
 				m_CharacterController.Move (fallDownSpeed * deltaTime);
 			}
 		} else if (m_booleansNeeded.m_RunOutOfTime) {
-			if (((int)WinStatus) == (int)PlayerVictory.Draw) {
+			if (WinStatus == PlayerVictory.Draw) {
 				foreach (AnimationState state in GetComponent<Animation>()) {
 					state.speed = 0.0f;
 				}
@@ -1150,7 +1149,7 @@ public class Player : MonoBehaviour
 					// once.
 					enabled = false;
 				}
-			} else if (((int)WinStatus) == (int)PlayerVictory.Lost) {
+			} else if (WinStatus == PlayerVictory.Lost) {
 				foreach (AnimationState state in GetComponent<Animation>()) {
 					state.speed = 0.0f;
 				}
@@ -1375,8 +1374,7 @@ public class Player : MonoBehaviour
 		}
         m_booleansNeeded.m_StopFollowingPlayer = false;
         // Running switches to sprint after twice the Run clip length.
-        float sprintfromRunSpeed = GetComponent<Animation>()["Run"].length*2.0f;
-        m_SprintStartTimer.StartTimer(0, sprintfromRunSpeed);
+        m_SprintStartTimer.StartTimer(0, GetComponent<Animation>()["Run"].length*2.0f);
         KaalAssSparkDisable();
 		m_audio.ResetAudioEvenets();
     }
@@ -1836,8 +1834,7 @@ public class Player : MonoBehaviour
             }
             else if (GetComponent<Animation>().IsPlaying("Fall"))
             {
-                float m_DefaultUpSpeed = m_Properties.m_PlayerFallDownSpeed;
-                m_UpSpeed = Mathf.MoveTowards(m_UpSpeed, m_DefaultUpSpeed, Time.deltaTime * 100.0f);
+                m_UpSpeed = Mathf.MoveTowards(m_UpSpeed, m_Properties.m_PlayerFallDownSpeed, Time.deltaTime * 100.0f);
                 m_Speed = Mathf.MoveTowards(m_Speed, 0.0f, Time.deltaTime * 20.0f);
                 characterForward.z = characterForward.z * m_Speed;
                 characterUp.y = m_UpSpeed;
@@ -2521,8 +2518,7 @@ public class Player : MonoBehaviour
             }
             else if (GetComponent<Animation>().IsPlaying("Fall"))
             {
-                    float m_DefaultUpSpeed = m_Properties.m_PlayerFallDownSpeed;
-                    m_UpSpeed = Mathf.MoveTowards(m_UpSpeed, m_DefaultUpSpeed, Time.deltaTime * 100.0f);
+                    m_UpSpeed = Mathf.MoveTowards(m_UpSpeed, m_Properties.m_PlayerFallDownSpeed, Time.deltaTime * 100.0f);
                     m_Speed = Mathf.MoveTowards(m_Speed, 0.0f, Time.deltaTime * 20.0f);
                     characterForward.z = characterForward.z * m_Speed;
                     fallDownSpeedVector.y = m_UpSpeed;
@@ -2631,8 +2627,7 @@ public class Player : MonoBehaviour
         }
         // The movement from the chosen sub-state is applied once here. The wall slide branch also
         // moves on its own, so it moves twice in a frame.
-        Vector3 forwardWallRunVertu; forwardWallRunVertu = characterForward + fallDownSpeedVector;
-        m_CharacterController.Move(forwardWallRunVertu * deltaTime);
+        m_CharacterController.Move((characterForward + fallDownSpeedVector) * deltaTime);
         RaycastHit upRay;
         float upRayDistance = 0.2f;
         Vector3 upBeginPos = this.transform.position + new Vector3(0, m_CharacterController.height, 0);
@@ -2738,10 +2733,9 @@ public class Player : MonoBehaviour
             Vector3 crashFloorRayBeginpos;
             crashFloorRayBeginpos = this.transform.position + new Vector3(0, m_CharacterController.height / 2, m_CharacterController.radius*3);
 
-            // The name is inverted: true means floor was found within 3 ahead. Without floor, the
-            // slide-to-fall clip plays.
-            bool NotInFloor = Physics.Raycast(crashFloorRayBeginpos, - this.transform.up, out crashFloorRay, crashFloorRaydistance, GetLevelObjectsLayerFlag());
-            if (!NotInFloor)
+            // True means floor was found within 3 ahead. Without floor, the slide-to-fall clip plays.
+            bool isFloorAhead = Physics.Raycast(crashFloorRayBeginpos, - this.transform.up, out crashFloorRay, crashFloorRaydistance, GetLevelObjectsLayerFlag());
+            if (!isFloorAhead)
             {
                 if (!GetComponent<Animation>().IsPlaying("Ground_Slide_to_Fall"))
                 {
@@ -3280,8 +3274,7 @@ public class Player : MonoBehaviour
         {
             GetComponent<Animation>().Play("LeapForward", PlayMode.StopAll);
         }
-        Vector3 Temp = new Vector3();
-        Temp = m_blackHolePosition;
+        Vector3 Temp = m_blackHolePosition;
         Temp.y -= 1.5f;
         // The pull targets 1.5 below the black hole and stops within 1 of that point. The state
         // ends only when m_hasVoidDestroyed is set from outside.
@@ -3391,7 +3384,7 @@ public class Player : MonoBehaviour
             m_BufferedInput.RemoveInput("UseShurikenGadget");
             // Index 0 is Idle. Outside idle the running throw clip plays, in idle the standing
             // one.
-            if (m_PlayerStateMachine.CurrentState != m_AllStates[0].ID)
+            if (m_PlayerStateMachine.CurrentState != m_AllStates[(int)PlayerStates.ePS_Idle].ID)
             {
                 if (!GetComponent<Animation>().IsPlaying("ShurikenThrow"))
                 {
@@ -3412,7 +3405,7 @@ public class Player : MonoBehaviour
         if (m_BufferedInput.CheckInput("UseShurikenGadgetLevel2"))
         {
             m_BufferedInput.RemoveInput("UseShurikenGadgetLevel2");
-            if (m_PlayerStateMachine.CurrentState != m_AllStates[0].ID)
+            if (m_PlayerStateMachine.CurrentState != m_AllStates[(int)PlayerStates.ePS_Idle].ID)
             {
                 if (!GetComponent<Animation>().IsPlaying("ShurikenThrowMultiple"))
                 {
@@ -3433,7 +3426,7 @@ public class Player : MonoBehaviour
         if (m_BufferedInput.CheckInput("UseShurikenGadgetLevel3"))
         {
             m_BufferedInput.RemoveInput("UseShurikenGadgetLevel3");
-            if (m_PlayerStateMachine.CurrentState != m_AllStates[0].ID)
+            if (m_PlayerStateMachine.CurrentState != m_AllStates[(int)PlayerStates.ePS_Idle].ID)
             {
                 if (!GetComponent<Animation>().IsPlaying("ShurikenThrow"))
                 {
@@ -3519,14 +3512,13 @@ public class Player : MonoBehaviour
         }
     }
     /// <summary>
-    /// speed is a distance for this call, not a rate. Callers scale it by deltaTime themselves when
-    /// they need that.
+    /// distance is not a rate. Callers scale it by deltaTime themselves when they need that.
     /// </summary>
-    public void MoveTo(Vector3 pos1, Vector3 pos2, float speed)
+    public void MoveTo(Vector3 pos1, Vector3 pos2, float distance)
     {
         Vector3 direction = pos2 - pos1;
         direction.Normalize();
-        m_CharacterController.Move(direction * speed);
+        m_CharacterController.Move(direction * distance);
     }
 	
 	/// <summary>
@@ -3539,14 +3531,14 @@ public class Player : MonoBehaviour
 		if (m_otherPlayer != null) {
 			Player opponent = m_otherPlayer.GetComponent<Player>();
 			if(opponent.m_PlayerStateMachine.CurrentState != (uint)PlayerStates.ePS_PlayerIntro && opponent.m_PlayerStateMachine.CurrentState != (uint)PlayerStates.ePS_PlayerOutro){
-				float position = m_otherPlayer.transform.position.z+m_minimumDistance;
-				float position1 = m_otherPlayer.transform.position.z-m_minimumDistance;
+				float aheadThresholdZ = m_otherPlayer.transform.position.z+m_minimumDistance;
+				float behindThresholdZ = m_otherPlayer.transform.position.z-m_minimumDistance;
 				
-					if(gameObject.transform.position.z >= position)
+					if(gameObject.transform.position.z >= aheadThresholdZ)
 				{
 					objectTrackOvertake = Overtake.IsAhead;		
 				}
-					else if(position1 >= gameObject.transform.position.z)
+					else if(behindThresholdZ >= gameObject.transform.position.z)
 				{
 					objectTrackOvertake = Overtake.IsBehind;	
 				}
@@ -3574,8 +3566,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	private void DistanceRun(){
         if (m_startPoint != null) {
-			float distanceRan = gameObject.transform.position.z - m_startPoint.transform.position.z;
-			m_objectiveStats.DistanceRan = distanceRan;
+			m_objectiveStats.DistanceRan = gameObject.transform.position.z - m_startPoint.transform.position.z;
         }
 	}
 	
@@ -3611,14 +3602,12 @@ public class Player : MonoBehaviour
 	}
 	
 	private int GetTotalGadgetXP(){
-		int totalGadgetXP = 0;
 		int totalShurikenHitXP = m_objectiveStats.ShurikenTotalHits*m_playerXPValue.ShurikenHitXP;
 		int totalForePunchHitXP = m_objectiveStats.ForcePunchTotalHits*m_playerXPValue.ForcePunchXP;
 		int totalFreezeMineHitXP = m_objectiveStats.FreezeMineTotalHits*m_playerXPValue.FreezeMineXP;
 		int totalBlackHoleXP = m_objectiveStats.BlackHoleTotalHits*m_playerXPValue.BlackHoleXP;
 		
-		totalGadgetXP = totalShurikenHitXP+totalForePunchHitXP+totalFreezeMineHitXP+totalBlackHoleXP;
-		return totalGadgetXP;
+		return totalShurikenHitXP+totalForePunchHitXP+totalFreezeMineHitXP+totalBlackHoleXP;
 	}
 	
 	private void ResetTotalXPEarnedInLevel(){
@@ -3642,8 +3631,7 @@ public class Player : MonoBehaviour
 	private int GetCurrentXPlevelValue(){
 		float xpValue = 3000.0f;
 		float xpFactor = 1.07f;
-		int currentPlayerXP_Level = 0;
-        currentPlayerXP_Level = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
+		int currentPlayerXP_Level = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
 		// The loop starts at 1, so levels 0 and 1 both give the base 3000.
 		for (int i = 1; i < currentPlayerXP_Level; i++) {
 			xpValue = xpValue * xpFactor;
@@ -3662,8 +3650,7 @@ public class Player : MonoBehaviour
 		// refresh the scorecard fields and never add XP again.
 		while(m_booleansNeeded.m_CalculatedXp == false) {
 			int currentLevelXPvalue = GetCurrentXPlevelValue ();
-			int currentPlayerXP = 0;
-            currentPlayerXP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
+			int currentPlayerXP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
             // TotalXPEarnedInLevel is read fresh on every pass. The counters behind it are zeroed
             // at the end of the pass, so only the first pass adds this race's XP.
             int tempXPstorage = currentPlayerXP + TotalXPEarnedInLevel();
