@@ -66,9 +66,9 @@ public class PlayerSP : Character
     private Flag m_PlayerFlags = new Flag();
     private float m_CurrentAttackComboSpeed = 1.0f;
     private float m_CurrHealth;
-    private string[] m_BlockAnimations = new string[3];
+    private string[] m_BlockAnimations = new string[(int)GameBlockType.BlockType.eBT_Count];
     private string m_CurrentBlockAnimation = "Block0";
-    private string[] m_CounterAttackAnimations = new string[3];
+    private string[] m_CounterAttackAnimations = new string[(int)GameBlockType.BlockType.eBT_Count];
     private string m_CurrentCounterAnimation = "Kick0";
     private Enemy m_ClosestEnemy;
     private Enemy m_ClosestEnemyBack;
@@ -224,12 +224,12 @@ public class PlayerSP : Character
         m_CurrHeavyAttackComboIndex = 0;
         m_CurrBackAttackComboIndex = 0;
         
-        m_IdleAnimationsString = new string[2];
-        m_IdleAnimationsString[0] = "Idle";
-        m_IdleAnimationsString[1] = "Idle1";
+        m_IdleAnimationsString = new string[(int)IdleAnimations.eIA_Count];
+        m_IdleAnimationsString[(int)IdleAnimations.eIA_Idle0] = "Idle";
+        m_IdleAnimationsString[(int)IdleAnimations.eIA_Idle1] = "Idle1";
         m_IdleAnimations = new ProbabilityGroup<int>();
-        m_IdleAnimations.AddObject(0, 80f);
-        m_IdleAnimations.AddObject(1, 20f);
+        m_IdleAnimations.AddObject((int)IdleAnimations.eIA_Idle0, 80f);
+        m_IdleAnimations.AddObject((int)IdleAnimations.eIA_Idle1, 20f);
         m_IdleAnimations.GenerateProbabilityData();
 
         m_AttackComboTimer = m_Properties.m_MaxComboAttackTimer;
@@ -1656,11 +1656,8 @@ public class PlayerSP : Character
                     pushVelocity.x = 0.0f;
                     pushVelocity.y = m_Properties.m_JumpUpSpeed;
                     pushVelocity.z = m_TargetForwardJumpSpeed;
-                    Vector3 velocity = CurrentVelocity;
-                    velocity = Vector3.zero;
-                    
                     // No hop from wall Dancing
-                    CurrentVelocity = velocity;
+                    CurrentVelocity = Vector3.zero;
                     StopJump();
                     StartJump( pushVelocity );
                     m_Animation.CrossFade("Jump", 0.25f, PlayMode.StopSameLayer);
@@ -2623,8 +2620,7 @@ public class PlayerSP : Character
                         intVector.Normalize();
                         Debug.DrawLine( startPos, startPos + intVector * dist, Color.red );
                         RaycastHit hitInfo;
-                        bool isIntersecting = Physics.Raycast( startPos, intVector, out hitInfo, dist, GetRayCastLayerFlag() );
-                        return isIntersecting;
+                        return Physics.Raycast( startPos, intVector, out hitInfo, dist, GetRayCastLayerFlag() );
                     }
 
                 case IntersectionCheckDir.eICD_Front:
@@ -2645,8 +2641,7 @@ public class PlayerSP : Character
 
             Debug.DrawLine( startPos, startPos + intVector * dist, Color.red );
             RaycastHit intHit;
-            bool isIntersected = Physics.Raycast( startPos, intVector, out intHit, dist, GetRayCastLayerFlag() );
-            return isIntersected;
+            return Physics.Raycast( startPos, intVector, out intHit, dist, GetRayCastLayerFlag() );
         }
         return false;
     }
@@ -3350,14 +3345,12 @@ public class PlayerSP : Character
 
     private int GetRayCastLayerFlag()
     {
-        int flag = 1 << LayerMask.NameToLayer("CanRayCheck");
-        return flag;
+        return 1 << LayerMask.NameToLayer("CanRayCheck");
     }
 
     private int GetEnemyLayerFlag()
     {
-        int flag = 1 << LayerMask.NameToLayer("Enemy");
-        return flag;
+        return 1 << LayerMask.NameToLayer("Enemy");
     }
 
     public bool OnGlideKick
