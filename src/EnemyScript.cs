@@ -76,10 +76,9 @@ public class EnemyScript : MonoBehaviour {
 		Transform bodyPart = ar.gameObject.transform.Find(pelvisTransformName);
 		if (bodyPart) {
 			//Apply a random force
-			float finalX = 0,finalY = 0,finalZ = 0;
-			finalX = Random.Range(-1.0f,1.0f);
-			finalY = Random.Range(0.0f,1.0f);
-			finalZ = Random.Range(-1.0f,1.0f);
+			float finalX = Random.Range(-1.0f,1.0f);
+			float finalY = Random.Range(0.0f,1.0f);
+			float finalZ = Random.Range(-1.0f,1.0f);
 			Vector3 direction = new Vector3(finalX,finalY,finalZ);
 			bodyPart.GetComponent<Rigidbody>().AddForce(direction.normalized*force);
 		} else {

@@ -93,10 +93,10 @@ public class HUD3D : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject player = (GameObject) GameObject.Find("Krish");
+		GameObject player = GameObject.Find("Krish");
 		m_player = player.GetComponent<PlayerSP>();
 		
-		InputGenerator = (GameObject) GameObject.FindGameObjectWithTag("InputGenerator");
+		InputGenerator = GameObject.FindGameObjectWithTag("InputGenerator");
 		
 		// This is the bar's centre at full size. It is captured in Start, before the first Update
 		// moves the bar, so every later offset is measured from it.
@@ -415,7 +415,7 @@ public class HUD3D : MonoBehaviour
 	void ShowMoveButtons(int touchId)
 	{		
 		//Fetching player ref...
-		GameObject player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		float directionZ = player.transform.forward.z;
 		
 		//Initing Move Input primitives..		
@@ -439,31 +439,31 @@ public class HUD3D : MonoBehaviour
 		_lMoveBtn.position = new Vector3(pos.x - xOffset, pos.y, pos.z + zOffset);
 		
 		//Enabling move btns...		
-		((BoxCollider)_nMoveBtn.GetComponent<BoxCollider>()).enabled 	= true;
-		((MeshRenderer)_nMoveBtn.GetComponent<MeshRenderer>()).enabled	= true;
+		_nMoveBtn.GetComponent<BoxCollider>().enabled 	= true;
+		_nMoveBtn.GetComponent<MeshRenderer>().enabled	= true;
 		
-		((BoxCollider)_lMoveBtn.GetComponent<BoxCollider>()).enabled 	= true;
-		((MeshRenderer)_lMoveBtn.GetComponent<MeshRenderer>()).enabled	= true;
+		_lMoveBtn.GetComponent<BoxCollider>().enabled 	= true;
+		_lMoveBtn.GetComponent<MeshRenderer>().enabled	= true;
 		
-		((BoxCollider)_rMoveBtn.GetComponent<BoxCollider>()).enabled 	= true;
-		((MeshRenderer)_rMoveBtn.GetComponent<MeshRenderer>()).enabled	= true;
+		_rMoveBtn.GetComponent<BoxCollider>().enabled 	= true;
+		_rMoveBtn.GetComponent<MeshRenderer>().enabled	= true;
 	}
 	
 	void HideMoveButtons()
 	{
-		((BoxCollider)_nMoveBtn.GetComponent<BoxCollider>()).enabled 	= false;
-		((MeshRenderer)_nMoveBtn.GetComponent<MeshRenderer>()).enabled	= false;
+		_nMoveBtn.GetComponent<BoxCollider>().enabled 	= false;
+		_nMoveBtn.GetComponent<MeshRenderer>().enabled	= false;
 		
-		((BoxCollider)_lMoveBtn.GetComponent<BoxCollider>()).enabled 	= false;
-		((MeshRenderer)_lMoveBtn.GetComponent<MeshRenderer>()).enabled	= false;
+		_lMoveBtn.GetComponent<BoxCollider>().enabled 	= false;
+		_lMoveBtn.GetComponent<MeshRenderer>().enabled	= false;
 		
-		((BoxCollider)_rMoveBtn.GetComponent<BoxCollider>()).enabled 	= false;
-		((MeshRenderer)_rMoveBtn.GetComponent<MeshRenderer>()).enabled	= false;
+		_rMoveBtn.GetComponent<BoxCollider>().enabled 	= false;
+		_rMoveBtn.GetComponent<MeshRenderer>().enabled	= false;
 	}
 	
 	void AnimateHealthBar()
 	{
-		GameObject player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		// The full bar width is 12.76563. It scales with the CurrHealth/Health ratio, and 6.382815
 		// below is half of that width.
 		float newX = 12.76563f * player.GetComponent<PlayerSP>().CurrHealth / player.GetComponent<PlayerSP>().Health;
@@ -497,23 +497,23 @@ public class HUD3D : MonoBehaviour
 	{	
 		//---------------------------
 		//Click able...
-		((BoxCollider)transform.FindChild(btnName).GetComponent<BoxCollider>()).enabled = false;
-		((MeshRenderer)transform.FindChild(btnName).GetComponent<MeshRenderer>()).enabled 	= false;	
+		transform.FindChild(btnName).GetComponent<BoxCollider>().enabled = false;
+		transform.FindChild(btnName).GetComponent<MeshRenderer>().enabled 	= false;	
 	}
 	
 	void EnableButtons(string btnName)
 	{
 		//---------------------------
 		//Click able...
-		((BoxCollider)transform.FindChild(btnName).GetComponent<BoxCollider>()).enabled 	= true;
-		((MeshRenderer)transform.FindChild(btnName).GetComponent<MeshRenderer>()).enabled	= true;	
+		transform.FindChild(btnName).GetComponent<BoxCollider>().enabled 	= true;
+		transform.FindChild(btnName).GetComponent<MeshRenderer>().enabled	= true;	
 	}
 	
 	bool ButtonIsEnabled(string btnName)
 	{
 		// A button counts as enabled only when both its collider and its renderer are on.
-		if(((BoxCollider)transform.FindChild(btnName).GetComponent<BoxCollider>()).enabled
-			&& ((MeshRenderer)transform.FindChild(btnName).GetComponent<MeshRenderer>()).enabled)
+		if(transform.FindChild(btnName).GetComponent<BoxCollider>().enabled
+			&& transform.FindChild(btnName).GetComponent<MeshRenderer>().enabled)
 		{
 			return true;
 		}
@@ -553,9 +553,9 @@ public class HUD3D : MonoBehaviour
 		
 		// An empty message hides the black banner. Any other text shows it.
 		if(tutorialTxt == string.Empty) 
-			((MeshRenderer)m_BlackMsgBanner.GetComponent<MeshRenderer>()).enabled = false;
+			m_BlackMsgBanner.GetComponent<MeshRenderer>().enabled = false;
 		else 
-			((MeshRenderer)m_BlackMsgBanner.GetComponent<MeshRenderer>()).enabled = true;	
+			m_BlackMsgBanner.GetComponent<MeshRenderer>().enabled = true;	
 	}
 	
 	void SetTutorialTxt2(string tutorialTxt)
@@ -563,9 +563,9 @@ public class HUD3D : MonoBehaviour
 		transform.FindChild("TutorialTxt2").GetComponent<TextMesh>().text = tutorialTxt;
 		
 		if(tutorialTxt == string.Empty) 
-			((MeshRenderer)transform.FindChild("TutorialTxtBlackBG2").GetComponent<MeshRenderer>()).enabled = false;
+			transform.FindChild("TutorialTxtBlackBG2").GetComponent<MeshRenderer>().enabled = false;
 		else 
-			((MeshRenderer)transform.FindChild("TutorialTxtBlackBG2").GetComponent<MeshRenderer>()).enabled = true;	
+			transform.FindChild("TutorialTxtBlackBG2").GetComponent<MeshRenderer>().enabled = true;	
 	}
 
 	void DisableHUD()

@@ -319,8 +319,8 @@ public class LocationSelection : ScreenManager
 			newPos.x = minXPos + (i * (xDist * swipeSmoothFactor)) - (swipeCtrl.smoothValue * swipeSmoothFactor * xDist);
 			// At the centre the width scale is 16 and the height scale is 6. Each step away
 			// subtracts 1 from both, so one step out gives 15 by 5.
-			newScale.x = 1.0f * (16.0f - Mathf.Clamp((Mathf.Abs(i - (float)swipeCtrl.smoothValue)), 0.0f, 16.0f));
-			newScale.y = 1.0f * (6.0f - Mathf.Clamp((Mathf.Abs(i - (float)swipeCtrl.smoothValue)), 0.0f, 6.0f));
+			newScale.x = 1.0f * (16.0f - Mathf.Clamp((Mathf.Abs(i - swipeCtrl.smoothValue)), 0.0f, 16.0f));
+			newScale.y = 1.0f * (6.0f - Mathf.Clamp((Mathf.Abs(i - swipeCtrl.smoothValue)), 0.0f, 6.0f));
 			obj[i].localPosition = newPos;
 			obj[i].localScale = newScale;
 

@@ -149,8 +149,7 @@ public class NetworkInit : MonoBehaviour
     private Vector3 getObjScreenCoord(Transform obj)
     {
         // The result is in screen pixels, and z is the distance from Camera.main.
-        Vector3 screenPos = Camera.main.WorldToScreenPoint(obj.position);
-        return screenPos;
+        return Camera.main.WorldToScreenPoint(obj.position);
     }
 
     void OnGUI()

@@ -380,8 +380,7 @@ public class ScoreCard : MonoBehaviour {
 		float thresholdValue = 3000;
 		float differenceFactor = 1.07f;
 		
-		int tempLevelValue = 0;
-		tempLevelValue = Player1Data.XP;
+		int tempLevelValue = Player1Data.XP;
 		for(int i = 0; i < tempLevelValue; i++)
 		{
 			thresholdValue *= differenceFactor;

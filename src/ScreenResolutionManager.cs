@@ -168,10 +168,10 @@ public class ScreenResolutionManager
 		
 		// Uses the live Screen size, not the cached fields, and scales x and y separately, so 4:3
 		// isn't kept. For example, x 512 on a 1280-wide screen gives 640.
-		currentScreenRect.x = ((float)rect.x / _defaultScreenWidth )*Screen.width;
-		currentScreenRect.y = ((float)rect.y/ _defaultScreenHeight )*Screen.height;
-		currentScreenRect.width = ((float)rect.width / _defaultScreenWidth )*Screen.width;
-		currentScreenRect.height = ((float)rect.height / _defaultScreenHeight )*Screen.height;
+		currentScreenRect.x = (rect.x / _defaultScreenWidth )*Screen.width;
+		currentScreenRect.y = (rect.y/ _defaultScreenHeight )*Screen.height;
+		currentScreenRect.width = (rect.width / _defaultScreenWidth )*Screen.width;
+		currentScreenRect.height = (rect.height / _defaultScreenHeight )*Screen.height;
 		
 		return currentScreenRect;
 	}
