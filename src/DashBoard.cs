@@ -59,8 +59,7 @@ public class DashBoard : ScreenManager
     {
         float xpLevelValue = 3000;
         float scalar = 1.07f;
-        int currLevelValue = 0;
-        currLevelValue = GameGlobals.player1Stats[0];
+        int currLevelValue = GameGlobals.player1Stats[0];
 
         for (int i = 1; i < currLevelValue; i++)
         {
@@ -215,8 +214,7 @@ public class DashBoard : ScreenManager
         Vector3 tempLocalScale = levelbar.transform.localScale;
         // Fills the level bar by the fraction of XP earned in this level. player1Stats[1] over the
         // level requirement, e.g. 1500/3000, gives a scale of 0.5.
-        float tempFloat = (float)GameGlobals.player1Stats[1] / (float)GetCurrentXPlevelValue();
-        tempLocalScale.x = tempFloat;
+        tempLocalScale.x = (float)GameGlobals.player1Stats[1] / (float)GetCurrentXPlevelValue();
         levelbar.transform.localScale = tempLocalScale;
         
         //Enable buttons if authenticated

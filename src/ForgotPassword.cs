@@ -82,7 +82,7 @@ public class ForgotPassword : ScreenManager
 	{		
 		if(isGUIfieldsRequired)
 		{
-			Matrix4x4 BklMatrix = GUI.matrix;
+			Matrix4x4 oldMatrix = GUI.matrix;
 			// Always about -0.3125 whatever the screen height.
 			float yOffset =  -(Screen.height/(Screen.height * 3.2f));
 			Vector3 offset = UIHelper.Instance.m_InitialCamPosition;
@@ -98,7 +98,7 @@ public class ForgotPassword : ScreenManager
 				email = email.Remove(30);
 			}
 
-			GUI.matrix = BklMatrix;
+			GUI.matrix = oldMatrix;
 		}
 	}
 

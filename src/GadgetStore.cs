@@ -67,8 +67,7 @@ public class GadgetStore : ScreenManager
     void OnEnable()
     {
         // The player level is shown with at least two digits. Example: level 5 shows as "05".
-        string levelString = string.Empty + GameGlobals.player1Stats[0];
-        xpLevel.text = levelString;
+        xpLevel.text = string.Empty + GameGlobals.player1Stats[0];
         xpLevel.text = xpLevel.text.PadLeft(2, '0');
 
         // Owned counts are clamped to 0..99 before display so stored values outside that range
@@ -333,9 +332,9 @@ public class GadgetStore : ScreenManager
 		if( obj[id].localScale.x < 2.8f || orangeCircles[id].activeSelf  )
 			return;
 		
-		if(((Renderer)obj[id].GetComponent<Renderer>()).material.mainTexture == buyTex[0])
+		if(obj[id].GetComponent<Renderer>().material.mainTexture == buyTex[0])
 		{
-			((Renderer)obj[id].GetComponent<Renderer>()).material.mainTexture = buyTex[1];
+			obj[id].GetComponent<Renderer>().material.mainTexture = buyTex[1];
 			return;
 		}
 		else 
@@ -345,7 +344,7 @@ public class GadgetStore : ScreenManager
 			if(coutnerText[id].text == string.Empty +99)
 				return;
 			
-			((Renderer)obj[id].GetComponent<Renderer>()).material.mainTexture = buyTex[1];
+			obj[id].GetComponent<Renderer>().material.mainTexture = buyTex[1];
 			counterSlots[id].GetComponent<Renderer>().material.mainTexture = counterSlotTex[1];
 			coutnerText[id].GetComponent<Renderer>().material.color = Color.black;
 		}
@@ -977,9 +976,9 @@ public class GadgetStore : ScreenManager
 		if(orangeCircles[id].activeSelf)
 			return;
 		
-		if(((Renderer)obj[id].GetComponent<Renderer>()).material.mainTexture == buyTex[1])
+		if(obj[id].GetComponent<Renderer>().material.mainTexture == buyTex[1])
 		{
-			((Renderer)obj[id].GetComponent<Renderer>()).material.mainTexture = buyTex[0];
+			obj[id].GetComponent<Renderer>().material.mainTexture = buyTex[0];
 
 			if(coutnerText[id].text == string.Empty +99)
 				resetToOriginalTex();

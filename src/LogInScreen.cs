@@ -153,8 +153,7 @@ public class LogInScreen : ScreenManager
 			Matrix4x4 backup = GUI.matrix;
 			
 			float ratio = -(Screen.height / (Screen.height * 3.2f));
-			Vector3 temp= new Vector3();
-			temp = UIHelper.Instance.m_InitialCamPosition;
+			Vector3 temp = UIHelper.Instance.m_InitialCamPosition;
 			GUI.skin.settings.cursorColor = Color.black;
 			bool found = false;
 			// Strips every character that is not an ASCII letter or digit. On a frame where

@@ -157,7 +157,7 @@ public class MainMenu : ScreenManager
 
 		// Every second visit shows an interstitial. The counter goes back to 0, so it cycles 1, 2
 		// (ad), 1, 2 (ad).
-		if (userVisitCount % 2 == 0)
+		if (userVisitCount % TRACKVISITFORADS == 0)
 		{
 			GameGlobals.Get().AdmanagerRef.ShowInGameInterstitial();
 			userVisitCount = 0;
@@ -202,7 +202,6 @@ public class MainMenu : ScreenManager
 		if (!GameGlobals.Get().CheckInternet.IsReachable || !MultiplayerGameManager.Authenticated)
 		{
 			buttonLeaderBoards.gameObject.SetActive(false);
-			// True here means not signed in, so the button label offers SIGN IN.
 			ToggleSignedInMsg(true);
 		}
 		else
@@ -238,7 +237,7 @@ public class MainMenu : ScreenManager
 	/// Reads the child named "Name" on every call. Passing true shows "SIGN IN" and false shows
 	/// "SIGN OUT".
 	/// </summary>
-	void ToggleSignedInMsg(bool isSignedIn)
+	void ToggleSignedInMsg(bool isSignedOut)
 	{
 		if (m_btnGoogle != null)
 		{
@@ -246,7 +245,7 @@ public class MainMenu : ScreenManager
 			
 			if(SignedInMsg != null)
 			{
-				SignedInMsg.text = (isSignedIn) ? "SIGN IN" : "SIGN OUT";
+				SignedInMsg.text = (isSignedOut) ? "SIGN IN" : "SIGN OUT";
 			}
 		}
 	}

@@ -364,8 +364,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
 
             case packetDataType.Position:
                 {
-                    Vector3 pos3d = Vector3.zero;
-                    pos3d = GameGlobals.Get().player1Script.transform.position;
+                    Vector3 pos3d = GameGlobals.Get().player1Script.transform.position;
                     // 13-byte packet: tag plus three 4-byte floats. The receiver requires 12
                     // payload bytes.
                     writer.Write('P'); // each packet type starts with letter P if its position.
@@ -762,8 +761,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
                 Debug.Log("TimeSeconds : " + mPlayerScorecard[senderId].TimeSeconds);
                 Debug.Log("XPEarned : " + mPlayerScorecard[senderId].XPEarned);
                 
-                string tempString = "P2_Ghost";
-                WinLoose.GetInstance().UpdateScorecard(tempString);
+                WinLoose.GetInstance().UpdateScorecard("P2_Ghost");
             }
         }else if (data[0] == ('K')) {// if its network command data
             if (!HasPayload(data, 4)) return;
@@ -775,7 +773,7 @@ public class MultiplayerGameManager: RealTimeMultiplayerListener {
                 NetworkMessageGenerator pCmd = GameGlobals.Get().player1Script.gameObject.GetComponent<NetworkPlayer>().networkMessageGenerator;
                 if (pCmd)
                 {
-                    pCmd.NetworkCommand = (Player.PlayerCommands)mPlayerCmd[senderId];
+                    pCmd.NetworkCommand = mPlayerCmd[senderId];
                 }
                 else
                 {

@@ -48,7 +48,7 @@ public class SignInScreen : ScreenManager {
         if (isGUIElemenetsNeeded) {
             Matrix4x4 oldMatrix = GUI.matrix;
             float scale = -(Screen.height / (Screen.height * 3.2f));
-            Vector3 orangePoint = UIHelper.Instance.m_InitialCamPosition;
+            Vector3 initialCamPosition = UIHelper.Instance.m_InitialCamPosition;
             username = GUI.TextField(GUIHelper.screenRect(m_UsernamePos, true), username, style);
 
             // Keeps only ASCII digits and letters. Removing at i shifts the rest left, so i steps
