@@ -781,9 +781,9 @@ public class GameGlobals : MonoBehaviour
 		timer.raceStart = false;
 		timer.forceBeginTimer = false;
 			
-		int b = LayerMask.NameToLayer("Layer_Player");
+		int playerLayer = LayerMask.NameToLayer("Layer_Player");
 
-		Physics.IgnoreLayerCollision(b, b, true);
+		Physics.IgnoreLayerCollision(playerLayer, playerLayer, true);
 
 		pcamera = Instantiate(Resources.Load("PlayerCamera", typeof(PlayerMainCamera))) as PlayerMainCamera;
 		pcamera.name = "PlayerCamera";
@@ -893,8 +893,8 @@ public class GameGlobals : MonoBehaviour
 			timer.forceBeginTimer = false;
 		}
 		
-		int a = LayerMask.NameToLayer("Layer_Player");
-		Physics.IgnoreLayerCollision(a, a, true);
+		int playerLayer = LayerMask.NameToLayer("Layer_Player");
+		Physics.IgnoreLayerCollision(playerLayer, playerLayer, true);
 		
 		pcamera = Instantiate(Resources.Load("PlayerCamera", typeof(PlayerMainCamera))) as PlayerMainCamera;
 		pcamera.name = "PlayerCamera";

@@ -202,17 +202,17 @@ public class PlayerCamera : MonoBehaviour
             temp.z = -temp.z;
             newPos = playerPostition + temp;
 
-            Vector3 lookAtOrevetwoff;
-            lookAtOrevetwoff.x = m_player.transform.position.x + m_lookAtOffset.x;
-            lookAtOrevetwoff.y = m_player.transform.position.y + m_lookAtOffset.y;
-            lookAtOrevetwoff.z = m_player.transform.position.z - m_lookAtOffset.z;
+            Vector3 mirroredLookAt;
+            mirroredLookAt.x = m_player.transform.position.x + m_lookAtOffset.x;
+            mirroredLookAt.y = m_player.transform.position.y + m_lookAtOffset.y;
+            mirroredLookAt.z = m_player.transform.position.z - m_lookAtOffset.z;
 
-            float newLookAtX = Mathf.Lerp(m_currentLookAt.x, lookAtOrevetwoff.x, m_PositionInterpolate);
+            float newLookAtX = Mathf.Lerp(m_currentLookAt.x, mirroredLookAt.x, m_PositionInterpolate);
             // Y catches up four times faster than X and Z. At m_PositionInterpolate = 0.05, the
             // look-at covers 20% of the vertical gap per step, so it tracks jumps quickly while
             // drifting slowly along the level.
-            float newLookAtY = Mathf.Lerp(m_currentLookAt.y, lookAtOrevetwoff.y, m_PositionInterpolate * 4.0f);
-            float newLookAtZ = Mathf.Lerp(m_currentLookAt.z, lookAtOrevetwoff.z, m_PositionInterpolate);
+            float newLookAtY = Mathf.Lerp(m_currentLookAt.y, mirroredLookAt.y, m_PositionInterpolate * 4.0f);
+            float newLookAtZ = Mathf.Lerp(m_currentLookAt.z, mirroredLookAt.z, m_PositionInterpolate);
 
             m_currentLookAt = new Vector3(newLookAtX, newLookAtY, newLookAtZ);
         }
@@ -282,8 +282,6 @@ public class PlayerCamera : MonoBehaviour
         CharacterController m_Controller;
         m_Controller = (CharacterController)this.m_playerTransform.GetComponent("CharacterController");
 
-        uint a = m_player.GetCurrentState();
-
         if (m_player.IsInCombatZone())
         {
             return null;
@@ -302,11 +300,11 @@ public class PlayerCamera : MonoBehaviour
     }
     public State CheckTraversalState(State currState)
     {
-        uint a = m_player.GetCurrentState();
+        uint currentState = m_player.GetCurrentState();
 
         // Gliding goes to traversal even inside a combat zone, because this test comes before the
         // combat-zone exit.
-        if (a == (uint)CharacterState.CE_Gliding)
+        if (currentState == (uint)CharacterState.CE_Gliding)
         {
             return m_AllStates[(int)CameraStates.eES_Cam_Traversal];
         }
@@ -316,20 +314,20 @@ public class PlayerCamera : MonoBehaviour
             return null;
         }
 
-        if (a == (uint)CharacterState.CE_Running ||
-             a == (uint)CharacterState.CE_Sliding ||
-             a == (uint)CharacterState.CE_SideMove ||
-             a == (uint)CharacterState.CE_Jumping ||
-             a == (uint)CharacterState.CE_DoubleJumping ||
-             a == (uint)CharacterState.CE_Falling ||
-             a == (uint)CharacterState.CE_Landing ||
-             a == (uint)CharacterState.CE_SideWallRunning ||
-             a == (uint)CharacterState.CE_Shooting ||
-             a == (uint)CharacterState.CE_DeathState ||
-             a == (uint)CharacterState.CE_Gliding ||
-             a == (uint)CharacterState.CE_Sliding ||
-             a == (uint)CharacterState.CE_Walking ||
-             a == (uint)CharacterState.CE_VerticalWallRunState
+        if (currentState == (uint)CharacterState.CE_Running ||
+             currentState == (uint)CharacterState.CE_Sliding ||
+             currentState == (uint)CharacterState.CE_SideMove ||
+             currentState == (uint)CharacterState.CE_Jumping ||
+             currentState == (uint)CharacterState.CE_DoubleJumping ||
+             currentState == (uint)CharacterState.CE_Falling ||
+             currentState == (uint)CharacterState.CE_Landing ||
+             currentState == (uint)CharacterState.CE_SideWallRunning ||
+             currentState == (uint)CharacterState.CE_Shooting ||
+             currentState == (uint)CharacterState.CE_DeathState ||
+             currentState == (uint)CharacterState.CE_Gliding ||
+             currentState == (uint)CharacterState.CE_Sliding ||
+             currentState == (uint)CharacterState.CE_Walking ||
+             currentState == (uint)CharacterState.CE_VerticalWallRunState
             )
         {
             return m_AllStates[(int)CameraStates.eES_Cam_Traversal];

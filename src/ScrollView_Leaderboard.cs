@@ -130,8 +130,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 		}
 		else
 		{
-			string tempStr = lastDisplayChangedRow.name;
-			int temp = int.Parse(tempStr);
+			int temp = int.Parse(lastDisplayChangedRow.name);
 			temp--;
 			int tempIndex = lastDisplayedListPosition;
 			// Slot numbers are 1-based, so slot 1 wraps back to the last row in the pool.
@@ -161,7 +160,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 		string str = listToPopulate[position];
 		string[] data = str.Split(',');
 		
-		_elements = ((GameObject)row).GetComponentsInChildren<TextMesh>(true);
+		_elements = row.GetComponentsInChildren<TextMesh>(true);
 		foreach( TextMesh te in _elements )
 		{
 			if( te.name == "S.No" )
@@ -276,7 +275,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 	
 	int listPosintion(GameObject row) {
 		int position = -1;
-		_elements = ((GameObject)row).GetComponentsInChildren<TextMesh>();
+		_elements = row.GetComponentsInChildren<TextMesh>();
 		foreach( TextMesh te in _elements )
 		{
 			if( te.name == "S.No" )
@@ -381,7 +380,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 
 		// Input is ignored unless the pointer is over the swipe collider.
 		if (Physics.Raycast(ray, out hit, Mathf.Infinity)) {
-			if(((GameObject)hit.transform.gameObject).name.Contains("SwipeSetionCollider")){
+			if(hit.transform.gameObject.name.Contains("SwipeSetionCollider")){
 				m_Accept = true;
 			}
 			

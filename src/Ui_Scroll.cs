@@ -95,7 +95,7 @@ public class Ui_Scroll : MonoBehaviour
 			if(m.name == "S.No") {
 				// S.No stores the one-based list position and is read back by listPosintion to
 				// work out which entry a recycled row should show.
-				m.text = ((int)(position + 1)).ToString();
+				m.text = (position + 1).ToString();
 			}
 			else if (m.name == "Name"){
 				m.text = words[0];
@@ -298,11 +298,11 @@ public class Ui_Scroll : MonoBehaviour
 	    if( isclickable)
 	    {
 				mouseUp = Input.mousePosition;
-				float fx = Vector3.Distance(mouseDown, mouseUp);
-				Debug.Log(fx);
+				float dragDistance = Vector3.Distance(mouseDown, mouseUp);
+				Debug.Log(dragDistance);
 				// A press and release under 2 pixels apart counts as a tap; anything longer is a
 				// drag and sends no invitation.
-				if (fx < 2) {
+				if (dragDistance < 2) {
 					Ray _ray = m_CurrentCamera.ScreenPointToRay(Input.mousePosition);
 					RaycastHit _rcchit;
 					_rcchit = new RaycastHit();
