@@ -81,7 +81,7 @@ public class ReceivedInvitationPopUp : ScreenManager
 		// name is stored so later frames keep the same track.
 		if (inviterLocation == String.Empty)
 		{
-			inviterLocationIndex = UnityEngine.Random.Range(0, 6);
+			inviterLocationIndex = UnityEngine.Random.Range(0, (int)GameGlobals.Environments.eE_MAX);
 			inviterLocation = GameGlobals.Get().GetTrackName((GameGlobals.Environments) inviterLocationIndex);
 			GameGlobals.Get().MPMode = GameGlobals.MP_Modes.eMP_FreindlyMatchQuick;
 		}
