@@ -332,19 +332,19 @@ public class CharacterSelection : ScreenManager
 
 	   void BuyFrogMan()
 		{
-            // Currency is read from and written to player1Stats[3]. Buying is allowed when the
+            // Currency is read from and written to ePS_KrystalsRemaining_Total. Buying is allowed when the
             // balance equals the cost exactly.
-            if (costOfFrogMan <= GameGlobals.player1Stats[3])
+            if (costOfFrogMan <= GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
             {
                 Debug.Log("Purchased FROGMAN");
-                GameGlobals.player1Stats[3] -= costOfFrogMan;
+                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= costOfFrogMan;
                 m_FrogManPurchaseConfirmation.SetActive(false);
                 m_FrgBuyBUtton.SetActive(false);
                 m_SelectButton.gameObject.SetActive(true);
                 // Marks Frogman as owned in the stats and also in PlayerPrefs. Save writes the
                 // flag to disk immediately.
-                GameGlobals.player1Stats[65] = 1;
-                Debug.Log("VALUE for FROGMAN" + GameGlobals.player1Stats[65]);
+                GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_FrogmanUnlocked] = 1;
+                Debug.Log("VALUE for FROGMAN" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_FrogmanUnlocked]);
                 GameGlobals.Get().Player1Model = GameGlobals.PlayerModel.ePM_Frogman;
                 player1Selected = true;
 				PlayerPrefs.SetInt("IsFrogManUnlocked", 1);
@@ -361,14 +361,14 @@ public class CharacterSelection : ScreenManager
 	void BuyKAAL()
 	{
 		// Same flow as Frogman, using stats slot 66 and the IsKaalUnlocked key.
-		if(costOfKaal <= GameGlobals.player1Stats[3])
+		if(costOfKaal <= GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
 		{
 			Debug.Log("Purchased KAAL");
-			GameGlobals.player1Stats[3] -= costOfKaal;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= costOfKaal;
 			m_KaalPurchaseConfirmation.SetActive(false);
 			m_FrgBuyBUtton.SetActive(false);
 			m_SelectButton.gameObject.SetActive(true);
-			GameGlobals.player1Stats[66] = 1;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KaalUnlocked] = 1;
 			GameGlobals.Get().Player1Model = GameGlobals.PlayerModel.ePM_Kaal;
 			player1Selected = true;
 			PlayerPrefs.SetInt("IsKaalUnlocked", 1);

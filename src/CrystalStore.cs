@@ -107,8 +107,8 @@ public class CrystalStore : ScreenManager
         }
 
         // Runs right after the purchase call returns, so it shows the balance as it was before the
-        // purchase completes; player1Stats[3] is the crystal balance.
-        krystalText.text = "" + GameGlobals.player1Stats[3];
+        // purchase completes; ePS_KrystalsRemaining_Total is the crystal balance.
+        krystalText.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total];
     }
 	
     void OnGUI()

@@ -59,7 +59,7 @@ public class DashBoard : ScreenManager
     {
         float xpLevelValue = 3000;
         float scalar = 1.07f;
-        int currLevelValue = GameGlobals.player1Stats[0];
+        int currLevelValue = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
 
         for (int i = 1; i < currLevelValue; i++)
         {
@@ -111,9 +111,9 @@ public class DashBoard : ScreenManager
 
 		// These slot values are forced every time the screen opens, so slot 1 always reads 0
 		// before the logo check below.
-		GameGlobals.player1Stats[27]=3;
-		GameGlobals.player1Stats[24]=0;
-		GameGlobals.player1Stats[30]=5;
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status]=3;
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type]=0;
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1]=5;
 		
         // Dims every renderer under m_stats to 20% alpha, but only when its material has a colour
         // property.
@@ -127,31 +127,31 @@ public class DashBoard : ScreenManager
             }
         }
         
-        TM_LevelNo.text = "" + GameGlobals.player1Stats[0];
+        TM_LevelNo.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
         // Pads the level to two digits, e.g. 7 becomes "07".
         TM_LevelNo.text = TM_LevelNo.text.PadLeft(2,'0');
-        TM_LevelTitle.text =  GameGlobals.Get().XPtoTitle(GameGlobals.player1Stats[0]);
-        TM_MatchesPlayed.text = "" + GameGlobals.player1Stats[4];
-        TM_MatchesWon.text = "" + GameGlobals.player1Stats[5];
-        TM_DistanceRun.text = "" + GameGlobals.player1Stats[7];
-        TM_Takedowns.text = "" + GameGlobals.player1Stats[8];
+        TM_LevelTitle.text =  GameGlobals.Get().XPtoTitle(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]);
+        TM_MatchesPlayed.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesPlayed_Total];
+        TM_MatchesWon.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesWon_Total];
+        TM_DistanceRun.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DistanceRun_Total];
+        TM_Takedowns.text = "" + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_AI_Takedowns_Total];
 		
 
 		// Only the first slot with value 1 shows its logo. Logos are never hidden in the non-else
 		// branches, so a logo turned on earlier stays visible.
-		if(GameGlobals.player1Stats[24]==1)
+		if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type]==1)
 		{
 				slot1_Logo.SetActive(true);
 		
 		}
 
-		else if (GameGlobals.player1Stats[25]==1)
+		else if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type]==1)
 		{
 				slot2_Logo.SetActive (true);
 		 
 		}	
 
-		else if (GameGlobals.player1Stats[26]==1)
+		else if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type]==1)
 		{
 				slot3_Logo.SetActive(true);
 		 
@@ -173,16 +173,16 @@ public class DashBoard : ScreenManager
 			iTween.MoveTo (RotateAroundObj.Instance.offsetTarget.gameObject, new Vector3 (0f, 0.71f, -2f), 1f);
 		}
         
-        // Sets the flag in player1Stats[28] once the player reaches level 18, and player1Stats[29]
+        // Sets the flag in ePS_GadgetSlot_2_Status once the player reaches level 18, and ePS_GadgetSlot_3_Status
         // at level 34. Both are only ever set, never cleared here.
-        if(GameGlobals.player1Stats[0]>=18 && GameGlobals.player1Stats[28]==0)
+        if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]>=18 && GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status]==0)
         {
-            GameGlobals.player1Stats[28] = 1;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] = 1;
         }
        
-        if(GameGlobals.player1Stats[0]>=34 && GameGlobals.player1Stats[29]==0)
+        if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]>=34 && GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status]==0)
         {
-            GameGlobals.player1Stats[29] = 1;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] = 1;
         }
     }
     void OnDisable()
@@ -212,9 +212,9 @@ public class DashBoard : ScreenManager
 	void Update () {
 
         Vector3 tempLocalScale = levelbar.transform.localScale;
-        // Fills the level bar by the fraction of XP earned in this level. player1Stats[1] over the
+        // Fills the level bar by the fraction of XP earned in this level. ePS_XPBar over the
         // level requirement, e.g. 1500/3000, gives a scale of 0.5.
-        tempLocalScale.x = (float)GameGlobals.player1Stats[1] / (float)GetCurrentXPlevelValue();
+        tempLocalScale.x = (float)GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar] / (float)GetCurrentXPlevelValue();
         levelbar.transform.localScale = tempLocalScale;
         
         //Enable buttons if authenticated
@@ -318,7 +318,7 @@ public class DashBoard : ScreenManager
 			
 			case "GADGETS_INVENTORY":
 				{
-				Debug.Log ("SLOT 1 GADGET: "+GameGlobals.player1Stats[24]);
+				Debug.Log ("SLOT 1 GADGET: "+GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type]);
                     UIHelper.Instance.GoTo(UIHelper.ScreenList.GadgetStore);
 				
 				}
@@ -336,9 +336,9 @@ public class DashBoard : ScreenManager
     {
         // The purchase succeeds when the balance is at least the cost (500, set in OnEnable), so a
         // balance of exactly 500 drops to 0. Otherwise the player is sent to the crystal store.
-        if (m_CostOfFBFrndsFeature <= GameGlobals.player1Stats[3])
+        if (m_CostOfFBFrndsFeature <= GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total])
         {
-            GameGlobals.player1Stats[3] -= m_CostOfFBFrndsFeature;
+            GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= m_CostOfFBFrndsFeature;
             //internal purchase
             m_IFBFriendsPurchase.SetActive(false);
             // The unlock is recorded locally in PlayerPrefs, and Save flushes it to disk right

@@ -67,19 +67,19 @@ public class GadgetStore : ScreenManager
     void OnEnable()
     {
         // The player level is shown with at least two digits. Example: level 5 shows as "05".
-        xpLevel.text = string.Empty + GameGlobals.player1Stats[0];
+        xpLevel.text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total];
         xpLevel.text = xpLevel.text.PadLeft(2, '0');
 
         // Owned counts are clamped to 0..99 before display so stored values outside that range
         // never show.
-        GameGlobals.player1Stats[49] = Mathf.Clamp(GameGlobals.player1Stats[49], 0, 99);
-        GameGlobals.player1Stats[50] = Mathf.Clamp(GameGlobals.player1Stats[50], 0, 99);
-        GameGlobals.player1Stats[51] = Mathf.Clamp(GameGlobals.player1Stats[51], 0, 99);
-        GameGlobals.player1Stats[52] = Mathf.Clamp(GameGlobals.player1Stats[52], 0, 99);
-        coutnerText[0].text = string.Empty + GameGlobals.player1Stats[49];
-        coutnerText[1].text = string.Empty + GameGlobals.player1Stats[50];
-        coutnerText[2].text = string.Empty + GameGlobals.player1Stats[51];
-        coutnerText[3].text = string.Empty + GameGlobals.player1Stats[52];
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count], 0, 99);
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count], 0, 99);
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count], 0, 99);
+        GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count], 0, 99);
+        coutnerText[0].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+        coutnerText[1].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+        coutnerText[2].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+        coutnerText[3].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
 
         // When nothing is assigned in the Inspector, this falls back to the first TextMesh under
         // the object named STORE.
@@ -123,7 +123,7 @@ public class GadgetStore : ScreenManager
 
 	void UpdateCrystals()
 	{
-		totalCrystalsText.text = string.Empty + GameGlobals.player1Stats[3];
+		totalCrystalsText.text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total];
 	}
 
 	void Update () 
@@ -149,11 +149,11 @@ public class GadgetStore : ScreenManager
 					blackRender.enabled = true;
 					// Pressing EQUIP enters equip mode. The slot circles show which slots can take
 					// the gadget; slots 2 and 3 count only when their state is 2 or 3.
-					if(GameGlobals.player1Stats[27] != 0 || GameGlobals.player1Stats[27] != 1)	
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status] != 0 || GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status] != 1)	
 						slotsOrangesCircles[0].SetActive(true);
-					if(GameGlobals.player1Stats[28] == 2 || GameGlobals.player1Stats[28] == 3)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] == 2 || GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] == 3)
 						slotsOrangesCircles[1].SetActive(true);
-					if(GameGlobals.player1Stats[29] == 2 || GameGlobals.player1Stats[29] == 3)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] == 2 || GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] == 3)
 						slotsOrangesCircles[2].SetActive(true);
                     orangeCircles[swipeCtrl.currentValue].SetActive(true);
 					// Clears any pressed buy texture so a pending purchase can't finish while
@@ -234,7 +234,7 @@ public class GadgetStore : ScreenManager
                     break;
 
                 case "EQUIP":
-                    if (GameGlobals.player1Stats[27] == 0 || GameGlobals.player1Stats[27] == 1)
+                    if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status] == 0 || GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Status] == 1)
                         slotEquip(swipeCtrl.currentValue, 0);
                     break;
 
@@ -243,18 +243,18 @@ public class GadgetStore : ScreenManager
                         slotEquip(swipeCtrl.currentValue, 0);
                     break;
 
-                // Slot 2 state in player1Stats[28]: 0 opens the locked pop-up as id 4, 1 opens the
+                // Slot 2 state in ePS_GadgetSlot_2_Status: 0 opens the locked pop-up as id 4, 1 opens the
                 // purchase pop-up at 1000 crystals. Equipping happens only when EQUIP has lit this
                 // slot's circle.
                 case "SLOT2":
-                    if (GameGlobals.player1Stats[28] == 0)
+                    if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] == 0)
                     {
                         GadgetSlotLockedPopUp.isInfo = false;
                         GadgetSlotLockedPopUp.slotID = 4;
                         UIHelper.Instance.GoTo(UIHelper.ScreenList.GadgetSlotLockedPopUp);
                         Debug.Log("slot2 clicked and id is 4");
                     }
-                    else if (GameGlobals.player1Stats[28] == 1)
+                    else if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] == 1)
                     {
                         UIHelper.Instance.GoTo(UIHelper.ScreenList.GadgetPurchaseSlotPopUp);
                         // The amount is written after GoTo, so the pop-up's text field must stay
@@ -265,17 +265,17 @@ public class GadgetStore : ScreenManager
                         slotEquip2(swipeCtrl.currentValue, 1);
                     break;
 
-                // Slot 3 works like slot 2, with state player1Stats[29], locked id 5 and price
+                // Slot 3 works like slot 2, with state ePS_GadgetSlot_3_Status, locked id 5 and price
                 // 1500.
                 case "SLOT3":
-                    if (GameGlobals.player1Stats[29] == 0)
+                    if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] == 0)
                     {
                         GadgetSlotLockedPopUp.isInfo = false;
                         GadgetSlotLockedPopUp.slotID = 5;
                         UIHelper.Instance.GoTo(UIHelper.ScreenList.GadgetSlotLockedPopUp);
                         Debug.Log("slot3 clicked and id is 5");
                     }
-                    else if (GameGlobals.player1Stats[29] == 1)
+                    else if (GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] == 1)
                     {
                         UIHelper.Instance.GoTo(UIHelper.ScreenList.GadgetPurchaseSlotPopUp);
                         m_unlockedPurchaseAmount.text = "1500";
@@ -351,7 +351,7 @@ public class GadgetStore : ScreenManager
 	}
 
 	/// <summary>
-	/// Tops slot 1 (player1Stats[30]) up to five from the owned count of the carousel's current
+	/// Tops slot 1 (ePS_GadgetCount_in_Slot_1) up to five from the owned count of the carousel's current
 	/// gadget. It reads swipeCtrl.currentValue, not the id given to slotEquip, so the two must
 	/// agree. Example: slot holds 2 and 7 are owned, so empty is 3, the slot becomes 5 and 4 remain
 	/// owned. With only 1 owned, the slot becomes 3 and owned becomes 0.
@@ -361,79 +361,79 @@ public class GadgetStore : ScreenManager
 		switch(swipeCtrl.currentValue)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[30] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[30];
-				if(GameGlobals.player1Stats[30] < 5)  // shuriken.....
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5)  // shuriken.....
 				{
-					if(GameGlobals.player1Stats[49] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] >= empty)
 					{
-						GameGlobals.player1Stats[30] = 5;
-						GameGlobals.player1Stats[49] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[49] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] < empty)
 					{
-						GameGlobals.player1Stats[30] += GameGlobals.player1Stats[49];
-						GameGlobals.player1Stats[49] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = 0;
 					}
 				}
 			}
 			break;
 		case 1:
-			if(GameGlobals.player1Stats[30] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[30];
-				if(GameGlobals.player1Stats[30] < 5) // freeze mine......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5) // freeze mine......
 				{
-					if(GameGlobals.player1Stats[50] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] >= empty)
 					{
-						GameGlobals.player1Stats[30] = 5;
-						GameGlobals.player1Stats[50] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[50] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] < empty)
 					{
-						GameGlobals.player1Stats[30] += GameGlobals.player1Stats[50];
-						GameGlobals.player1Stats[50] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = 0;
 					}
 				}
 			}
 			break;
 
 		case 2:
-			if(GameGlobals.player1Stats[30] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[30];
-				if(GameGlobals.player1Stats[30] < 5) // vertex......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5) // vertex......
 				{
-					if(GameGlobals.player1Stats[51] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] >= empty)
 					{
-						GameGlobals.player1Stats[30] = 5;
-						GameGlobals.player1Stats[51] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[51] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] < empty)
 					{
-						GameGlobals.player1Stats[30] += GameGlobals.player1Stats[51];
-						GameGlobals.player1Stats[51] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = 0;
 					}
 				}
 			}
 			break;
 
 		case 3:
-			if(GameGlobals.player1Stats[30] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[30];
-				if(GameGlobals.player1Stats[30] < 5) // Force punch......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] < 5) // Force punch......
 				{
-					if(GameGlobals.player1Stats[52] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] >= empty)
 					{
-						GameGlobals.player1Stats[30] = 5;
-						GameGlobals.player1Stats[52] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[52] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] < empty)
 					{
-						GameGlobals.player1Stats[30] += GameGlobals.player1Stats[52];
-						GameGlobals.player1Stats[52] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = 0;
 					}
 				}
 			}
@@ -442,69 +442,69 @@ public class GadgetStore : ScreenManager
 	}
 
 	/// <summary>
-	/// Same top-up for slot 2 (player1Stats[31]), and it sets slot 2's state in player1Stats[28] to
+	/// Same top-up for slot 2 (ePS_GadgetCount_in_Slot_2), and it sets slot 2's state in ePS_GadgetSlot_2_Status to
 	/// 3.
 	/// </summary>
 	public void slotCapCaliculation2()
 	{
-		GameGlobals.player1Stats[28] = 3;
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Status] = 3;
 		
 		switch(swipeCtrl.currentValue)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[31] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[31];
-				if(GameGlobals.player1Stats[31] < 5)  // shuriken.....
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)  // shuriken.....
 				{
-					if(GameGlobals.player1Stats[49] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] >= empty)
 					{
-						GameGlobals.player1Stats[31] = 5;
-						GameGlobals.player1Stats[49] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[49] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] < empty)
 					{
-						GameGlobals.player1Stats[31] += GameGlobals.player1Stats[49];
-						GameGlobals.player1Stats[49] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = 0;
 					}
 				}
 			}
 			break;
 		case 1:
-			if(GameGlobals.player1Stats[31] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[31];
-				if(GameGlobals.player1Stats[31] < 5) // freeze mine......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5) // freeze mine......
 				{
-					if(GameGlobals.player1Stats[50] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] >= empty)
 					{
-						GameGlobals.player1Stats[31] = 5;
-						GameGlobals.player1Stats[50] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[50] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] < empty)
 					{
-						GameGlobals.player1Stats[31] += GameGlobals.player1Stats[50];
-						GameGlobals.player1Stats[50] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = 0;
 					}
 				}
 			}
 			break;
 			
 		case 2:
-			if(GameGlobals.player1Stats[31] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[31];
-				if(GameGlobals.player1Stats[31] < 5) // vertex......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5) // vertex......
 				{
-					if(GameGlobals.player1Stats[51] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] >= empty)
 					{
-						GameGlobals.player1Stats[31] = 5;
-						GameGlobals.player1Stats[51] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[51] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] < empty)
 					{
-						GameGlobals.player1Stats[31] += GameGlobals.player1Stats[51];
-						GameGlobals.player1Stats[51] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = 0;
 					}
 				}
 			}
@@ -512,24 +512,24 @@ public class GadgetStore : ScreenManager
 			
 		case 3:
 			Debug.Log ("control is here ");
-			if(GameGlobals.player1Stats[31] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[31];
-				if(GameGlobals.player1Stats[31] < 5)  // Force punch......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] < 5)  // Force punch......
 				{
-					if(GameGlobals.player1Stats[52] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] >= empty)
 					{
-						Debug.Log("count in DDD"+  GameGlobals.player1Stats[31]);
-						Debug.Log("count forcepunch in DDD"+  GameGlobals.player1Stats[52]);
-						GameGlobals.player1Stats[31] = 5;
-						GameGlobals.player1Stats[52] -= empty;
+						Debug.Log("count in DDD"+  GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2]);
+						Debug.Log("count forcepunch in DDD"+  GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count]);
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[52] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] < empty)
 					{
-						Debug.Log("count in"+  GameGlobals.player1Stats[31]);
-						Debug.Log("count forcepunch in"+  GameGlobals.player1Stats[52]);
-						GameGlobals.player1Stats[31] += GameGlobals.player1Stats[52];
-						GameGlobals.player1Stats[52] = 0;
+						Debug.Log("count in"+  GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2]);
+						Debug.Log("count forcepunch in"+  GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count]);
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = 0;
 					}
 				}
 			}
@@ -537,88 +537,88 @@ public class GadgetStore : ScreenManager
 		}
 	}
 	/// <summary>
-	/// Same top-up for slot 3 (player1Stats[32]), and it sets slot 3's state in player1Stats[29] to
+	/// Same top-up for slot 3 (ePS_GadgetCount_in_Slot_3), and it sets slot 3's state in ePS_GadgetSlot_3_Status to
 	/// 3.
 	/// </summary>
 	public void slotCapCaliculation3()
 	{
-		GameGlobals.player1Stats[29] = 3;
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Status] = 3;
 		switch(swipeCtrl.currentValue)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[32] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[32];
-				if(GameGlobals.player1Stats[32] < 5)  // shuriken.....
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5)  // shuriken.....
 				{
-					if(GameGlobals.player1Stats[49] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] >= empty)
 					{
-						GameGlobals.player1Stats[32] = 5;
-						GameGlobals.player1Stats[49] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[49] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] < empty)
 					{
-						GameGlobals.player1Stats[32] += GameGlobals.player1Stats[49];
-						GameGlobals.player1Stats[49] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = 0;
 					}
 				}
 			}
 			break;
 		case 1:
-			if(GameGlobals.player1Stats[32] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[32];
-				if(GameGlobals.player1Stats[32] < 5) // freeze mine......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5) // freeze mine......
 				{
-					if(GameGlobals.player1Stats[50] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] >= empty)
 					{
-						GameGlobals.player1Stats[32] = 5;
-						GameGlobals.player1Stats[50] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[50] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] < empty)
 					{
-						GameGlobals.player1Stats[32] += GameGlobals.player1Stats[50];
-						GameGlobals.player1Stats[50] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = 0;
 					}
 				}
 			}
 			break;
 			
 		case 2:
-			if(GameGlobals.player1Stats[32] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[32];
-				if(GameGlobals.player1Stats[32] < 5) // vertex......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5) // vertex......
 				{
-					if(GameGlobals.player1Stats[51] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] >= empty)
 					{
-						GameGlobals.player1Stats[32] = 5;
-						GameGlobals.player1Stats[51] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[51] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] < empty)
 					{
-						GameGlobals.player1Stats[32] += GameGlobals.player1Stats[51];
-						GameGlobals.player1Stats[51] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = 0;
 					}
 				}
 			}
 			break;
 			
 		case 3:
-			if(GameGlobals.player1Stats[32] < 5)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5)
 			{
-				int  empty =  5 - GameGlobals.player1Stats[32];
-				if(GameGlobals.player1Stats[32] < 5) // Force punch......
+				int  empty =  5 - GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] < 5) // Force punch......
 				{
-					if(GameGlobals.player1Stats[52] >= empty)
+					if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] >= empty)
 					{
-						GameGlobals.player1Stats[32] = 5;
-						GameGlobals.player1Stats[52] -= empty;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 5;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] -= empty;
 					}
-					else if(GameGlobals.player1Stats[52] < empty)
+					else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] < empty)
 					{
-						GameGlobals.player1Stats[32] += GameGlobals.player1Stats[52];
-						GameGlobals.player1Stats[52] = 0;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = 0;
 					}
 				}
 			}
@@ -632,14 +632,14 @@ public class GadgetStore : ScreenManager
 	/// </summary>
 	public void commonEndforSlotEquip()
 	{
-		GameGlobals.player1Stats[49] = Mathf.Clamp(GameGlobals.player1Stats[49], 0, 99);
-		GameGlobals.player1Stats[50] = Mathf.Clamp(GameGlobals.player1Stats[50], 0, 99);
-		GameGlobals.player1Stats[51] = Mathf.Clamp(GameGlobals.player1Stats[51], 0, 99);
-		GameGlobals.player1Stats[52] = Mathf.Clamp(GameGlobals.player1Stats[52], 0, 99);
-		coutnerText[0].text = string.Empty + GameGlobals.player1Stats[49];
-		coutnerText[1].text = string.Empty + GameGlobals.player1Stats[50];
-		coutnerText[2].text = string.Empty + GameGlobals.player1Stats[51];
-		coutnerText[3].text = string.Empty + GameGlobals.player1Stats[52];
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count], 0, 99);
+		coutnerText[0].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+		coutnerText[1].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+		coutnerText[2].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+		coutnerText[3].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
 		
 		foreach(GameObject go in slotsOrangesCircles)
 			go.SetActive(false);
@@ -647,8 +647,8 @@ public class GadgetStore : ScreenManager
 	
 	/// <summary>
 	/// Moves the carousel's current gadget into slot 1. Slot 1's gadget code is stored in
-	/// player1Stats[24]: gadget 0 is 0, gadget 1 is 3, gadget 2 is 1 and gadget 3 is 2. The loaded
-	/// count in player1Stats[30] is first returned to the owned count of the old gadget. Then the
+	/// ePS_GadgetSlot_1_Type: gadget 0 is 0, gadget 1 is 3, gadget 2 is 1 and gadget 3 is 2. The loaded
+	/// count in ePS_GadgetCount_in_Slot_1 is first returned to the owned count of the old gadget. Then the
 	/// new code is written and the slot is topped up. Keep this order, or the count goes back to
 	/// the wrong gadget.
 	/// </summary>
@@ -658,100 +658,100 @@ public class GadgetStore : ScreenManager
 		switch(id)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[24] == 3)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			GameGlobals.player1Stats[24] = 0;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] = 0;
 			slotCapCaliculation();
 			break;
 			
 		case 1:
-			// Code 0 stands for gadget 0, so its loaded count goes back to player1Stats[49]. When
+			// Code 0 stands for gadget 0, so its loaded count goes back to ePS_InventorySlot_1_Count. When
 			// the code already matches the chosen gadget, nothing is returned and the slot is only
 			// topped up.
-			if(GameGlobals.player1Stats[24] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
 			// Gadget 1 is stored as 3, not 1; codes 1 and 2 belong to gadgets 2 and 3.
-			GameGlobals.player1Stats[24] = 3;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] = 3;
 			slotCapCaliculation();
 			break;
 			
 		case 2:
-			if(GameGlobals.player1Stats[24] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			GameGlobals.player1Stats[24] = 1;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] = 1;
 			slotCapCaliculation();
 			break;
 			
 		case 3:
-			if(GameGlobals.player1Stats[24] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			else if(GameGlobals.player1Stats[24] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[30];
-				GameGlobals.player1Stats[30] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_1] = 0;
 			}
-			GameGlobals.player1Stats[24] = 2;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_1_Type] = 2;
 			slotCapCaliculation();
 			break;
 		}
 		
 		// The returned count is added before this clamp, so owned counts always end in 0..99. A
 		// sum above 99 is cut to 99.
-		GameGlobals.player1Stats[49] = Mathf.Clamp(GameGlobals.player1Stats[49], 0, 99);
-		GameGlobals.player1Stats[50] = Mathf.Clamp(GameGlobals.player1Stats[50], 0, 99);
-		GameGlobals.player1Stats[51] = Mathf.Clamp(GameGlobals.player1Stats[51], 0, 99);
-		GameGlobals.player1Stats[52] = Mathf.Clamp(GameGlobals.player1Stats[52], 0, 99);
-		coutnerText[0].text = string.Empty + GameGlobals.player1Stats[49];
-		coutnerText[1].text = string.Empty + GameGlobals.player1Stats[50];
-		coutnerText[2].text = string.Empty + GameGlobals.player1Stats[51];
-		coutnerText[3].text = string.Empty + GameGlobals.player1Stats[52];	
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count], 0, 99);
+		GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count], 0, 99);
+		coutnerText[0].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+		coutnerText[1].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+		coutnerText[2].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+		coutnerText[3].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];	
 		
 		// Start is called by hand so the indicator redraws from the changed stats; the punch gives
 		// a one-second bounce as feedback.
@@ -763,8 +763,8 @@ public class GadgetStore : ScreenManager
 	}
 
 	/// <summary>
-	/// Slot 2 version of slotEquip: the gadget code is in player1Stats[25], the loaded count in
-	/// player1Stats[31], with the same code mapping.
+	/// Slot 2 version of slotEquip: the gadget code is in ePS_GadgetSlot_2_Type, the loaded count in
+	/// ePS_GadgetCount_in_Slot_2, with the same code mapping.
 	/// </summary>
 	public void slotEquip2(int id, int slotID)
 	{	
@@ -772,84 +772,84 @@ public class GadgetStore : ScreenManager
 		switch(id)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[25] == 3)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			GameGlobals.player1Stats[25] = 0;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] = 0;
 			slotCapCaliculation2();
 			break;
 			
 		case 1:
-			if(GameGlobals.player1Stats[25] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			GameGlobals.player1Stats[25] = 3;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] = 3;
 			
 			slotCapCaliculation2();
 			break;
 			
 		case 2:
-			if(GameGlobals.player1Stats[25] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			GameGlobals.player1Stats[25] = 1;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] = 1;
 			
 			slotCapCaliculation2();
 			break;
 			
 		case 3:
-			if(GameGlobals.player1Stats[25] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			else if(GameGlobals.player1Stats[25] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[31];
-				GameGlobals.player1Stats[31] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_2] = 0;
 			}
-			GameGlobals.player1Stats[25] = 2;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_2_Type] = 2;
 			
 			slotCapCaliculation2();
 			break;
@@ -863,8 +863,8 @@ public class GadgetStore : ScreenManager
 	}
 
 	/// <summary>
-	/// Slot 3 version of slotEquip: the gadget code is in player1Stats[26], the loaded count in
-	/// player1Stats[32], with the same code mapping.
+	/// Slot 3 version of slotEquip: the gadget code is in ePS_GadgetSlot_3_Type, the loaded count in
+	/// ePS_GadgetCount_in_Slot_3, with the same code mapping.
 	/// </summary>
 	public void slotEquip3(int id, int slotID)
 	{	
@@ -872,44 +872,44 @@ public class GadgetStore : ScreenManager
 		switch(id)
 		{
 		case 0:
-			if(GameGlobals.player1Stats[26] == 3)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			GameGlobals.player1Stats[26] = 0;					
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] = 0;					
 			slotCapCaliculation3();
 			
 			break;
 			
 		case 1:
-			if(GameGlobals.player1Stats[26] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
 			
-			GameGlobals.player1Stats[26] = 3;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] = 3;
 			slotCapCaliculation3();
 			
 
@@ -917,45 +917,45 @@ public class GadgetStore : ScreenManager
 			break;
 			
 		case 2:
-			if(GameGlobals.player1Stats[26] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 2)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 2)
 			{
-				GameGlobals.player1Stats[52] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
 			
-			GameGlobals.player1Stats[26] = 1;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] = 1;
 			slotCapCaliculation3();
 			
 			break;
 			
 		case 3:
-			if(GameGlobals.player1Stats[26] == 0)
+			if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 0)
 			{
-				GameGlobals.player1Stats[49] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 3)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 3)
 			{
-				GameGlobals.player1Stats[50] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
-			else if(GameGlobals.player1Stats[26] == 1)
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] == 1)
 			{
-				GameGlobals.player1Stats[51] += GameGlobals.player1Stats[32];
-				GameGlobals.player1Stats[32] = 0;
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] += GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetCount_in_Slot_3] = 0;
 			}
 			
-			GameGlobals.player1Stats[26] = 2;
+			GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_GadgetSlot_3_Type] = 2;
 			slotCapCaliculation3();
 
 			break;
@@ -982,7 +982,7 @@ public class GadgetStore : ScreenManager
 
 			if(coutnerText[id].text == string.Empty +99)
 				resetToOriginalTex();
-			else if(GameGlobals.player1Stats[3] < gadgetPrice[id])
+			else if(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] < gadgetPrice[id])
 			{
 				// Opens the crystal store at most once a second, so repeated taps don't stack
 				// screens.
@@ -1001,38 +1001,38 @@ public class GadgetStore : ScreenManager
 					// owned. Gadget 2 costs 200, so the same tap opens the crystal store instead.
 					// Both the new count and the new balance are saved through
 					// playerDataHandlerRef.
-					GameGlobals.player1Stats[3] -= gadgetPrice[id];
-					GameGlobals.player1Stats[49]++;
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_1_Count, GameGlobals.player1Stats[49]);
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[3]);
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= gadgetPrice[id];
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count]++;
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_1_Count, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count]);
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total]);
 					break;
 				case 1:
-					GameGlobals.player1Stats[3] -= gadgetPrice[id];
-					GameGlobals.player1Stats[50]++;
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_2_Count, GameGlobals.player1Stats[50]);
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[3]);
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= gadgetPrice[id];
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count]++;
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_2_Count, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count]);
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total]);
 					break;
 				case 2:
-					GameGlobals.player1Stats[3] -= gadgetPrice[id];
-					GameGlobals.player1Stats[51]++;
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_3_Count, GameGlobals.player1Stats[51]);
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[3]);
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= gadgetPrice[id];
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count]++;
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_3_Count, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count]);
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total]);
 					break;
 				case 3:
-					GameGlobals.player1Stats[3] -= gadgetPrice[id];
-					GameGlobals.player1Stats[52]++;
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_4_Count, GameGlobals.player1Stats[52]);
-					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[3]);
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] -= gadgetPrice[id];
+					GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count]++;
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_InventorySlot_4_Count, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count]);
+					GameGlobals.Get().playerDataHandlerRef.UpdateData(GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total, GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total]);
 					break;
 				}
-				GameGlobals.player1Stats[49] = Mathf.Clamp(GameGlobals.player1Stats[49], 0, 99);
-				GameGlobals.player1Stats[50] = Mathf.Clamp(GameGlobals.player1Stats[50], 0, 99);
-				GameGlobals.player1Stats[51] = Mathf.Clamp(GameGlobals.player1Stats[51], 0, 99);
-				GameGlobals.player1Stats[52] = Mathf.Clamp(GameGlobals.player1Stats[52], 0, 99);
-				coutnerText[0].text = string.Empty + GameGlobals.player1Stats[49];
-				coutnerText[1].text = string.Empty + GameGlobals.player1Stats[50];
-				coutnerText[2].text = string.Empty + GameGlobals.player1Stats[51];
-				coutnerText[3].text = string.Empty + GameGlobals.player1Stats[52];
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count], 0, 99);
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count], 0, 99);
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count], 0, 99);
+				GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count] = Mathf.Clamp(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count], 0, 99);
+				coutnerText[0].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_1_Count];
+				coutnerText[1].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_2_Count];
+				coutnerText[2].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_3_Count];
+				coutnerText[3].text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_InventorySlot_4_Count];
 				UpdateCrystals();
 			}
 		}

@@ -270,11 +270,11 @@ public class InputHandler : MonoBehaviour
 							MultiplayerGameManager.Instance.State == MultiplayerGameManager.MultiplayerGameState.Finished) {
 							// Each Talvilia crystal counts double. For example, 3 Ixvoria plus 2
 							// Talvilia adds 3 + 4 = 7 to both stat slots 2 and 3.
-							GameGlobals.player1Stats[2] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
-							GameGlobals.player1Stats[2] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
+							GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
+							GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
 							
-							GameGlobals.player1Stats[3] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
-							GameGlobals.player1Stats[3] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
+							GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
+							GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
 						}
 
 						if (MultiplayerGameManager.Authenticated) {
@@ -292,11 +292,11 @@ public class InputHandler : MonoBehaviour
 					if (m_ExitText.activeSelf) 
 					{
 
-						GameGlobals.player1Stats[2] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
-						GameGlobals.player1Stats[2] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
 						
-						GameGlobals.player1Stats[3] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
-						GameGlobals.player1Stats[3] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.IxvoriaCrystalCollected;
+						GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total] += GameGlobals.Get().player1Script.GetComponent<Player>().m_objectiveStats.TalviliaCrystalCollected*2;
 
                         // These flags are read after loadScene so that the load ends on the main
                         // menu.

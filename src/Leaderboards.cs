@@ -139,7 +139,7 @@ public class Leaderboards : ScreenManager
 			string[] fbFriendsList = _params.GetUtfStringArray("usernameList"); 
 			
 			string myName = sfs.userName;
-			string myKrystals = GameGlobals.player1Stats[0].ToString();
+			string myKrystals = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total].ToString();
 			int playerScore = 0;
 			
 			// These three arrays are one slot longer than the friend list. The extra slot is meant
@@ -161,66 +161,66 @@ public class Leaderboards : ScreenManager
 					case 1:
 						switch(m_ActiveLeaderboardCategory){
 						case LeaderboardCategories.eLC_FriendAITakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[8];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_AI_Takedowns_Total];
 							break;
 						case LeaderboardCategories.eLC_FriendDistance:
-							_tempCounts[i] = GameGlobals.player1Stats[7];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_DistanceRun_Total];
 							break;
 						case LeaderboardCategories.eLC_FriendGadgetTakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[9];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_OpponentsHitWithGadgets_Total];
 							break;
 						case LeaderboardCategories.eLC_FriendKrystals:
-							_tempCounts[i] = GameGlobals.player1Stats[2];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsCollected_Total];
 							break;
 						case LeaderboardCategories.eLC_FriendMacthesWon:
-							_tempCounts[i] = GameGlobals.player1Stats[5];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_MatchesWon_Total];
 							break;
 						case LeaderboardCategories.eLC_FriendOvertakes:
-							_tempCounts[i] = GameGlobals.player1Stats[6];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_Overtakes_Total];
 							break;
 						}
 						break;
 					case 2:
 						switch(m_ActiveLeaderboardCategory){
 						case LeaderboardCategories.eLC_FriendAITakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[22];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_monthly];
 							break;
 						case LeaderboardCategories.eLC_FriendDistance:
-							_tempCounts[i] = GameGlobals.player1Stats[20];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_monthly];
 							break;
 						case LeaderboardCategories.eLC_FriendGadgetTakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[21];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_monthly];
 							break;
 						case LeaderboardCategories.eLC_FriendKrystals:
-							_tempCounts[i] = GameGlobals.player1Stats[23];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_monthly];
 							break;
 						case LeaderboardCategories.eLC_FriendMacthesWon:
-							_tempCounts[i] = GameGlobals.player1Stats[18];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_monthly];
 							break;
 						case LeaderboardCategories.eLC_FriendOvertakes:
-							_tempCounts[i] = GameGlobals.player1Stats[19];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_monthly];
 							break;
 						}
 						break;
 					case 3:
 						switch(m_ActiveLeaderboardCategory){
 						case LeaderboardCategories.eLC_FriendAITakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[15];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalAITakeDowns_daily];
 							break;
 						case LeaderboardCategories.eLC_FriendDistance:
-							_tempCounts[i] = GameGlobals.player1Stats[13];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalDistance_daily];
 							break;
 						case LeaderboardCategories.eLC_FriendGadgetTakeDowns:
-							_tempCounts[i] = GameGlobals.player1Stats[14];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOpponentsHit_daily];
 							break;
 						case LeaderboardCategories.eLC_FriendKrystals:
-							_tempCounts[i] = GameGlobals.player1Stats[16];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalKrystals_daily];
 							break;
 						case LeaderboardCategories.eLC_FriendMacthesWon:
-							_tempCounts[i] = GameGlobals.player1Stats[11];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalMatchesWon_daily];
 							break;
 						case LeaderboardCategories.eLC_FriendOvertakes:
-							_tempCounts[i] = GameGlobals.player1Stats[12];
+							_tempCounts[i] = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_totalOvertakes_daily];
 							break;
 						}
 						break;
@@ -682,7 +682,7 @@ public class Leaderboards : ScreenManager
 				if(ScrollView_Leaderboard.userRank > startIndex+endIndex)
 				{
 					string myName = sfs.userName;
-					string myKrystals = GameGlobals.player1Stats[0].ToString();
+					string myKrystals = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total].ToString();
 					
 					m_listData.Add(myName+", "+myKrystals+", "+iCategoryAmount);
 					switch(m_ActiveLeaderboardCategory){

@@ -140,8 +140,8 @@ public class Lobby : ScreenManager
     {
         // The first stat is shown as the level with at least two digits, e.g. 7 becomes "07"; it
         // also picks the XP title.
-        m_PlayerLevel.text = GameGlobals.player1Stats[0].ToString().PadLeft(2, '0');
-        m_PlayerLevelTitle.text = GameGlobals.Get().XPtoTitle(GameGlobals.player1Stats[0]);
+        m_PlayerLevel.text = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total].ToString().PadLeft(2, '0');
+        m_PlayerLevelTitle.text = GameGlobals.Get().XPtoTitle(GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]);
     }
     /// <summary>
     /// Makes sure SetupRoom runs once per match search; only cleared by the back button.
@@ -193,8 +193,8 @@ public class Lobby : ScreenManager
         m_OpponentNameTxtMesh.text = connectedPlayer.DisplayName;
         MultiplayerGameManager.opponentName =  m_OpponentNameTxtMesh.text;
 
-        m_OpponentLevel.text = GameGlobals.player2Stats[0].ToString().PadLeft(2, '0');
-        m_OpponentLevelTitle.text = GameGlobals.Get().XPtoTitle(GameGlobals.player2Stats[0]);
+        m_OpponentLevel.text = GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total].ToString().PadLeft(2, '0');
+        m_OpponentLevelTitle.text = GameGlobals.Get().XPtoTitle(GameGlobals.player2Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]);
         Vector3 tmpPos = new Vector3(0, 40, 0);
         Quaternion tmpQuat = Quaternion.Euler(0.0f, 280.0f, 0.0f);
 

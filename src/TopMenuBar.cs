@@ -53,7 +53,7 @@ public class TopMenuBar : ScreenManager {
     {
 		// Assumes UpdateKrystals already found the label; slot 3 of player1Stats is shown as the
 		// crystal count.
-		krystalsRemaining.text = string.Empty + GameGlobals.player1Stats[3];
+		krystalsRemaining.text = string.Empty + GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_KrystalsRemaining_Total];
 
 		if(FB_username != null && !FB_username.activeSelf) {
 			text_FB_username = FB_username.GetComponentInChildren<TextMesh>();
