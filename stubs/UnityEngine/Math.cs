@@ -363,7 +363,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static int s_Seed = Environment.TickCount;
+		// GAME_RANDOM_SEED, when set, makes every run draw the same numbers.
+		static int s_Seed = int.TryParse(Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out int fixedSeed) ? fixedSeed : Environment.TickCount;
 		static System.Random s_Rng = new System.Random(s_Seed);
 		public static int seed { get { return s_Seed; } set { s_Seed = value; s_Rng = new System.Random(value); } }
 		// 0 and 1 both included, as Unity.

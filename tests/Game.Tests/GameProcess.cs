@@ -28,6 +28,7 @@ namespace Game.Tests
 				UseShellExecute = false,
 			};
 			info.Environment["GAME_DATA_DIR"] = DataDir;
+			info.Environment["GAME_RANDOM_SEED"] = "1";
 			if (settings != null)
 			{
 				foreach (KeyValuePair<string, string> setting in settings)
