@@ -1686,12 +1686,13 @@ public class Leaderboards : ScreenManager
 		}
 		else
 		{
-			sfs.GetLeaderBoard(GetActiveGlobalBoard(), startIndex, endIndex);
+			sfs.GetLeaderBoard(GetActiveBoard(), startIndex, endIndex);
 		}
 	}
 	
-	// Same mapping as sendLeaderBoardRequest: time toggle 0 daily, 1 monthly, 2 all time.
-	private GameGlobals.Leaderboards GetActiveGlobalBoard()
+	// The board of the time toggle (0 daily, 1 monthly, 2 all time) and currentCategory, for the
+	// global and the friends lists alike.
+	private GameGlobals.Leaderboards GetActiveBoard()
 	{
 		GameGlobals.Leaderboards[] allTime = {GameGlobals.Leaderboards.totalMatchesWon, GameGlobals.Leaderboards.totalOvertakes, GameGlobals.Leaderboards.totalDistance, GameGlobals.Leaderboards.totalOpponentsHit, GameGlobals.Leaderboards.totalAITakeDowns, GameGlobals.Leaderboards.totalKrystals};
 		GameGlobals.Leaderboards[] monthly = {GameGlobals.Leaderboards.totalMatchesWon_monthly, GameGlobals.Leaderboards.totalOvertakes_monthly, GameGlobals.Leaderboards.totalDistance_monthly, GameGlobals.Leaderboards.totalOpponentsHit_monthly, GameGlobals.Leaderboards.totalAITakeDowns_monthly, GameGlobals.Leaderboards.totalKrystals_monthly};
@@ -1756,148 +1757,12 @@ public class Leaderboards : ScreenManager
 		
 		switch(currentActive_friendObject){
 		case 0:
-			switch(currentActive_TimeObject)
-			{
-			case 2:
-				switch(currentCategory){
-				case 0:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalMatchesWon, startIndex, endIndex);
-					break;
-				case 1:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOvertakes, startIndex, endIndex);
-					break;
-				case 2:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalDistance, startIndex, endIndex);
-					break;
-				case 3:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOpponentsHit, startIndex, endIndex);
-					break;
-				case 4:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalAITakeDowns, startIndex, endIndex);
-					break;
-				case 5:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalKrystals, startIndex, endIndex);
-					break;
-				}
-				break;
-			case 1:
-				switch(currentCategory){
-				case 0:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalMatchesWon_monthly, startIndex, endIndex);
-					break;
-				case 1:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOvertakes_monthly, startIndex, endIndex);
-					break;
-				case 2:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalDistance_monthly, startIndex, endIndex);
-					break;
-				case 3:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOpponentsHit_monthly, startIndex, endIndex);
-					break;
-				case 4:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalAITakeDowns_monthly, startIndex, endIndex);
-					break;
-				case 5:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalKrystals_monthly, startIndex, endIndex);
-					break;
-				}
-				break;
-			case 0:
-				switch(currentCategory){
-				case 0:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalMatchesWon_daily, startIndex, endIndex);
-					break;
-				case 1:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOvertakes_daily, startIndex, endIndex);
-					break;
-				case 2:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalDistance_daily, startIndex, endIndex);
-					break;
-				case 3:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalOpponentsHit_daily, startIndex, endIndex);
-					break;
-				case 4:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalAITakeDowns_daily, startIndex, endIndex);
-					break;
-				case 5:
-					sfs.GetLeaderBoard(GameGlobals.Leaderboards.totalKrystals_daily, startIndex, endIndex);
-					break;
-				}
-				break;
-			}
+			sfs.GetLeaderBoard(GetActiveBoard(), startIndex, endIndex);
 			break;
 		// In friends mode the friend IDs fetched earlier are sent, so GetFriendsPlaying must have
 		// completed first.
 		case 1:
-			switch(currentActive_TimeObject)
-			{
-			case 2:
-				switch(currentCategory){
-				case 0:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalMatchesWon, fb_FriendIDs);
-					break;
-				case 1:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOvertakes, fb_FriendIDs);
-					break;
-				case 2:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalDistance, fb_FriendIDs);
-					break;
-				case 3:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOpponentsHit, fb_FriendIDs);
-					break;
-				case 4:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalAITakeDowns, fb_FriendIDs);
-					break;
-				case 5:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalKrystals, fb_FriendIDs);
-					break;
-				}
-				break;
-			case 1:
-				switch(currentCategory){
-				case 0:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalMatchesWon_monthly, fb_FriendIDs);
-					break;
-				case 1:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOvertakes_monthly, fb_FriendIDs);
-					break;
-				case 2:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalDistance_monthly, fb_FriendIDs);
-					break;
-				case 3:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOpponentsHit_monthly, fb_FriendIDs);
-					break;
-				case 4:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalAITakeDowns_monthly, fb_FriendIDs);
-					break;
-				case 5:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalKrystals_monthly, fb_FriendIDs);
-					break;
-				}
-				break;
-			case 0:
-				switch(currentCategory){
-				case 0:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalMatchesWon_daily, fb_FriendIDs);
-					break;
-				case 1:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOvertakes_daily, fb_FriendIDs);
-					break;
-				case 2:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalDistance_daily, fb_FriendIDs);
-					break;
-				case 3:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalOpponentsHit_daily, fb_FriendIDs);
-					break;
-				case 4:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalAITakeDowns_daily, fb_FriendIDs);
-					break;
-				case 5:
-					NetworkMain.Get().GetFacebookFriendsList(GameGlobals.Leaderboards.totalKrystals_daily, fb_FriendIDs);
-					break;
-				}
-				break;
-			}
+			NetworkMain.Get().GetFacebookFriendsList(GetActiveBoard(), fb_FriendIDs);
 			break;
 		}
 	}
