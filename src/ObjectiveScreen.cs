@@ -28,7 +28,7 @@ public class ObjectiveScreen : MonoBehaviour
 		m_Camera.enabled = false;
 
 		if (GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track01 || 
-			GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track01)
+			GameGlobals.Get().Environment == GameGlobals.Environments.eE_NewMumbai_Track02)
 		{
 			m_ObjectiveMessage.text = "GET TO THE CHOPPER";
 		}

@@ -49,6 +49,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSecondTrackOfALocationShowsThatLocationsObjective()
+		{
+			using var g = new GameProcess();
+			g.ToMainMenu();
+			// The swipe centres TRACK 2; the first tap lands on its old place (see StoryTests).
+			string shown = g.Do("tap SINGLE PLAYER", "wait 2", "tap SELECT", "wait 2", "swipe left", "wait 1", "tap TRACK 2", "wait 0.5", "tap TRACK 2", "wait 2", "look");
+			Assert.Contains("scene: NewCity_02_SO", shown);
+			Assert.Contains("text ObjectiveMessage: GET TO THE CHOPPER", shown);
+		}
+
+		[Fact]
 		public void SlidingIntoAThugTakesItDownOnTheScoreCardSavedAndOnTheDashboard()
 		{
 			using var g = new GameProcess();
