@@ -3647,13 +3647,15 @@ public class Player : MonoBehaviour
 	/// </summary>
 	private void CalculateXP_LevelUP(){
 		// m_CalculatedXp gates the whole loop. Once it is true, later calls from the outro only
-		// refresh the scorecard fields and never add XP again.
-		while(m_booleansNeeded.m_CalculatedXp == false) {
+		// refresh the scorecard fields and never add XP again. The stats are the first player's,
+		// so only the Player_1 object adds XP to them.
+		int xpEarnedInLevel = TotalXPEarnedInLevel();
+		while(m_booleansNeeded.m_CalculatedXp == false && gameObject.tag.Contains ("Player_1")) {
 			int currentLevelXPvalue = GetCurrentXPlevelValue ();
 			int currentPlayerXP = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];
-            // TotalXPEarnedInLevel is read fresh on every pass. The counters behind it are zeroed
-            // at the end of the pass, so only the first pass adds this race's XP.
-            int tempXPstorage = currentPlayerXP + TotalXPEarnedInLevel();
+            // Only the first pass adds this race's XP; later passes carry the overflow.
+            int tempXPstorage = currentPlayerXP + xpEarnedInLevel;
+            xpEarnedInLevel = 0;
             // Exactly reaching the threshold counts as a level-up and leaves 0 XP.
             if (tempXPstorage >= currentLevelXPvalue) {
                 GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XP_Total]++;
@@ -3666,11 +3668,9 @@ public class Player : MonoBehaviour
                 m_booleansNeeded.m_CalculatedXp = true;
 				//sending updated data to the server
 				UpdateStatsToServer();
+				// Clears the per-race counters once UpdateStatsToServer has used them.
+				ResetTotalXPEarnedInLevel();
 			}
-			// Runs on both branches, so a second pass sees zero earned XP. This also clears the
-			// per-race counters that UpdateStatsToServer would otherwise read, except that it runs
-			// after UpdateStatsToServer has already used them on the final pass.
-			ResetTotalXPEarnedInLevel();
 		}
 		//assigns data to scorecard
 		m_playerScoreCardData.XPbar = GameGlobals.player1Stats[(int)GameGlobals.PlayerStats.ePS_XPBar];

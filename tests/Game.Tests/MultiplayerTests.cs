@@ -9,9 +9,9 @@ namespace Game.Tests
 {
 	public class MultiplayerTests
 	{
-		static GameProcess Copy(string player, int port)
+		static GameProcess Copy(string player, int port, string dataDir = null)
 		{
-			return new GameProcess(null, new Dictionary<string, string> { { "PLAYGAMES_PLAYER", player }, { "PLAYGAMES_PORT", port.ToString() } });
+			return new GameProcess(dataDir, new Dictionary<string, string> { { "PLAYGAMES_PLAYER", player }, { "PLAYGAMES_PORT", port.ToString() } });
 		}
 
 		static string Text(string look, string name)
@@ -64,7 +64,8 @@ namespace Game.Tests
 		public void QuickMatchRacesBothCopiesToScoreCardsThatAgreeOnTheWinner()
 		{
 			int port = new Random().Next(47000, 49000);
-			using var alice = Copy("Alice", port);
+			// Alice's bar is one point short of a level, so her win's XP takes her to the next.
+			using var alice = Copy("Alice", port, GameProcess.SavedGame(("ePS_XPBar", 2999)));
 			using var bob = Copy("Bob", port);
 			StartRace(alice, bob);
 
@@ -76,6 +77,7 @@ namespace Game.Tests
 			Assert.Equal(Text(b, "PlayerTime"), Text(a, "OpponentTime"));
 			Assert.Equal(Text(a, "PlayerTime"), Text(b, "OpponentTime"));
 			Assert.Contains("ePS_MatchesWon_Total\t1", alice.Saved());
+			Assert.Contains("ePS_XP_Total\t1", alice.Saved());
 			Assert.Contains("ePS_MatchesWon_Total\t0", bob.Saved());
 			// Each reports its own XP earned to the leaderboard.
 			Assert.NotEqual(Text(a, "PlayerXPEarned"), Text(b, "PlayerXPEarned"));

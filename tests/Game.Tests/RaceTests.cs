@@ -40,6 +40,8 @@ namespace Game.Tests
 			Assert.Matches("ePS_MatchesPlayed_Total\t1", saved);
 			Assert.Matches("ePS_MatchesWon_Total\t" + (won ? 1 : 0), saved);
 			Assert.Matches(@"ePS_DistanceRun_Total\t1\d\d", saved);
+			// Only the player's own XP fills its bar (a fresh save starts it at 0), not the bot's.
+			Assert.Contains("ePS_XPBar\t" + Regex.Match(card, @"text PlayerXPEarned: (\d+)").Groups[1].Value + "\n", saved);
 
 			string dashboard = g.Do("tap DASHBOARD", "wait 3", "look");
 			Assert.Contains("scene: MainMenu_SD", dashboard);
