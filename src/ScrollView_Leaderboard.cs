@@ -292,7 +292,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 	void AddMoreList(GameObject gameObject) {
 		_elements = gameObject.GetComponentsInChildren<TextMesh>();
 		foreach( TextMesh te in _elements ) {
-			if( te.name == "Level" ) {
+			if( te.name == "Level" && te.text.Equals("SHOW MORE") ) {
 				// If the player's rank lies past the loaded entries, the trailing own-rank entry
 				// is dropped as well as "SHOW MORE".
 				if(userRank > listToPopulate.Count -1) {
@@ -303,9 +303,7 @@ public class ScrollView_Leaderboard : MonoBehaviour
 					listToPopulate.RemoveAt(listToPopulate.Count-1);
 					removecount = 1;
 				}
-				if(te.text.Equals("SHOW MORE")) {
-					root.SendMessage("addMoreList");
-				}
+				root.SendMessage("addMoreList");
 			}
 		}
 	}
