@@ -2075,7 +2075,6 @@ public class Player : MonoBehaviour
             m_BufferedInput.CheckInput("Freeze") || m_BufferedInput.CheckInput("BlackHoleSuckIn") ||
             m_BufferedInput.CheckInput("GetHitMelee"))
         {
-            m_BufferedInput.RemoveInput("GetHitShurikenGadget");
             m_PlayerStateMachine.CanChangeState = true;
         }
     }
