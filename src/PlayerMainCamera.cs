@@ -348,11 +348,10 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = RespawnPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-RespawnPreset.xShakeRange, RespawnPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-RespawnPreset.yShakeRange, RespawnPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-RespawnPreset.zShakeRange, RespawnPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
-            // Only the x component is scaled, and it is scaled after adding the player position,
-            // so it multiplies the world x coordinate rather than the offset. For example, an
-            // offset x of 3 with player x of 10 and a multiplier of 1.5 gives 19.5.
+            // Only the x component of the offset is scaled, before the player position is added.
+            // For example, an offset x of 3 with player x of 10 and a multiplier of 1.5 gives 14.5.
             newPos.x *= RespawnPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             // A smooth time of 0 makes SmoothDamp jump straight to the shaken position each frame.
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
@@ -392,8 +391,9 @@ public class PlayerMainCamera : MonoBehaviour
             {
                 // RespawnPosition is set from outside through PlayerRespawnPosition. It is used
                 // here in place of the live player position.
-                Vector3 newPos = RespawnPreset.GetResultant_CamPosition_Value() + RespawnPosition;
+                Vector3 newPos = RespawnPreset.GetResultant_CamPosition_Value();
                 newPos.x *= RespawnPreset.zoomMultiplier;
+                newPos += RespawnPosition;
 
                 // Arrival within 0.1 units counts as reached. Until then, the else branch keeps
                 // moving the camera.
@@ -497,8 +497,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = PlayerOutroPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-PlayerOutroPreset.xShakeRange, PlayerOutroPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-PlayerOutroPreset.yShakeRange, PlayerOutroPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-PlayerOutroPreset.zShakeRange, PlayerOutroPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= PlayerOutroPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = PlayerOutroPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-PlayerOutroPreset.pitchShakeRange, PlayerOutroPreset.pitchShakeRange);
@@ -519,8 +519,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, PlayerOutroPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, PlayerOutroPreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = PlayerOutroPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = PlayerOutroPreset.GetResultant_CamPosition_Value();
             newPos.x *= PlayerOutroPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, PlayerOutroPreset.CameraMovementSpeed);
         }
     }
@@ -544,8 +545,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = RunInclinedPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-RunInclinedPreset.xShakeRange, RunInclinedPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-RunInclinedPreset.yShakeRange, RunInclinedPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-RunInclinedPreset.zShakeRange, RunInclinedPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= RunInclinedPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = RunInclinedPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-RunInclinedPreset.pitchShakeRange, RunInclinedPreset.pitchShakeRange);
@@ -566,8 +567,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, RunInclinedPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, RunInclinedPreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = RunInclinedPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = RunInclinedPreset.GetResultant_CamPosition_Value();
             newPos.x *= RunInclinedPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, RunInclinedPreset.CameraMovementSpeed);
         }
 
@@ -592,8 +594,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = DeclineSlidePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-DeclineSlidePreset.xShakeRange, DeclineSlidePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-DeclineSlidePreset.yShakeRange, DeclineSlidePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-DeclineSlidePreset.zShakeRange, DeclineSlidePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= DeclineSlidePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = DeclineSlidePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-DeclineSlidePreset.pitchShakeRange, DeclineSlidePreset.pitchShakeRange);
@@ -614,8 +616,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, DeclineSlidePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, DeclineSlidePreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = DeclineSlidePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = DeclineSlidePreset.GetResultant_CamPosition_Value();
             newPos.x *= DeclineSlidePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, DeclineSlidePreset.CameraMovementSpeed);
         }
         
@@ -637,8 +640,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = HorizontalWallRunPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-HorizontalWallRunPreset.xShakeRange, HorizontalWallRunPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-HorizontalWallRunPreset.yShakeRange, HorizontalWallRunPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-HorizontalWallRunPreset.zShakeRange, HorizontalWallRunPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= HorizontalWallRunPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = HorizontalWallRunPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-HorizontalWallRunPreset.pitchShakeRange, HorizontalWallRunPreset.pitchShakeRange);
@@ -659,8 +662,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, HorizontalWallRunPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, HorizontalWallRunPreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = HorizontalWallRunPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = HorizontalWallRunPreset.GetResultant_CamPosition_Value();
             newPos.x *= HorizontalWallRunPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, HorizontalWallRunPreset.CameraMovementSpeed);
         }
         
@@ -685,8 +689,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = NormalStatePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-NormalStatePreset.xShakeRange, NormalStatePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-NormalStatePreset.yShakeRange, NormalStatePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-NormalStatePreset.zShakeRange, NormalStatePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= NormalStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = NormalStatePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-NormalStatePreset.pitchShakeRange, NormalStatePreset.pitchShakeRange);
@@ -707,8 +711,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView,NormalStatePreset.GetResultant_FOV_Value(),ref cameraRotationSpeed,NormalStatePreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = NormalStatePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = NormalStatePreset.GetResultant_CamPosition_Value();
             newPos.x *= NormalStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, NormalStatePreset.CameraMovementSpeed);
         }
     }
@@ -729,8 +734,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = DashStatePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-DashStatePreset.xShakeRange, DashStatePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-DashStatePreset.yShakeRange, DashStatePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-DashStatePreset.zShakeRange, DashStatePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= DashStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = DashStatePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-DashStatePreset.pitchShakeRange, DashStatePreset.pitchShakeRange);
@@ -751,8 +756,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, DashStatePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, DashStatePreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = DashStatePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = DashStatePreset.GetResultant_CamPosition_Value();
             newPos.x *= DashStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, DashStatePreset.CameraMovementSpeed);
 
         }
@@ -776,8 +782,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = RunStatePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-RunStatePreset.xShakeRange, RunStatePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-RunStatePreset.yShakeRange, RunStatePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-RunStatePreset.zShakeRange, RunStatePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= RunStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = RunStatePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-RunStatePreset.pitchShakeRange, RunStatePreset.pitchShakeRange);
@@ -798,8 +804,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, RunStatePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, RunStatePreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = RunStatePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = RunStatePreset.GetResultant_CamPosition_Value();
             newPos.x *= RunStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, RunStatePreset.CameraMovementSpeed);
         }
     }
@@ -822,8 +829,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = JumpStatePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-JumpStatePreset.xShakeRange, JumpStatePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-JumpStatePreset.yShakeRange, JumpStatePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-JumpStatePreset.zShakeRange, JumpStatePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= JumpStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = JumpStatePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-JumpStatePreset.pitchShakeRange, JumpStatePreset.pitchShakeRange);
@@ -844,8 +851,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, JumpStatePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, JumpStatePreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = JumpStatePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = JumpStatePreset.GetResultant_CamPosition_Value();
             newPos.x *= JumpStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, JumpStatePreset.CameraMovementSpeed);
         }
         
@@ -868,8 +876,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = DJumpStatePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-DJumpStatePreset.xShakeRange, DJumpStatePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-DJumpStatePreset.yShakeRange, DJumpStatePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-DJumpStatePreset.zShakeRange, DJumpStatePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= DJumpStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = DJumpStatePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-DJumpStatePreset.pitchShakeRange, DJumpStatePreset.pitchShakeRange);
@@ -890,8 +898,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, DJumpStatePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, DJumpStatePreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = DJumpStatePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = DJumpStatePreset.GetResultant_CamPosition_Value();
             newPos.x *= DJumpStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, DJumpStatePreset.CameraMovementSpeed);
         }
     }
@@ -914,8 +923,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = GroundSlidePreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-GroundSlidePreset.xShakeRange, GroundSlidePreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-GroundSlidePreset.yShakeRange, GroundSlidePreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-GroundSlidePreset.zShakeRange, GroundSlidePreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= GroundSlidePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = GroundSlidePreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-GroundSlidePreset.pitchShakeRange, GroundSlidePreset.pitchShakeRange);
@@ -936,8 +945,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, GroundSlidePreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, GroundSlidePreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = GroundSlidePreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = GroundSlidePreset.GetResultant_CamPosition_Value();
             newPos.x *= GroundSlidePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, GroundSlidePreset.CameraMovementSpeed);
         }
         
@@ -960,8 +970,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = VerticalWallRunPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-VerticalWallRunPreset.xShakeRange, VerticalWallRunPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-VerticalWallRunPreset.yShakeRange, VerticalWallRunPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-VerticalWallRunPreset.zShakeRange, VerticalWallRunPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= VerticalWallRunPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = VerticalWallRunPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-VerticalWallRunPreset.pitchShakeRange, VerticalWallRunPreset.pitchShakeRange);
@@ -982,8 +992,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, VerticalWallRunPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, VerticalWallRunPreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = VerticalWallRunPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = VerticalWallRunPreset.GetResultant_CamPosition_Value();
             newPos.x *= VerticalWallRunPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, VerticalWallRunPreset.CameraMovementSpeed);
         }
         
@@ -1006,8 +1017,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = VaultPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-VaultPreset.xShakeRange, VaultPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-VaultPreset.yShakeRange, VaultPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-VaultPreset.zShakeRange, VaultPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= VaultPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = VaultPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-VaultPreset.pitchShakeRange, VaultPreset.pitchShakeRange);
@@ -1028,8 +1039,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, VaultPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, VaultPreset.CameraFOVChangeSpeed);
             
-            Vector3 newPos = VaultPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = VaultPreset.GetResultant_CamPosition_Value();
             newPos.x *= VaultPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, VaultPreset.CameraMovementSpeed);
         }
         
@@ -1052,8 +1064,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = FaultVault.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-FaultVault.xShakeRange, FaultVault.xShakeRange),
                                                                                            UnityEngine.Random.Range(-FaultVault.yShakeRange, FaultVault.yShakeRange),
                                                                                            UnityEngine.Random.Range(-FaultVault.zShakeRange, FaultVault.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= FaultVault.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = FaultVault.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-FaultVault.pitchShakeRange, FaultVault.pitchShakeRange);
@@ -1074,8 +1086,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, FaultVault.GetResultant_FOV_Value(), ref cameraRotationSpeed, FaultVault.CameraFOVChangeSpeed);
 
-            Vector3 newPos = FaultVault.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = FaultVault.GetResultant_CamPosition_Value();
             newPos.x *= FaultVault.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, FaultVault.CameraMovementSpeed);
         }
 
@@ -1100,8 +1113,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = WallHit.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-WallHit.xShakeRange, WallHit.xShakeRange),
                                                                                 UnityEngine.Random.Range(-WallHit.yShakeRange, WallHit.yShakeRange),
                                                                                 UnityEngine.Random.Range(-WallHit.zShakeRange, WallHit.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= WallHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = WallHit.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-WallHit.pitchShakeRange, WallHit.pitchShakeRange);
@@ -1122,8 +1135,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, WallHit.GetResultant_FOV_Value(), ref cameraRotationSpeed, WallHit.CameraFOVChangeSpeed);
             
-            Vector3 newPos = WallHit.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = WallHit.GetResultant_CamPosition_Value();
             newPos.x *= WallHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, WallHit.CameraMovementSpeed);
         }
         // The countdown stops once it reaches zero or below and is re-armed only by re-entering
@@ -1150,8 +1164,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = JumpWallHit.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-JumpWallHit.xShakeRange, JumpWallHit.xShakeRange),
                                                                                            UnityEngine.Random.Range(-JumpWallHit.yShakeRange, JumpWallHit.yShakeRange),
                                                                                            UnityEngine.Random.Range(-JumpWallHit.zShakeRange, JumpWallHit.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= JumpWallHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = JumpWallHit.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-JumpWallHit.pitchShakeRange, JumpWallHit.pitchShakeRange);
@@ -1172,8 +1186,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, JumpWallHit.GetResultant_FOV_Value(), ref cameraRotationSpeed, JumpWallHit.CameraFOVChangeSpeed);
             
-            Vector3 newPos = JumpWallHit.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = JumpWallHit.GetResultant_CamPosition_Value();
             newPos.x *= JumpWallHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, JumpWallHit.CameraMovementSpeed);
         }
         
@@ -1234,8 +1249,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = BlackHoleSuckInZoomOut.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-BlackHoleSuckInZoomOut.xShakeRange, BlackHoleSuckInZoomOut.xShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleSuckInZoomOut.yShakeRange, BlackHoleSuckInZoomOut.yShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleSuckInZoomOut.zShakeRange, BlackHoleSuckInZoomOut.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= BlackHoleSuckInZoomOut.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = BlackHoleSuckInZoomOut.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-BlackHoleSuckInZoomOut.pitchShakeRange, BlackHoleSuckInZoomOut.pitchShakeRange);
@@ -1256,8 +1271,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, BlackHoleSuckInZoomOut.GetResultant_FOV_Value(), ref cameraRotationSpeed, BlackHoleSuckInZoomOut.CameraFOVChangeSpeed);
 
-            Vector3 newPos = BlackHoleSuckInZoomOut.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = BlackHoleSuckInZoomOut.GetResultant_CamPosition_Value();
             newPos.x *= BlackHoleSuckInZoomOut.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, BlackHoleSuckInZoomOut.CameraMovementSpeed);
         }
 
@@ -1284,10 +1300,10 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = BlackHoleSuckInZoomIn.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-BlackHoleSuckInZoomIn.xShakeRange, BlackHoleSuckInZoomIn.xShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleSuckInZoomIn.yShakeRange, BlackHoleSuckInZoomIn.yShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleSuckInZoomIn.zShakeRange, BlackHoleSuckInZoomIn.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             // In the shake branch, the x scale comes from NormalStatePreset, not
             // BlackHoleSuckInZoomIn.
             newPos.x *= NormalStatePreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = BlackHoleSuckInZoomIn.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-BlackHoleSuckInZoomIn.pitchShakeRange, BlackHoleSuckInZoomIn.pitchShakeRange);
@@ -1308,8 +1324,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, BlackHoleSuckInZoomIn.GetResultant_FOV_Value(), ref cameraRotationSpeed, BlackHoleSuckInZoomIn.CameraFOVChangeSpeed);
 
-            Vector3 newPos = BlackHoleSuckInZoomIn.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = BlackHoleSuckInZoomIn.GetResultant_CamPosition_Value();
             newPos.x *= BlackHoleSuckInZoomIn.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, BlackHoleSuckInZoomIn.CameraMovementSpeed);
         }
 
@@ -1333,8 +1350,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = BlackHoleDeployed.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-BlackHoleDeployed.xShakeRange, BlackHoleDeployed.xShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleDeployed.yShakeRange, BlackHoleDeployed.yShakeRange),
                                                                                            UnityEngine.Random.Range(-BlackHoleDeployed.zShakeRange, BlackHoleDeployed.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= BlackHoleDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = BlackHoleDeployed.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-BlackHoleDeployed.pitchShakeRange, BlackHoleDeployed.pitchShakeRange);
@@ -1355,8 +1372,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, BlackHoleDeployed.GetResultant_FOV_Value(), ref cameraRotationSpeed, BlackHoleDeployed.CameraFOVChangeSpeed);
 
-            Vector3 newPos = BlackHoleDeployed.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = BlackHoleDeployed.GetResultant_CamPosition_Value();
             newPos.x *= BlackHoleDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, BlackHoleDeployed.CameraMovementSpeed);
         }
 
@@ -1390,8 +1408,8 @@ public class PlayerMainCamera : MonoBehaviour
         Vector3 newPos = FreezeMineShake.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity));
-        newPos += m_playerGameObject.gameObject.transform.position;
         newPos.x *= FreezeMineShake.zoomMultiplier;
+        newPos += m_playerGameObject.gameObject.transform.position;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, FreezeMineShake.CameraMovementSpeed);
     }
     void EndFreezeMineShakeCameraState(State endingState, State newState)
@@ -1410,8 +1428,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = FreezeMineGetHit.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-FreezeMineGetHit.xShakeRange, FreezeMineGetHit.xShakeRange),
                                                                                            UnityEngine.Random.Range(-FreezeMineGetHit.yShakeRange, FreezeMineGetHit.yShakeRange),
                                                                                            UnityEngine.Random.Range(-FreezeMineGetHit.zShakeRange, FreezeMineGetHit.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= FreezeMineGetHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = FreezeMineGetHit.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-FreezeMineGetHit.pitchShakeRange, FreezeMineGetHit.pitchShakeRange);
@@ -1432,8 +1450,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, FreezeMineGetHit.GetResultant_FOV_Value(), ref cameraRotationSpeed, FreezeMineGetHit.CameraFOVChangeSpeed);
 
-            Vector3 newPos = FreezeMineGetHit.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = FreezeMineGetHit.GetResultant_CamPosition_Value();
             newPos.x *= FreezeMineGetHit.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, FreezeMineGetHit.CameraMovementSpeed);
         }
 
@@ -1456,8 +1475,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = FreezeMineDeployed.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-FreezeMineDeployed.xShakeRange, FreezeMineDeployed.xShakeRange),
                                                                                            UnityEngine.Random.Range(-FreezeMineDeployed.yShakeRange, FreezeMineDeployed.yShakeRange),
                                                                                            UnityEngine.Random.Range(-FreezeMineDeployed.zShakeRange, FreezeMineDeployed.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= FreezeMineDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = FreezeMineDeployed.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-FreezeMineDeployed.pitchShakeRange, FreezeMineDeployed.pitchShakeRange);
@@ -1478,8 +1497,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, FreezeMineDeployed.GetResultant_FOV_Value(), ref cameraRotationSpeed, FreezeMineDeployed.CameraFOVChangeSpeed);
 
-            Vector3 newPos = FreezeMineDeployed.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = FreezeMineDeployed.GetResultant_CamPosition_Value();
             newPos.x *= FreezeMineDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, FreezeMineDeployed.CameraMovementSpeed);
         }
 
@@ -1501,8 +1521,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = ForcePunchDeployed.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-ForcePunchDeployed.xShakeRange, ForcePunchDeployed.xShakeRange),
                                                                                            UnityEngine.Random.Range(-ForcePunchDeployed.yShakeRange, ForcePunchDeployed.yShakeRange),
                                                                                            UnityEngine.Random.Range(-ForcePunchDeployed.zShakeRange, ForcePunchDeployed.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= ForcePunchDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = ForcePunchDeployed.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-ForcePunchDeployed.pitchShakeRange, ForcePunchDeployed.pitchShakeRange);
@@ -1523,8 +1543,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, ForcePunchDeployed.GetResultant_FOV_Value(), ref cameraRotationSpeed, ForcePunchDeployed.CameraFOVChangeSpeed);
 
-            Vector3 newPos = ForcePunchDeployed.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = ForcePunchDeployed.GetResultant_CamPosition_Value();
             newPos.x *= ForcePunchDeployed.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, ForcePunchDeployed.CameraMovementSpeed);
         }
 
@@ -1556,8 +1577,8 @@ public class PlayerMainCamera : MonoBehaviour
         Vector3 newPos = ShurikenGetHit.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                         UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                         UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity));
-        newPos += m_playerGameObject.gameObject.transform.position;
         newPos.x *= ShurikenGetHit.zoomMultiplier;
+        newPos += m_playerGameObject.gameObject.transform.position;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, ShurikenGetHit.CameraMovementSpeed);
 
     }
@@ -1578,8 +1599,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = Stumble.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-Stumble.xShakeRange, Stumble.xShakeRange),
                                                                                            UnityEngine.Random.Range(-Stumble.yShakeRange, Stumble.yShakeRange),
                                                                                            UnityEngine.Random.Range(-Stumble.zShakeRange, Stumble.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= Stumble.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = Stumble.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-Stumble.pitchShakeRange, Stumble.pitchShakeRange);
@@ -1600,8 +1621,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, Stumble.GetResultant_FOV_Value(), ref cameraRotationSpeed, Stumble.CameraFOVChangeSpeed);
 
-            Vector3 newPos = Stumble.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = Stumble.GetResultant_CamPosition_Value();
             newPos.x *= Stumble.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, Stumble.CameraMovementSpeed);
         }
 
@@ -1624,8 +1646,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = Fall.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-Fall.xShakeRange, Fall.xShakeRange),
                                                                                            UnityEngine.Random.Range(-Fall.yShakeRange, Fall.yShakeRange),
                                                                                            UnityEngine.Random.Range(-Fall.zShakeRange, Fall.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= Fall.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = Fall.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-Fall.pitchShakeRange, Fall.pitchShakeRange);
@@ -1646,8 +1668,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, Fall.GetResultant_FOV_Value(), ref cameraRotationSpeed, Fall.CameraFOVChangeSpeed);
 
-            Vector3 newPos = Fall.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = Fall.GetResultant_CamPosition_Value();
             newPos.x *= Fall.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, Fall.CameraMovementSpeed);
         }
 
@@ -1680,8 +1703,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-EnemyZoomOutPreset.xShakeRange, EnemyZoomOutPreset.xShakeRange),
                                                                                            UnityEngine.Random.Range(-EnemyZoomOutPreset.yShakeRange, EnemyZoomOutPreset.yShakeRange),
                                                                                            UnityEngine.Random.Range(-EnemyZoomOutPreset.zShakeRange, EnemyZoomOutPreset.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = EnemyZoomOutPreset.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-EnemyZoomOutPreset.pitchShakeRange, EnemyZoomOutPreset.pitchShakeRange);
@@ -1702,8 +1725,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, EnemyZoomOutPreset.GetResultant_FOV_Value(), ref cameraRotationSpeed, EnemyZoomOutPreset.CameraFOVChangeSpeed);
 
-            Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value();
             newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
         }
         // A melee or shot hit also unlocks the camera, so the handler can pick the matching shake
@@ -1742,8 +1766,8 @@ public class PlayerMainCamera : MonoBehaviour
         Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-BulletHitShakeIntensity, BulletHitShakeIntensity),
                                                                                            UnityEngine.Random.Range(-BulletHitShakeIntensity, BulletHitShakeIntensity),
                                                                                            UnityEngine.Random.Range(-BulletHitShakeIntensity, BulletHitShakeIntensity));
-        newPos += m_playerGameObject.gameObject.transform.position;
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
+        newPos += m_playerGameObject.gameObject.transform.position;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
         if (m_bulletHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
@@ -1782,8 +1806,8 @@ public class PlayerMainCamera : MonoBehaviour
         Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-MeleeShakeIntensity, MeleeShakeIntensity));
-        newPos += m_playerGameObject.gameObject.transform.position;
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
+        newPos += m_playerGameObject.gameObject.transform.position;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
         if (m_MeleeHitShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
@@ -1820,8 +1844,8 @@ public class PlayerMainCamera : MonoBehaviour
         Vector3 newPos = EnemyZoomOutPreset.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-GroundSlideMeleeShakeIntensity, GroundSlideMeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-GroundSlideMeleeShakeIntensity, GroundSlideMeleeShakeIntensity),
                                                                                        UnityEngine.Random.Range(-GroundSlideMeleeShakeIntensity, GroundSlideMeleeShakeIntensity));
-        newPos += m_playerGameObject.gameObject.transform.position;
         newPos.x *= EnemyZoomOutPreset.zoomMultiplier;
+        newPos += m_playerGameObject.gameObject.transform.position;
         transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, EnemyZoomOutPreset.CameraMovementSpeed);
 
         if (m_GroundSlideShakeTimer.IsTimeEnded(0) || m_playerGameObject.GetComponent<Player>().PlayerCurrentState == (int)Player.PlayerStates.ePS_BlackHoleSuckIn ||
@@ -1853,8 +1877,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = LevelEndZoomIn.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-LevelEndZoomIn.xShakeRange, LevelEndZoomIn.xShakeRange),
                                                                                            UnityEngine.Random.Range(-LevelEndZoomIn.yShakeRange, LevelEndZoomIn.yShakeRange),
                                                                                            UnityEngine.Random.Range(-LevelEndZoomIn.zShakeRange, LevelEndZoomIn.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= LevelEndZoomIn.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = LevelEndZoomIn.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-LevelEndZoomIn.pitchShakeRange, LevelEndZoomIn.pitchShakeRange);
@@ -1875,8 +1899,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, LevelEndZoomIn.GetResultant_FOV_Value(), ref cameraRotationSpeed, LevelEndZoomIn.CameraFOVChangeSpeed);
 
-            Vector3 newPos = LevelEndZoomIn.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = LevelEndZoomIn.GetResultant_CamPosition_Value();
             newPos.x *= LevelEndZoomIn.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, LevelEndZoomIn.CameraMovementSpeed);
         }
 
@@ -1904,8 +1929,8 @@ public class PlayerMainCamera : MonoBehaviour
             Vector3 newPos = LevelEndZoomOut.GetResultant_CamPosition_Value() + new Vector3(UnityEngine.Random.Range(-LevelEndZoomOut.xShakeRange, LevelEndZoomOut.xShakeRange),
                                                                                            UnityEngine.Random.Range(-LevelEndZoomOut.yShakeRange, LevelEndZoomOut.yShakeRange),
                                                                                            UnityEngine.Random.Range(-LevelEndZoomOut.zShakeRange, LevelEndZoomOut.zShakeRange));
-            newPos += m_playerGameObject.gameObject.transform.position;
             newPos.x *= LevelEndZoomOut.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, 0f);
 
             float shakyPitch = LevelEndZoomOut.GetResultant_Pitch_Value() + UnityEngine.Random.Range(-LevelEndZoomOut.pitchShakeRange, LevelEndZoomOut.pitchShakeRange);
@@ -1926,8 +1951,9 @@ public class PlayerMainCamera : MonoBehaviour
             transform.eulerAngles = temp;
             GetComponent<Camera>().fieldOfView = Mathf.SmoothDamp(GetComponent<Camera>().fieldOfView, LevelEndZoomOut.GetResultant_FOV_Value(), ref cameraRotationSpeed, LevelEndZoomOut.CameraFOVChangeSpeed);
 
-            Vector3 newPos = LevelEndZoomOut.GetResultant_CamPosition_Value() + m_playerGameObject.gameObject.transform.position;
+            Vector3 newPos = LevelEndZoomOut.GetResultant_CamPosition_Value();
             newPos.x *= LevelEndZoomOut.zoomMultiplier;
+            newPos += m_playerGameObject.gameObject.transform.position;
             transform.position = Vector3.SmoothDamp(transform.position, newPos, ref m_Velocity, LevelEndZoomOut.CameraMovementSpeed);
         }
 
